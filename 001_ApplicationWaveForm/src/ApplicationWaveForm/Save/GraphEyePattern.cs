@@ -1,0 +1,50 @@
+namespace ApplicationWaveForm
+{
+    using System.Drawing;
+    using System.Windows.Forms;
+
+    public class GraphEyePattern : ScopeGraphControl
+    {
+        private ScopePresenter Presenter;
+
+        internal GraphEyePattern(ScopePresenter presenter, JitterGraphList parent) : base(parent)
+        {
+            Presenter = presenter;
+        }
+
+        #region Overrides of ScopeGraphControl
+
+        protected override void OnCreateWorkerControl()
+        {
+            
+        }
+
+
+        protected override bool OnProcMakeGraphData(object data)
+        {
+            return true;
+        }
+
+        protected override bool OnProcMakeGraphImage()
+        {
+            Image bitmap;
+            lock(Presenter.Model.Result.ResultEyeBitmapLock)
+            {
+                bitmap = (Image)Presenter.Model.Result.ResultEyeBitmap.Clone();
+            }
+            Control parent = this.Parent.GraphAreaView;
+            if (parent != null)
+            {
+                parent.BackgroundImage = bitmap;
+            }
+            return true;
+        }
+        
+
+        protected override bool OnShowWindow(int size, int show)
+        {
+            return true;
+        }
+        #endregion
+    }
+}
