@@ -1,6 +1,6 @@
 using System;
 using System.Linq;
-using ScopeBoardInterface;
+using static ApplicationWaveForm.ScopeBoardInterface;
 
 namespace ApplicationWaveForm
 {

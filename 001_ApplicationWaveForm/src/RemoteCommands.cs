@@ -1,6 +1,3 @@
-using ApplicationWaveForm.Application.Framework;
-using ApplicationWaveForm.Application.Framework.Misc;
-using ApplicationWaveForm.Application.Framework.Result;
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -207,7 +207,7 @@ namespace ApplicationWaveForm
                 case Scope.MeasurementItemType.psTJ:
                     return ToItemName(itemType) + "(" + data.GetParameter(ScopeParameterID.TJMeasurementBER).ToString() + ")";
                 case Scope.MeasurementItemType.Linearity:
-                    return ToItemName(itemType) + (data.LinearityDefinition == Scope.LinearityDefinitionType.IEEE802_3CL_94 ? "(CL_94)" : "(A_120D)");
+                    return ToItemName(itemType) + (data.LinearityDefinition == Scope.LinearityDefinitinoType.RLMC94 ? "(CL_94)" : "(A_120D)");
                 case Scope.MeasurementItemType.TransmitterUndershoot:
                 case Scope.MeasurementItemType.TransmitterOvershoot:
                 case Scope.MeasurementItemType.TransmitterPPeak:
@@ -305,7 +305,7 @@ namespace ApplicationWaveForm
 
         public static bool IsFastPatternLockMode(this Scope.TestPattern type)
         {
-            return type != Scope.TestPattern.Normal;
+            return type != Scope.TestPattern.Variable;
         }
 
         public static bool IsNRZ(this Scope.SignalType type)

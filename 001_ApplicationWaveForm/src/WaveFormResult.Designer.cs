@@ -1,4 +1,4 @@
-using Scope;
+using static ApplicationWaveForm.Scope;
 
 namespace ApplicationWaveForm
 {

@@ -26,6 +26,120 @@ namespace ApplicationWaveForm.Tests
 			return data.ToArray();
 		}
 
+		/// <summary>
+		/// Eye diagram pixel data [x, y] (y = 0 at the top) of a random multi-level signal: 2 UI across, uiPixels columns a UI,
+		/// each symbol on the row of its level, transitions of 1/4 UI centred on the UI boundaries (x = 0 and uiPixels),
+		/// and a noise of +-noiseRows rows.
+		/// </summary>
+		public static int[,] MakeEye(int[] levelRows, int uiPixels, int ySize, int symbols, int noiseRows, int seed)
+		{
+			var random = new Random(seed);
+			var eye = new int[2 * uiPixels, ySize];
+			int[] symbol = new int[symbols + 2];
+			for (int i = 0; i < symbol.Length; i++)
+			{
+				symbol[i] = levelRows[random.Next(levelRows.Length)];
+			}
+			for (int k = 1; k <= symbols; k++)
+			{
+				for (int p = 0; p < uiPixels; p++)
+				{
+					double frac = p / (double)uiPixels;
+					double row = symbol[k];
+					if (frac < 0.125)
+					{
+						double u = (frac + 0.125) / 0.25;
+						row = symbol[k - 1] + (symbol[k] - symbol[k - 1]) * (0.5 - 0.5 * Math.Cos(Math.PI * u));
+					}
+					else if (frac >= 0.875)
+					{
+						double u = (frac - 0.875) / 0.25;
+						row = symbol[k] + (symbol[k + 1] - symbol[k]) * (0.5 - 0.5 * Math.Cos(Math.PI * u));
+					}
+					int y = (int)Math.Round(row) + random.Next(-noiseRows, noiseRows + 1);
+					eye[(k % 2) * uiPixels + p, Math.Max(0, Math.Min(ySize - 1, y))]++;
+				}
+			}
+			return eye;
+		}
+
+		[Fact]
+		public void Pam4LevelsAndEyeHeightAreFoundInTheEye()
+		{
+			int[] rows = { 40, 100, 160, 220 };
+			int[,] eye = MakeEye(rows, 64, 256, 4000, 2, 2);
+
+			int[] levels;
+			var areas = MeasurementFunctions.CalcPAMLevel(eye, 0, 130, 32, 6, out levels, false);
+			Assert.Equal(4, levels.Length);
+			for (int i = 0; i < 4; i++)
+			{
+				Assert.InRange(levels[i], rows[i] - 2, rows[i] + 2);
+			}
+			Assert.Equal(29, areas[0].X);
+
+			// upper eye: between the two top levels, at the eye centre (x 29..34)
+			int height, top;
+			int center = MeasurementFunctions.ComputeEyeCenterIndex(eye, 29, levels[0], levels[1] - levels[0], 6,
+				MeasurementFunctions.EyeOpeningType.EyeHeight, Scope.EyeOpeningDefinitionType.Err_1E_03, out height, out top);
+			Assert.InRange(center, 66, 74);
+			Assert.InRange(height, 50, 60);
+			Assert.InRange(top, 42, 46);
+		}
+
+		[Fact]
+		public void Pam4LevelsAreNotReportedWithoutAnEye()
+		{
+			int[,] eye = MakeEye(new[] { 40, 220 }, 64, 256, 2000, 2, 3);
+			int[] levels;
+			MeasurementFunctions.CalcPAMLevel(eye, 0, 130, 32, 6, out levels, false);
+			Assert.Equal(new[] { 0, 0, 0, 0 }, levels);
+		}
+
+		[Fact]
+		public void TdecNoiseSearchFindsTheNoiseOfTheTargetSymbolErrorRatio()
+		{
+			// half of the hits 50 above the threshold, half 50 below: SER(noise) = Q(50 / noise)
+			double[] yAxis = new double[201];
+			double[] histogram = new double[201];
+			for (int i = 0; i < yAxis.Length; i++)
+			{
+				yAxis[i] = 100 - i;
+			}
+			histogram[50] = 500;
+			histogram[150] = 500;
+			double targetSER = 4.8e-4;
+
+			ITDECQMeasureSERCalculator ser = new SingleHistogramMeasureSERCalculator(yAxis, 1.0, 1000, histogram, false);
+			ser.Threshold = 0;
+			ITDECQNoiseCalculator noise = new SimpleTDECQNoiseCalculator(10, targetSER);
+			while (!noise.IsDone)
+			{
+				ser.UpdateNoise(noise.Noise);
+				noise.CalculateNextNoise(ser.CalcMeasureSER());
+			}
+
+			Assert.False(noise.Result_Invalid);
+			// Q(3.3) = 4.83e-4
+			Assert.InRange(noise.Noise, 50 / 3.31, 50 / 3.29);
+		}
+
+		[Fact]
+		public void TdecNoiseSearchGivesUpWhenTheNoiseFallsBelowZero()
+		{
+			double[] yAxis = { 1, 0, -1 };
+			double[] histogram = { 0, 10, 0 };
+			ITDECQMeasureSERCalculator ser = new SingleHistogramMeasureSERCalculator(yAxis, 1.0, 10, histogram, false);
+			ser.Threshold = 0;
+			ITDECQNoiseCalculator noise = new SimpleTDECQNoiseCalculator(1, 1e-3);
+			while (!noise.IsDone)
+			{
+				ser.UpdateNoise(noise.Noise);
+				noise.CalculateNextNoise(ser.CalcMeasureSER());
+			}
+			Assert.True(noise.Result_Invalid);
+		}
+
 		[Fact]
 		public void Pam4OuterLevelsAreFoundInSamplingData()
 		{

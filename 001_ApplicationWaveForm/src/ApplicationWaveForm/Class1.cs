@@ -1,4 +1,3 @@
-using WaveFormViewer;
 namespace ApplicationWaveForm
 {
 	/// <summary>

@@ -1,4 +1,3 @@
-using WF_GraphLib;
 
 namespace ApplicationWaveForm
 {

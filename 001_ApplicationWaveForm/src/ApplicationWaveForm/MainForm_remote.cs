@@ -4,20 +4,8 @@ using System.IO;
 using System.Linq;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Windows.Forms;
-using WFC;
 
-using ScopeError      = Scope.Error;
-using ScopeAccessMode = Scope.AccessModeController.Mode;
-using ScopeSampleType = Scope.WaveformRetrieving.SampleType;
-using ScopeStudyType  = Scope.GpibUsbmRemoteControlStudyType;
-using ScopePowerState = Scope.PowerSaveStatus;
-using ScopeCorrection = Scope.Correction;
 
-using CRederver = WFC.CDataFilesHeadReader;
-using APF = ApplicationWaveForm.ApplicationPresenterForm;
-using MM = Scope.ScopeModelMeasurement;
-using CC = ScopeBoardInterface.Common;
-using GG = ScopeBoardInterface.Calibration;
 
 namespace ApplicationWaveForm
 {
@@ -1082,7 +1070,7 @@ namespace ApplicationWaveForm
                     break;
                 case CommandNumbers.CALibrationCORRectionDBGPORTChannelQry:
                 case CommandNumbers.CALibrationCORRection60GDBGPORTChannelQry:
-                    result.QueryRespose = argument.Presenter.Model.Data[argument.Channel].DebugMainPort == Scope.DebugMainPort.PortMain1 ? "1" : "2";
+                    result.QueryRespose = argument.Presenter.Model.Data[argument.Channel].DebugMainPort == Scope.Port.Port1 ? "1" : "2";
                     break;
                 case CommandNumbers.CALibrationCORRectionDBGBIASQry:
                 case CommandNumbers.CALibrationCORRection60GDBGBIASQry:

@@ -1,6 +1,6 @@
 using System;
 using System.Drawing;
-using WFM.Scope;
+using static ApplicationWaveForm.Scope;
 
 namespace ApplicationWaveForm {
   internal class MeasurementItem {

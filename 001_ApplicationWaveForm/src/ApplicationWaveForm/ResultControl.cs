@@ -8,11 +8,7 @@ using System.Threading;
 using System.Windows.Forms;
 using System.Diagnostics;
 using System.IO;
-using WF_GraphLib;
-using WF_GraphLib.Control;
 using ApplicationWaveForm.Properties;
-using ApplicationWaveForm.UI.Controls;
-using ApplicationWaveForm.Utility;
 
 namespace ApplicationWaveForm
 {

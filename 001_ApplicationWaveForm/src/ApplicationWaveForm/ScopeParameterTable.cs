@@ -703,7 +703,7 @@ namespace ApplicationWaveForm
                                  new Tuple<string,int>("2 MHz", (int)Scope.ExternalCRULoopBandwidth.TwoMHz),
                                  new Tuple<string,int>("4 MHz", (int)Scope.ExternalCRULoopBandwidth.FourMHz),
                                  new Tuple<string,int>("10 MHz", (int)Scope.ExternalCRULoopBandwidth.TenMHz),
-                                 new Tuple<string,int>("Bitrate/1667", (int)Scope.ExternalCRULoopBandwidth.BitRate),
+                                 new Tuple<string,int>("Bitrate/1667", (int)Scope.ExternalCRULoopBandwidth.BitratePer1667),
                              }));
             this[ScopeParameterID.ExternalCRULoopBandwidth].SetDefaultValue(Convert.ToInt32(Scope.ExternalCRULoopBandwidth.FourMHz));
 

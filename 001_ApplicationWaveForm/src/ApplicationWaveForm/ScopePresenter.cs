@@ -13,10 +13,6 @@ using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Forms;
 using System.Xml.Serialization;
-using Mirodex.InspectionTestTech.TDECQ;
-using Mirodex.InspectionTestTech.WaveFormScope;
-using Mirodex.OptoePTC.HOST.Script;
-using AlgoToolsLibrary;
 
 namespace ApplicationWaveForm
 {
@@ -113,7 +109,7 @@ namespace ApplicationWaveForm
 
                 IFilterTaps[] filterTaps = data[channel][Scope.FilteredStep.Equalized].FilterTapArray;
              
-                if (Model.Data[channel].NoiseCoefficientMode != Scope.NoiseCoefficientMode.None && data[channel].Filter != Scope.Filter.None)
+                if (Model.Data[channel].NoiseCoefficientMode != Scope.NoiseCoefficientMode.OFF && data[channel].Filter != Scope.Filter.NoFilter)
                 {
                     if (data[channel].UpdatedScopeNoise.Contains(Scope.FilteredStep.Equalized) == false)
                     {

@@ -3,11 +3,9 @@ using System.Windows.Forms;
 
 using System.Runtime.Serialization;
 
-using WF_GraphLib;
 
 namespace ApplicationWaveForm
 {
-	using Lib;
 
 	// セーブ用クラス
 	[Serializable]

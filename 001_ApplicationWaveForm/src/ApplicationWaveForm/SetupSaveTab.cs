@@ -3,7 +3,6 @@ using System.Runtime.Serialization;
 
 namespace ApplicationWaveForm
 {
-	using Lib;
 
 	[Serializable]
 	[DataContractAttribute(Namespace = "")]

@@ -1,13 +1,11 @@
 using System;
 
-using WF_GraphLib;
 
 using System.Windows.Forms;
 using System.Runtime.Serialization;
 
 namespace ApplicationWaveForm
 {
-	using Lib;
 
 	// Installタブの設定保存項目
 	[Serializable]

@@ -4,9 +4,7 @@ using System.Numerics;
 using System.Windows.Forms;
 using System.Drawing;
 using System.Drawing.Drawing2D;
-using BertScopeLib;
 using System.Media;
-using Arction.WPF.WaveformControl.LineSeriesOptions;
 #endregion
 
 namespace ApplicationWaveForm

@@ -1,6 +1,8 @@
 namespace ApplicationWaveForm
 {
-    class FirmwareDefine
+    partial class ScopeBoardInterface
+    {
+    public class FirmwareDefine
     {
 
         public const int FirmwareParameterIDCount = 512;
@@ -346,5 +348,6 @@ namespace ApplicationWaveForm
 
 
         }
+    }
     }
 }

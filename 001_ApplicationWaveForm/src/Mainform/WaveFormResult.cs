@@ -2,10 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
-using BertScopeUserInterface;
-using Arction.WinForms.DirectX;
 using System.Runtime.InteropServices;
-using System.Windows.Markup;
 
 namespace ApplicationWaveForm
 {

@@ -1,5 +1,5 @@
-using ScopeBoardInterface;
-using ScopeBoardInterface.FirmwareDefine;
+using static ApplicationWaveForm.ScopeBoardInterface;
+using static ApplicationWaveForm.ScopeBoardInterface.FirmwareDefine;
 
 namespace ApplicationWaveForm
 {

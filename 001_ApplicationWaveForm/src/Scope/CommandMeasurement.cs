@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-using Arction.DirectX;
 using System.Drawing;
 using System.Runtime.CompilerServices;
 

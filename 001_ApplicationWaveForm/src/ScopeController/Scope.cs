@@ -27,6 +27,14 @@ namespace ApplicationWaveForm
         // PAM4計測で行われる3回の波形取得(EYE-E,EYE-M,EYE-U)
         // Three waveform acquisition(EYE-E,EYE-M,EYE-U) performed in PAM4 measurement
         public const int PAM4EyesCount = 3;
+
+        // ジッタ解析のエッジモデルの1UIあたりのリサンプル点数 (ScopeData.psXValue の長さ)
+        // Resampling points a UI of the jitter edge model (length of ScopeData.psXValue)
+        public const int RESAMP = 64;
+
+        // クロスポイントを絶対値で指定する JitterCrossingType
+        // JitterCrossingType whose crossing point is given as an absolute level
+        public const int ABSOLUTE = (int)CrossingType.Manual;
         // PAM4パーシャルTDECQ算出で計測される回数。UL,UR,ML,MR,LL,LR
         // The number of times measured by PAM4 Partial TDECQ calculation. UL,UR,ML,MR,LL,LR
         public const int PAM4PartialTDECQCount = 6;
@@ -750,6 +758,21 @@ namespace ApplicationWaveForm
         public const int GraphKindEqualizedEyeCHC = 22;
         public const int GraphKindEqualizedEyeCHD = 23;
         public const int NumJitterGraph = 24;
+
+        /// <summary>
+        /// ジッタグラフ種別(設定ファイルのActiveGraph)
+        /// </summary>
+        /// <remarks>
+        /// EyeScale: 旧バージョンのアイパターン(1画面)。ファイル読込時にアクティブチャンネルのEyeScaleA～Dへ置き換える。
+        /// </remarks>
+        public enum JitterGraph : int
+        {
+            EyeScale = GraphKindEyePattern,
+            EyeScaleA = GraphKindEyeCHA,
+            EyeScaleB = GraphKindEyeCHB,
+            EyeScaleC = GraphKindEyeCHC,
+            EyeScaleD = GraphKindEyeCHD,
+        }
         public const int NumGraphPatternSerch = 9;
         public const int NumGraphHistogram = 4;
         public const int NumGraphMenuButtonMax = 4;
@@ -1960,12 +1983,16 @@ namespace ApplicationWaveForm
             Overlap = 0,
             Single = 1,
             Tile = 2,
+            One = Single,
         }
 
         public enum EqualizerType : int
         {
             TDECQ = 0,
             Linear = 1,
+            DecisionFeedback = 2,
+            Feedforward = 3,
+            LinearFFE = 4,
         }
 
         [Flags]
@@ -2017,6 +2044,7 @@ namespace ApplicationWaveForm
             Variable53G = 6,
             Ethernet400GbE4 = 7,
             FC64G = 8,
+            Arbitrary = Variable26G,
         }
 
         public enum EyeCenterType : int
@@ -2034,6 +2062,7 @@ namespace ApplicationWaveForm
             Err_1E_04 = 4,
             Err_1E_05 = 5,
             Err_1E_06 = 6,
+            Err_1E_12 = 12,
         }
 
         public enum EyeSide : int
@@ -2085,6 +2114,7 @@ namespace ApplicationWaveForm
             Reference60G = 38,
             Variable = 39,
             EndOfOriginalFilter = 40,
+            FC = EndOfOriginalFilter,  // 旧バージョンのFCフィルタ: 本バージョンにはないため設定ファイルから読んでも適用しない
             Analog_19p33G = 1,
             Analog_20p80G = 2,
             Analog_20p96G = 3,
@@ -2413,7 +2443,9 @@ namespace ApplicationWaveForm
             AmplitudeTimeHistogram = 8,
             MaskTestAll = 9,
             AmplitudeTimeMaskTestAll = 10,
+            Jitter = 11,
             Last = 255,
+            Off = None,
         }
 
         public enum NoiseCoefficientMode : int
@@ -2422,6 +2454,7 @@ namespace ApplicationWaveForm
             PreserveNew = 1,
             Reduce = 2,
             PreserveNewAll = 3,
+            OFF = Preserve,
         }
 
         public enum NoiseMeasureArea : int
@@ -2507,6 +2540,7 @@ namespace ApplicationWaveForm
         {
             Off = 0,
             On = 1,
+            NotEffective = 3,
             Invalid = 16,
         }
 
@@ -2784,6 +2818,7 @@ namespace ApplicationWaveForm
         {
             Auto = 0,
             Fast = 1,
+            AutoFitSimple = 2,
         }
 
         public enum TapIndex : int
@@ -2840,6 +2875,7 @@ namespace ApplicationWaveForm
             PRBS15 = 4,
             SSPRQ = 5,
             PRBS11 = 6,
+            Step = 7,
         }
 
         internal enum TimeUnit : int

@@ -1,6 +1,5 @@
 using System;
 using System.Runtime.Serialization.Formatters.Binary;
-using WFG2L.WFGControlModules;
 
 namespace ApplicationWaveForm {
     /// <summary>

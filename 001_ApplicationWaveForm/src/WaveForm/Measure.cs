@@ -1,7 +1,5 @@
 using System.Numerics;
 using System;
-using WFM_Analysis;
-using Chart.Graphs;
 using System.Runtime.InteropServices;
 
 namespace ApplicationWaveForm

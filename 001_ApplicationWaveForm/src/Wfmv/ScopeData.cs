@@ -3775,7 +3775,7 @@ namespace ApplicationWaveForm
 			}
 			AntialiasingFilter = Convert.ToBoolean(GetParameter(ScopeParameterID.AntialiasingFilter).GetDefaultValue());
 			AllSelect = Convert.ToBoolean(GetParameter(ScopeParameterID.AllSelect).GetDefaultValue());
-			DisplayType = ((!SingleChannelEnabled) ? ((Scope.DisplayType)GetParameter(ScopeParameterID.DisplayType).GetDefaultValue()) : Scope.DisplayType.SinglePerChannel);
+			DisplayType = ((!SingleChannelEnabled) ? ((Scope.DisplayType)GetParameter(ScopeParameterID.DisplayType).GetDefaultValue()) : Scope.DisplayType.Single);
 			PeakPowerDefinition = (Scope.PeakPowerDefinitionType)GetParameter(ScopeParameterID.PeakPowerDefinition).GetDefaultValue();
 			PeakPowerDefinitionExponent = GetParameter(ScopeParameterID.PeakPowerDefinitionExponent).GetDefaultValue();
 			PeakPowerDefinitionMantissa = GetParameter(ScopeParameterID.PeakPowerDefinitionMantissa).GetDefaultValueDouble();

@@ -337,8 +337,8 @@ namespace ApplicationWaveForm
                 return;
             }
 
-            Scope.CommandResult result = Presenter.SaveNoiseCoefficientToFile(Presenter.Model.Active.Channel);
-            if (result == Scope.CommandResult.OK)
+            ScopeError result = Presenter.SaveNoiseCoefficientToFile(Presenter.Model.Active.Channel);
+            if (result == ScopeError.None)
             {
                 MessageBox.Show("Success!", "Result");
             }
@@ -353,8 +353,8 @@ namespace ApplicationWaveForm
                 return;
             }
 
-            Scope.CommandResult result = Presenter.ResetNoiseCoefficient(Presenter.Model.Active.Channel);
-            if (result == Scope.CommandResult.OK)
+            ScopeError result = Presenter.ResetNoiseCoefficient(Presenter.Model.Active.Channel);
+            if (result == ScopeError.None)
             {
                 MessageBox.Show("Success!", "Result");
             }

@@ -26,7 +26,7 @@ namespace ApplicationWaveForm
             StringBuilder sb = new StringBuilder(1025);
             sb.Length = 0;
             string LogDir = "Log" + "\\";
-            AmC3W.APP.Route.Wrapper.AppMngWrapper.AmIfGetTargetPass(sb, 3);
+            AppMngWrapper.AmIfGetTargetPass(sb, 3);
             return sb.ToString().Substring(0, sb.ToString().IndexOf(LogDir) + LogDir.Length) + "ScopeDebug.txt";
         }
 

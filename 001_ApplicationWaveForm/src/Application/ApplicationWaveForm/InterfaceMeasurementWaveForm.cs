@@ -1,20 +1,7 @@
-using UltSimulation;
 using PointF = System.Drawing.PointF;
 using System.Windows.Forms;
 using System.Drawing;
-using UlteraForms;
-using Elmerex.AEF.Core.Common;
-using Elmerex.AEF.Core.Interface;
-using Elmerex.AEF.Model;
-using Elmerex.AEF.Core.ApplicationListener;
-using Elmerex.AEF.Core.License;
-using Elmerex.AEF.Controller.WindowManager;
-using Elmerex.AEF.Controller.MainWindow;
-using Elmerex.AEF.Resources.PackageResx;
-using Elmerex.AEF.Core.Debug;
-using System.Windows.Media;
 using System.Drawing.Imaging;
-using Elmerex.AEF.Core.Common.Target_Settings;
 
 namespace ApplicationWaveForm
 {

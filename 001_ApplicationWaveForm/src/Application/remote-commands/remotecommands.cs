@@ -4,7 +4,7 @@ using System.Linq;
 using System.Runtime.InteropServices;
 using System.Text;
 using System.Threading;
-using AppMngWrapper;
+using static ApplicationWaveForm.AppMngWrapper;
 using static ApplicationWaveForm.Scope;
 
 namespace ApplicationWaveForm
@@ -1176,7 +1176,7 @@ namespace ApplicationWaveForm
                                 retval = -220;
                                 break;
                             }
-                            if (presenter.Model.Data.BERTChannlCount == ScopeMainForm.BERTChannelCount.None && param1 >= 5 && param1 <= 7)
+                            if (presenter.Model.Data.BERTChannlCount == AppMngWrapper.BertChannel.BertNoChannel && param1 >= 5 && param1 <= 7)
                             {
                                 retval = -221;
                                 break;
@@ -1240,7 +1240,7 @@ namespace ApplicationWaveForm
                             if (!presenter.Model.Data.DataClockTrackingEnabled)
                                 break;
 
-                            if (presenter.Model.Data.BERTChannlCount == ScopeMainForm.BERTChannelCount.None || presenter.Model.Data.DataClockRateTracking == DataClockRateTrackingMode.CRU_2)
+                            if (presenter.Model.Data.BERTChannlCount == AppMngWrapper.BertChannel.BertNoChannel || presenter.Model.Data.DataClockRateTracking == DataClockRateTrackingMode.CRU_2)
                             {
                                 if (presenter.Model.Data.DataClockRateTracking != DataClockRateTrackingMode.CRU_2)
                                     break;
@@ -2279,7 +2279,7 @@ namespace ApplicationWaveForm
                         }
                     case CommandNumbers.CONFigureTRACkingPATLengthCmd:
                         {
-                            if (presenter.Model.Data.BERTChannlCount == ScopeMainForm.BERTChannelCount.None)
+                            if (presenter.Model.Data.BERTChannlCount == AppMngWrapper.BertChannel.BertNoChannel)
                             {
                                 retval = -221;
                             }

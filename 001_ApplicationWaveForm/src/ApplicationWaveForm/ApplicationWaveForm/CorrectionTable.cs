@@ -1,4 +1,4 @@
-using EasyUnityLib;
+using CorrectionType = ApplicationWaveForm.ScopeBoardInterface.CorrectionID;
 using System;
 using System.Linq;
 using System.Text;

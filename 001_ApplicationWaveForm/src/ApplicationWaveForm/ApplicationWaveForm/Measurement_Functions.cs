@@ -2,10 +2,7 @@ using System;
 using System.Windows.Forms;
 using System.Drawing.Imaging;
 
-using WFC_ApplicationWaveForm;
-using Scope;
-using Common;
-using ApplicationModel;
+using static ApplicationWaveForm.Scope;
 
 namespace ApplicationWaveForm
 {

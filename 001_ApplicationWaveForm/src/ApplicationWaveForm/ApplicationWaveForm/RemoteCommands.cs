@@ -30,7 +30,7 @@ namespace ApplicationWaveForm
                     else
                     {
                         // CH1, CH2, CH3, CH4
-                        return Scope.JitterUpdateTargetType.CH1 + (int)commandCh;
+                        return Scope.JitterUpdateTargetType.ChannelA + (int)commandCh;
                     }
 
                 // PatternSearchEnable에 영향을 안받는 경우 -> CHx
@@ -41,7 +41,7 @@ namespace ApplicationWaveForm
                 case CommandNumbers.MAGnifierON:
                 case CommandNumbers.MAGnifierONQry:
                     // CH1, CH2, CH3, CH4
-                    return Scope.JitterUpdateTargetType.CH1 + (int)commandCh;
+                    return Scope.JitterUpdateTargetType.ChannelA + (int)commandCh;
 
                 // 쿼리 및 그 외 명령 -> Advanced
                 case CommandNumbers.JITTerMEASureTJBERQry:

@@ -3,7 +3,7 @@ namespace ApplicationWaveForm {
 	using System.Collections.Generic;
 	using System.Linq;
 	using System.Threading.Tasks;
-	using Scope;
+	using static ApplicationWaveForm.Scope;
 
 	internal partial class ScopeModel {
 		//--------------------------------------------------

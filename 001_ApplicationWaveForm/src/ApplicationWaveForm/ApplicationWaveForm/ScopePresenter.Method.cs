@@ -30,7 +30,7 @@ namespace ApplicationWaveForm {
 				if (taskCompleteType == Scope.TaskCompleteType.Run) {
 					activeChannels |= measChannels;
 				}
-				int measCount = (ScopeExtension.IsCoherentEyeMode(modelData.SamplingMode) && modelData.TestPattern == Scope.Filter.Step) ? modelData.BitOnScreen : 1;
+				int measCount = (ScopeExtension.IsCoherentEyeMode(modelData.SamplingMode) && modelData.TestPattern == Scope.TestPattern.Step) ? modelData.BitOnScreen : 1;
 				AutoScaleResult[] oldParam_ChArray = new AutoScaleResult[Scope.ChannelArray.Length];
 				List<double[]>[] sampleDataList_ChArray = new List<double[]>[Scope.ChannelArray.Length];
 				IPhaseFactor waveformFactor = null;

@@ -1,9 +1,7 @@
 using System;
 using System.Threading;
 using System.Windows.Forms;
-using AppMngWrapper;
-using WFCommLib;
-using WFComponent;
+using static ApplicationWaveForm.AppMngWrapper;
 using WF_GraphLib;
 using Microsoft.Win32;
 using System.Media;
@@ -942,7 +940,7 @@ namespace ApplicationWaveForm
             }
 
             var targetChannels = CaclulateTapChannel(channelType);
-            if (targetChannels == Scope.Channels.NoChannel) return ScopeError.CanNotSet;
+            if (targetChannels == Scope.Channels.None) return ScopeError.CanNotSet;
 
             var dataModel = new TDECQTapBackgroundData(Model);
 

@@ -2,10 +2,7 @@ using System;
 using System.Linq;
 using System.Drawing;
 using System.Threading;
-using Scope;
-using WFControlLib.Model.Scope;
-using BaseUtility;
-using Data.Model;
+using static ApplicationWaveForm.Scope;
 
 namespace ApplicationWaveForm {
     internal static partial class MeasurementFunctions {
@@ -150,7 +147,7 @@ namespace ApplicationWaveForm {
             resultList[MeasurementItemType.PartialNoiseMargin_UpperLeft].Current = double.NaN;
             resultList[MeasurementItemType.PartialNoiseMargin_UpperRight].Current = double.NaN;
 
-            if (TDECQState != TDECQCalculationState.OutOfRange) {
+            if (TDECQState != TDECQCalculationState.Previous) {
                 model.Result[channel][equalizer].ClearPreviousTDECQ();
             }
             if (!model.Result[channel].Exists) {
@@ -181,7 +178,7 @@ namespace ApplicationWaveForm {
                 return;
             }
 
-            if (TDECQState == TDECQCalculationState.OutOfRange) {
+            if (TDECQState == TDECQCalculationState.Previous) {
                 resultList[MeasurementItemType.TDECQ].Current = model.Result[channel][equalizer].PreviousTDECQ;
                 resultList[MeasurementItemType.PartialTDECQ_LowerLeft].Current = model.Result[channel][equalizer].PreviousPartialTDECQ[0];
                 resultList[MeasurementItemType.PartialTDECQ_MiddleLeft].Current = model.Result[channel][equalizer].PreviousPartialTDECQ[1];

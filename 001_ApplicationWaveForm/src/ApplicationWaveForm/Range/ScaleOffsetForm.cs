@@ -3,7 +3,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using ApplicationWaveForm;
-using Scope;
+using static ApplicationWaveForm.Scope;
 
 namespace ApplicationWaveForm
 {

@@ -4,7 +4,7 @@ using System.Windows.Forms;
 using System.Threading;
 using System.IO;
 using System.Drawing;
-using Scope;
+using static ApplicationWaveForm.Scope;
 using System.Text;
 
 namespace ApplicationWaveForm
@@ -220,12 +220,12 @@ namespace ApplicationWaveForm
                         lock (Model.Result.ResultEyeBitmapLock)
                         {
                             // 変化する可能性があったため直接参照 -> クローンに変更
-                            resultEyeBitmap = (Model.Data.DisplayType == DisplayType.All)
+                            resultEyeBitmap = (Model.Data.DisplayType == DisplayType.Overlap)
                                 ? Model.Result.ResultEyeBitmap.Clone() as Bitmap
                                         : Model.Result[Model.Active.Channel].ResultEyeBitmap[
                                             Model.Active.DisplayEqualizerWaveform].Clone() as Bitmap;
                         }
-                        tempChannels = (Model.Data.DisplayType == DisplayType.All)
+                        tempChannels = (Model.Data.DisplayType == DisplayType.Overlap)
                             ? Channels.AllChannels : Model.Active.Channel.ToChannels();
                     }
                 }

@@ -1,11 +1,9 @@
-using Arction.DirectX;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Numerics;
-using ApplicationHost;
 using ApplicationWaveForm.Shared;
 
 namespace ApplicationWaveForm
@@ -1122,7 +1120,7 @@ namespace ApplicationWaveForm
         {
             get
             {
-                return this.InterpolationMode == Scope.SamplingInterpolationMode.Liner ?
+                return this.InterpolationMode == Scope.SamplingInterpolationMode.Linear ?
                     new Func<double[], IPhaseFactor, IPhaseFactor, double[]>(SamplingDataFunctions.SampleDataInterpolate) :
                     new Func<double[], IPhaseFactor, IPhaseFactor, double[]>(SamplingDataFunctions.InterpolateSincFunction);
             }

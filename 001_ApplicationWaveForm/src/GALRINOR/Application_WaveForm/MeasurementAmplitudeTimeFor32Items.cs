@@ -2,15 +2,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using Rendalor.Caf.ParameterDao.Interface;
-using BertSys;
-using BertWave.LibScopeCommon.Extension;
-using BertWave.LibScopeCommon.Scaling;
-using BertWave.LibScopeCommon.Scope;
-using BertWave.LibScopeCommon.Scope.ScopeChannel;
-using BertWave.LibScopeCommon.Scope.ScopeMeasurementResource;
-using BertWave.Scope.Scope;
-using BertSys.ConstantValues.Scope;
 
 namespace ApplicationWaveForm
 {

@@ -4,6 +4,7 @@ using System.Text;
 using System.IO;
 
 using ApplicationWaveForm;
+using static ApplicationWaveForm.ScopeBoardInterface;
 
 namespace ApplicationWaveForm
 {

@@ -2,11 +2,8 @@ using System;
 using System.Runtime.InteropServices;
 using System.Threading;
 using System.Diagnostics;
-using ScopeBoardInterface;
-using BS = ScopeBoardInterface.Booster;
-using EX = ScopeBoardInterface.ExtendFunction;
-using FD = ScopeBoardInterface.FirmwareDefine;
-using WSA = ScopeBoardInterface.WavesharpAnalyzer;
+using static ApplicationWaveForm.ScopeBoardInterface;
+using FD = ApplicationWaveForm.ScopeBoardInterface.FirmwareDefine;
 
 namespace ApplicationWaveForm
 {

@@ -1,9 +1,7 @@
 using System;
 using System.Threading;
-using ScopeBoardInterface;
-using EX = ScopeBoardInterface.ExtendFunction;
-using FD = ScopeBoardInterface.FirmwareDefine;
-using WSA = ScopeBoardInterface.WavesharpAnalyzer;
+using static ApplicationWaveForm.ScopeBoardInterface;
+using FD = ApplicationWaveForm.ScopeBoardInterface.FirmwareDefine;
 
 namespace ApplicationWaveForm
 {

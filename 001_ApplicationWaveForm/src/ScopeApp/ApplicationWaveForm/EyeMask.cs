@@ -5,7 +5,7 @@ using System.IO;
 using System.Text.RegularExpressions;
 using System.Collections.Specialized;
 
-using AppMngWrapper;
+using static ApplicationWaveForm.AppMngWrapper;
 
 namespace ApplicationWaveForm
 {

@@ -3,8 +3,7 @@ using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;
 using System.Windows.Forms;
 
-using AppMngWrapper;
-using WFGraphLib;
+using static ApplicationWaveForm.AppMngWrapper;
 
 namespace ApplicationWaveForm
 {

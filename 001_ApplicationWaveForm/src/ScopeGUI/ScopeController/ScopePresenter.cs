@@ -15,14 +15,6 @@ namespace ApplicationWaveForm
     /// </summary>
     partial class ScopePresenter
     {
-        public WaveFormResult ScopeMainView { get; set; }
-        public SetupDialogForm SetupDialog { get; set; }
-        public MeasureDialogForm MeasureDialog { get; set; }
-        public AmplitudeDialogForm AmplitudeDialog { get; set; }
-        public MarkerForm MarkerDialog { get; set; }
-        public HistogramForm HistogramDialog { get; set; }
-        public ScaleOffsetForm ScaleOffsetDialog { get; set; }
-        public MeasureSetupPAM4DialogForm MeasureSetupPAM4Dialog { get; set; }
 
         #region UpdateMethod
 

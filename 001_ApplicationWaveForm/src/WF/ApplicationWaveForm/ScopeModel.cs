@@ -3,8 +3,6 @@ using System.Text;
 using System.Xml.Serialization;
 using System.Linq;
 using System.Drawing;
-using WFG = WF_GraphLib.GraphLib;
-using WF_GraphLib;
 
 namespace ApplicationWaveForm
 {
@@ -640,7 +638,7 @@ namespace ApplicationWaveForm
                         }
                     }
                 }
-                if( Data.JitterInstalled && Data.SamplingModeUI == Scope.SamplingMode.Jitter )
+                if( Data.JitterInstalled && Data.SamplingModeUI == Scope.SamplingModeUI.PatternSearch )
                 {
                     if( Data[ ch ].SignalType.IsPAM4() )
                     {

@@ -43,7 +43,7 @@ namespace ApplicationWaveForm
                 var bitScale = Model.Data.BitScale;
                 var isFastCoherentEyeMode = Model.Data.IsFastCoherentEyeMode;
                 var isDataClockTrackingPPG = Model.Data.DataClockTrackingEnabled && Model.Data.DataClockTrackingSource == Scope.TrackingSource.PPG;
-                bool isDivideRatioAutoDetect = autoScaleType == Scope.AutoScaleType.BothScale && Model.Data.AutoDetectDivideRatioEnabled && (!Model.Data.DataClockTrackingEnabled || isDataClockTrackingPPG);
+                bool isDivideRatioAutoDetect = autoScaleType == Scope.AutoScaleType.BothScales && Model.Data.AutoDetectDivideRatioEnabled && (!Model.Data.DataClockTrackingEnabled || isDataClockTrackingPPG);
 
                 var previousScale = new uint[]
                 {
@@ -105,7 +105,7 @@ namespace ApplicationWaveForm
                 Model.UpdateScaleOffsetTrackingEnabled(false);
                 if (Model.Data.DataClockTrackingEnabled && !isDataClockTrackingPPG
                     ||
-                        autoScaleType != Scope.AutoScaleType.BothScale)
+                        autoScaleType != Scope.AutoScaleType.BothScales)
                 {
                     Model.Data.Firmware.AutoscaleSkipAcquireClock = true;
                 }
@@ -116,10 +116,10 @@ namespace ApplicationWaveForm
                 UpdateChannelMathEnabled(false);
                 foreach (var index in autoScaleChannelList)
                 {
-                    if (filter[(int)index].IsDigitalFilter())
+                    if (ScopeChannelData.IsDigitalFilter(filter[(int)index]))
                     {
                         var parameter = new FilterParameter(filter[(int)index], bandwidth[(int)index]);
-                        Model[index].UpdateFilter(parameter.GetBasedFilter());
+                        Model[index].UpdateFilter(ScopeChannelData.GetBasedFilter(parameter));
                     }
                 }
                 Model.UpdateSamplingMode(Scope.SamplingMode.Eye);
@@ -230,7 +230,7 @@ namespace ApplicationWaveForm
                                         targetChannel.ToChannels());
                                     var buf = ScopeLogFormat.GetShortChannelHeader(targetChannel);
                                     ScopeLogFormat.WritePixelDBText(textWriter, delimiter, buf, pixelDBAutoDetectBuffer,
-                                        isHoriRoop: true);
+                                        isWaveFormHeader: true);
                                 });
                         }
                         var roundOffDivideRatio = isCloseEye ? clockFrequencyMultiplier : Model.RoundOffDetectParamater(divideRatio);
@@ -255,7 +255,7 @@ namespace ApplicationWaveForm
                         {
                             foreach (var index in Scope.ChannelArray)
                             {
-                                if (filter[(int)index].IsDigitalFilter())
+                                if (ScopeChannelData.IsDigitalFilter(filter[(int)index]))
                                 {
                                     Model[index].UpdateFilter(filter[(int)index]);
                                 }
@@ -438,7 +438,7 @@ namespace ApplicationWaveForm
                     {
                         foreach (var index in Scope.ChannelArray)
                         {
-                            if (filter[(int)index].IsDigitalFilter())
+                            if (ScopeChannelData.IsDigitalFilter(filter[(int)index]))
                                 Model[index].UpdateFilter(filter[(int)index]);
                         }
                     }

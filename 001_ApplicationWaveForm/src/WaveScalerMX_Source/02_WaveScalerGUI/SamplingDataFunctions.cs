@@ -3,10 +3,8 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using Arction.WinForms.Charting;
 using System.Numerics;
-using Scope;
-using Scope.CUDA;
+using static ApplicationWaveForm.Scope;
 
 namespace ApplicationWaveForm
 {
@@ -1961,6 +1959,22 @@ namespace ApplicationWaveForm
             {
                 Phase[index] = Phase[index] + (2 * Math.PI) * Sign[index];
             }
+        }
+
+        /// <summary>
+        /// PixelDBの矩形範囲 x:[xStart, xEnd) y:[yStart, yEnd) のヒット数合計
+        /// </summary>
+        public static long PixelDBSum(int[,] pixelDB, int xStart, int xEnd, int yStart, int yEnd)
+        {
+            long sum = 0;
+            for (int x = xStart; x < xEnd; x++)
+            {
+                for (int y = yStart; y < yEnd; y++)
+                {
+                    sum += pixelDB[x, y];
+                }
+            }
+            return sum;
         }
         #endregion
 

@@ -230,7 +230,7 @@ namespace ApplicationWaveForm {
 		///<returns>エラーコード</returns>
 		///<seealso cref="ScopeExtension.IsSuccess"/>
 		public ScopeError UpdateCurrentMeasurementMask() {
-			if (Model.Data.MaskAlignmentType != Scope.MaskAlignmentType.None) {
+			if (Model.Data.MaskAlignmentType != Scope.MaskAlignmentType.UserDefined) {
 				return ScopeError.SettingConflict;
 			}
 
@@ -1085,7 +1085,7 @@ namespace ApplicationWaveForm {
 							Model.Data.DivideRatio = Model.Data.ClockFrequencyMultiplier;
 						}
 						Int64 rate;
-						if (Model.Data.TrackingTargetCRU == Scope.TrackingTarget.INNER) {
+						if (Model.Data.TrackingTargetCRU == Scope.TrackingTargetCRU.CRU26G) {
 							rate = Model.Data.CRURate;
 						} else {
 							rate = Model.Data.ExternalCRURate;
@@ -1126,7 +1126,7 @@ namespace ApplicationWaveForm {
 								mode = Model.Data.DataClockRateTracking == Scope.DataClockRateTrackingMode.PPG_UserDefined;
 							} else {
 								mode =
-									Model.Data.DataClockTrackingSource.Equals(Scope.TrackingSource.ED) ||
+									Model.Data.DataClockTrackingSource.Equals(Scope.TrackingSource.ED1) ||
 									Model.Data.DataClockTrackingSource.Equals(Scope.TrackingSource.PPG2) ||
 									Model.Data.DataClockTrackingSource.Equals(Scope.TrackingSource.PPG)
 								;

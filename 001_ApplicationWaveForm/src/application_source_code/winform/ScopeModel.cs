@@ -27,10 +27,10 @@ namespace ApplicationWaveForm
         {
             // スコープチャネルモデルの取得
             channelModel = new List<ScopeChannelModel>();
-            channelModel.Add(new ScopeChannelModel(Scope.Channel.CH1));
-            channelModel.Add(new ScopeChannelModel(Scope.Channel.CH2));
-            channelModel.Add(new ScopeChannelModel(Scope.Channel.CH3));
-            channelModel.Add(new ScopeChannelModel(Scope.Channel.CH4));
+            channelModel.Add(new ScopeChannelModel(Scope.Channel.A));
+            channelModel.Add(new ScopeChannelModel(Scope.Channel.B));
+            channelModel.Add(new ScopeChannelModel(Scope.Channel.C));
+            channelModel.Add(new ScopeChannelModel(Scope.Channel.D));
         }
 
         #endregion コンストラクタ

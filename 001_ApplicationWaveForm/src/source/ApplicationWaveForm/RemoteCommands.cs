@@ -1,13 +1,5 @@
-using WF_Graph;
-using TelnetServer;
-using WaveForm.Expression;
-using WfCommon;
-using WaveForm;
 using System.Linq;
-using static ScopeBoardInterface;
-using static ManagerTimeGenerator;
-using static RendererUI;
-using ApplicationWaveForm.Jitter;
+using static ApplicationWaveForm.ScopeBoardInterface;
 
 namespace ApplicationWaveForm
 {
@@ -28,7 +20,7 @@ namespace ApplicationWaveForm
             {
                 com = RemoteCommandTable[CommandNumber].CommandNumber;
                 type = (Scope.ChannelType)RemoteCommandTable[CommandNumber].OmitOpe;
-                if (type >= Scope.ChannelType.A && type <= Scope.ChannelType.D)
+                if (type >= Scope.ChannelType.CHA && type <= Scope.ChannelType.CHD)
                 {
                     ch = (int)type;
                 }

@@ -5,7 +5,6 @@ namespace ApplicationWaveForm
     partial class RemoteCommands
     {
         #region 各リモートコマンド
-        static RemoteCommand[] RemoteCommandTable;
 
         /// <summary>
         /// 高速ジッタ解析 RUN中、パターン探索有効中に使用できないコマンドをチェックする

@@ -4,10 +4,8 @@ using System.Drawing;
 using Drawing = System.Drawing;
 
 
-using SynthesiZer;
 
 
-using WF_GraphLib;
 
 namespace ApplicationWaveForm
 {

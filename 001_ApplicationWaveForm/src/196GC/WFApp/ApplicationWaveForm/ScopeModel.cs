@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Arction.WinForms.Charting;
 using System.Drawing;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
@@ -12,7 +11,6 @@ namespace ApplicationWaveForm
 {
     internal partial class ScopeModel
     {
-        public ScopeChannelModel Active { get; }
 
         //====================================================================================================
         // 更新関連
@@ -80,7 +78,7 @@ namespace ApplicationWaveForm
             if (equalizedDatas != null && equalizedDatas.Count > 0)
             {
                 PreEqualizerResult preEqResult = null;
-                result = this.CalculatePreEqualizerWithUpdateScale(data, equalizedDatas, eqPhaseFactor, out preEqResult);
+                result = CalculatePreEqualizerWithUpdateScale(data, equalizedDatas, eqPhaseFactor, out preEqResult);
                 if (result == Scope.TDECQResultState.Success)
                 {
                     switch (data.EqualizerType)
@@ -89,10 +87,10 @@ namespace ApplicationWaveForm
                         case Scope.EqualizerType.Feedforward:
                         case Scope.EqualizerType.LinearFFE:
                         default:
-                            result = this.CalculateOptimumTaps(data, preEqResult, out calcTaps);
+                            result = CalculateOptimumTaps(data, preEqResult, out calcTaps);
                             break;
                         case Scope.EqualizerType.Linear:
-                            result = this.CalculateLinearEqualizerTaps(data, preEqResult, out calcTaps);
+                            result = CalculateLinearEqualizerTaps(data, preEqResult, out calcTaps);
                             break;
                     }
                 }

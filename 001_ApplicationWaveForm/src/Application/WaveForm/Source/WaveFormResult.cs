@@ -5,9 +5,8 @@ namespace ApplicationWaveForm
     using System.Threading.Tasks;
     using System.Windows.Forms;
 
-    using Arction;
 
-    using Scope;
+    using static ApplicationWaveForm.Scope;
 
     internal partial class WaveFormResult : ScopeMainFormBase
     {

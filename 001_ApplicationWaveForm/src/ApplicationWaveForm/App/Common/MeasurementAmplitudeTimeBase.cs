@@ -5,9 +5,6 @@ using System.Windows.Forms;
 using System.ComponentModel;
 using System.Drawing;
 
-using WaveFormLib;
-using UtilityLib;
-using UIUtility;
 namespace ApplicationWaveForm
 {
     public class MeasurementAmplitudeTimeBase : MeasurementViewBase

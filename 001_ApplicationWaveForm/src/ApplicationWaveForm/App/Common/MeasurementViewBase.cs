@@ -2,8 +2,6 @@ using System.Windows.Forms;
 using System.ComponentModel;
 using System.Drawing;
 
-using WaveFormLib;
-using UtilityLib;
 
 namespace ApplicationWaveForm
 {

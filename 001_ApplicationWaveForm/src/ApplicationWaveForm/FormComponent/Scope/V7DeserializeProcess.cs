@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 
 using ApplicationWaveForm.Shared;
-using WF_GraphLib;
 
 
 namespace ApplicationWaveForm

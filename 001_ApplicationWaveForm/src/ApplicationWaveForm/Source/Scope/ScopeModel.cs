@@ -28,7 +28,7 @@ namespace ApplicationWaveForm
             }
             else
             {
-                if (data[channel].AccumulationType == Scope.SamplingDataAccumulationType.Reset)
+                if (data[channel].AccumulationType == Scope.AccumulationType.None)
                 {
                     data[channel].TotalActualSampleCount = actualSampleCount;
                     data[channel].TotalActualWaveformCount = 1;

@@ -3,7 +3,6 @@ namespace ApplicationWaveForm
 {
     static partial class MeasurementFunctions
     {
-        public const double NotMeasureTDECQ = 9999.9;
         public const double OMARatioForMeasureTDECQ = 0.06;
 
         const double NoEdgeValue = 9999.0;

@@ -206,7 +206,7 @@ namespace ApplicationWaveForm
             sum = 0;
 
             //get weighted average
-            if (Dir == WindowDirections.HorizontalWindow)
+            if (Dir == WindowDirections.VerticalWindow)
             {
                 for (i = iX; i < (iX + iW); i++)
                 {
@@ -580,7 +580,7 @@ namespace ApplicationWaveForm
             bool BOOL_Zero_window = false;
 
             //get mean and mode
-            if (Dir == WindowDirections.HorizontalWindow)
+            if (Dir == WindowDirections.VerticalWindow)
             {
                 for (x = iX; x < (iX + iW); x++)
                 {
@@ -738,7 +738,7 @@ namespace ApplicationWaveForm
 			int iDBPixelYUpper = PixelDBBuffer.GetUpperBound(1);
 
 			//get mean and mode
-			if (Dir == WindowDirections.HorizontalWindow)
+			if (Dir == WindowDirections.VerticalWindow)
 			{
 				for (i = iX; i <= (iX + iW); i++)
 				{
@@ -854,7 +854,7 @@ namespace ApplicationWaveForm
 				iY2 = iyU;
 
 			//get mean and mode
-			if (Dir == WindowDirections.HorizontalWindow)
+			if (Dir == WindowDirections.VerticalWindow)
 			{
 				for (int i = iX; i < iX1; i++)
 				{

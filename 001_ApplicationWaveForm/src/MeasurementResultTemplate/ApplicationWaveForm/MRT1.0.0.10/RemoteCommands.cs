@@ -9,7 +9,7 @@ using System.Net.Sockets;
 
 namespace ApplicationWaveForm
 {
-    internal class RemoteCommands
+    internal partial class RemoteCommands
     {
         #region 設定　計測/種別タブ/振幅幅
 

@@ -98,7 +98,7 @@ namespace ApplicationWaveForm
         {
             ScopeData Data = channelModel.Data;
 
-            if (Channel == Scope.Channel.MATH && Data.ChannelMathEnabled)
+            if (Channel == Scope.Channel.A && Data.ChannelMathEnabled)
             {
                 //MATHデータの場合
                 Calc_Scale = Data.ChannelMathScale * 1000;
@@ -300,7 +300,7 @@ namespace ApplicationWaveForm
             double psDiv = psScale / 10;
             this.Time_Scale = psDiv.ToString("0.0") + " ps/Div";
 
-            if (TimeUnit.UI == Data.TimeUnit)
+            if (Scope.TimeUnit.UI == Data.TimeUnit)
             {
                 //UI
                 double uiMax = bitScale + Data.BitOffset;

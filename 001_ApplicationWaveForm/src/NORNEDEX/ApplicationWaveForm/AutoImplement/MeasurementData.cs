@@ -3,12 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Drawing;
 using System.Diagnostics;
-using WF_GraphLib.DataHandling;
-using ApplicationWaveForm.AutoImplement;
-using WF_GraphLib;
-using Xml.Schema.Linq;
-using WF_GraphLib.Forms;
-using ProtocolStackInterfaceForScope;
 
 namespace ApplicationWaveForm
 {

@@ -8,12 +8,8 @@ using System.Diagnostics;
 using System.Xml.Schema;
 using System.Xml.Serialization;
 using System.Security.Cryptography;
-using System.Windows.Threading;
-using ScopeBoardInterface;
-using LightDll;
-using SCPI;
-using WF_GraphLib;
-using DeEmbedding;
+using static ApplicationWaveForm.ScopeBoardInterface;
+using static ApplicationWaveForm.DeEmbedding;
 
 namespace ApplicationWaveForm
 {
@@ -488,7 +484,7 @@ namespace ApplicationWaveForm
         {
             var correctionsArray = (OECorrectionSaveData)ScopeSerialization.LoadObjectFromXml(fileName, typeof(OECorrectionSaveData));
             var calibratableFilters = ScopeData.OECalibrationFilter;
-            if (ScopeData.AnalogFilterPairType == Scope.AnalogFilterType.NX)
+            if (ScopeData.AnalogFilterPairType == ScopeData.AnalogFilterPairTypeVer.Current)
             {
                 calibratableFilters = calibratableFilters.Concat(new[] {
                     Scope.Filter.Analog_Variable_42G,

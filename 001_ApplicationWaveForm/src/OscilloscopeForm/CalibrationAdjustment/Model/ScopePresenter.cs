@@ -3,8 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Arction.WinForms.Charting;
-using AcquisitionProtocol;
-using ScopeBoardInterface;
+using static ApplicationWaveForm.ScopeBoardInterface;
+using static ApplicationWaveForm.Scope;
 using System.Windows.Forms;
 using System.Runtime.CompilerServices;
 using System.Xml.Serialization;
@@ -19,9 +19,6 @@ namespace ApplicationWaveForm
     {
         #region -------- public property --------
 
-        public WaveFormResult ScopeMainView { get; set; }
-        public AdjustmentDialogForm AdjustmentDialog { get; set; }
-        public AdjustmentDialog60GForm AdjustmentDialog60G { get; set; }
 
         #endregion
 
@@ -615,7 +612,7 @@ namespace ApplicationWaveForm
                             double avg;
                             double sigma;
 
-                            if (Model.Data[channel].IsElectrical && filter != Filter.Thru)
+                            if (Model.Data[channel].IsElectrical && filter != Filter.NoFilter)
                             {
                                 avg = sigma = 0;
                             }

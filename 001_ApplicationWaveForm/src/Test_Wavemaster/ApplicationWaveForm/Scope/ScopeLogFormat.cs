@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Windows.Forms;
-using WF_GraphLib.Mathematics;
-using WF_GraphLib.Series;
 
 namespace ApplicationWaveForm
 {
@@ -618,7 +616,7 @@ namespace ApplicationWaveForm
 			}
 			foreach (var ch in targetChannelArray)
 			{
-				if (Model.Data.MaskMarginType == Scope.MaskMarginType.HitCount)
+				if (Model.Data.MaskMarginType == Scope.MarginType.HitCount)
 				{
 					textWriter.Write("Hit Count" + Delimiter + GetShortChannelHeader(ch) + Delimiter + Model.Data.HitCount.ToString() + "\r\n");
 				}

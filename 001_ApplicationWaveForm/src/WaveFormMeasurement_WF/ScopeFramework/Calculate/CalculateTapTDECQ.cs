@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Collections.Concurrent;
 using System.Linq;
 using System.Threading.Tasks;
-using WFFrameworkLib;
 
 namespace ApplicationWaveForm
 {
@@ -632,7 +631,7 @@ namespace ApplicationWaveForm
 		{
 			m_dictionaryActualDatas = new Dictionary<double, double[]>();
 			int centerTap = m_chData.NumberOfPrecursors;
-			int minCenterTap = m_chData.TapCalculateSetting == Scope.TapCalculateMethod.CenterTapMax65 ? 0 : centerTap;
+			int minCenterTap = m_chData.TapCalculateSetting == Scope.TapCalculateSetting.Auto ? 0 : centerTap;
 			optimized_tap = null;
 
 			this.m_optimizeMinimumTDECQ = 9999.9d;

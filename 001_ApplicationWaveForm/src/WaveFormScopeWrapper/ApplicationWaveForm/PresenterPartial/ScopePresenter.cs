@@ -6,8 +6,7 @@ using System.Runtime.InteropServices;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
-using ScopeBoardInterface;
-using ApplicationWaveForm.Shared;
+using static ApplicationWaveForm.ScopeBoardInterface;
 using System.Drawing;
 using static ApplicationWaveForm.Scope;
 
@@ -67,7 +66,7 @@ namespace ApplicationWaveForm
                 ScopeMainView.ParamChanged_Redraw(Channels.AllChannels);
             }
 
-            if (data.IsCRU26G() && data.CRUMode != CRUMode.Sleep)
+            if (data.IsCRU26G() && data.CRUMode != CRUMode.Off)
             {
                 var monLockStatus = data.CRUMonitorStatus;
                 var monRate = data.CRUMonitorRate;
@@ -308,7 +307,7 @@ namespace ApplicationWaveForm
                                 if (Model.Data.PatternLengthTrackingEnabled)
                                 {
                                     uint paramIDPatternLength;
-                                    if (Model.Data.PatternLengthTrackingSource == TrackingSource.CDR ||
+                                    if (Model.Data.PatternLengthTrackingSource == TrackingSource.PPG1 ||
                                         Model.Data.PatternLengthTrackingSource == TrackingSource.PPG2 ||
                                         Model.Data.PatternLengthTrackingSource == TrackingSource.PPG3 ||
                                         Model.Data.PatternLengthTrackingSource == TrackingSource.PPG4 )
@@ -747,7 +746,7 @@ namespace ApplicationWaveForm
             StopAndClearMeasurement(channel.ToChannels());
             DateTime createTime = DateTime.Now;
             DebugLoadSamplingData(channel, fileName, createTime);
-            ReuseSamplingRequest(channel.ToChannelType(), MeasurementStateRequest.None);
+            ReuseSamplingRequest(channel.ToChannelType(), Scope.MeasurementStateRequest.None);
         }
 
         public void DebugLoadSamplingData_Raw_forChannelMath(string chAfileName, string chBfileName)
@@ -757,7 +756,7 @@ namespace ApplicationWaveForm
             DateTime createTime = DateTime.Now;
             DebugLoadSamplingData(Channel.A, chAfileName, createTime);
             DebugLoadSamplingData(Channel.B, chBfileName, createTime);
-            ReuseSamplingRequest(Channels.A, MeasurementStateRequest.None);
+            ReuseSamplingRequest(Channels.A, Scope.MeasurementStateRequest.None);
         }
 
         /// <summary>
@@ -785,7 +784,7 @@ namespace ApplicationWaveForm
             StopAndClearMeasurement(channel.ToChannels());
             DateTime createTime = DateTime.Now;
             DebugLoadSamplingData(channel, fileName, createTime);
-            ReuseSamplingRequest(channel.ToChannelType(), MeasurementStateRequest.None);
+            ReuseSamplingRequest(channel.ToChannelType(), Scope.MeasurementStateRequest.None);
 
             Model.Data.CustomPhaseFactor = null;
         }
@@ -902,7 +901,7 @@ namespace ApplicationWaveForm
             }
 
             Model.Data.EventStatusHistory = EventBits.None;
-            ReuseSamplingRequest(channel.ToChannelType(), MeasurementStateRequest.None);
+            ReuseSamplingRequest(channel.ToChannelType(), Scope.MeasurementStateRequest.None);
             Model.Data.CustomPhaseFactor = null;
             Model.Data.CustomNumberOfSamples = 0;
         }
@@ -914,7 +913,7 @@ namespace ApplicationWaveForm
         {
             Model.Data.PreRelease = value;
 
-            UpdateMeasurementStateRequest(Channels.AllChannels, MeasurementStateRequest.ClearRequest | MeasurementStateRequest.ReuseSamplingRequest | MeasurementStateRequest.ReuseFilteredDataFlag);
+            UpdateMeasurementStateRequest(Channels.AllChannels, Scope.MeasurementStateRequest.ClearRequest | Scope.MeasurementStateRequest.ReuseSamplingRequest | Scope.MeasurementStateRequest.ReuseFilteredDataFlag);
         }
 
         public void UpdateTDECQNoiseCorrection(bool value)
@@ -930,7 +929,7 @@ namespace ApplicationWaveForm
 
         public bool IsReadyAmplitude(Channel channel)
         {
-            if (Model[channel].CompareMeasurementStateRequest != MeasurementStateRequest.None
+            if (Model[channel].CompareMeasurementStateRequest != Scope.MeasurementStateRequest.None
                 || Model[channel].IsReuseSamplingProcessing
                 || Model.Result[channel].DrawRequested)
             {

@@ -5,23 +5,12 @@ using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 
-using Arction.WinForms.Charting;
-using WF_GraphLib.Controls;
 
-using Model = ModelWaveForm;
-using ScopeData = ModelWaveForm.Data;
-using ScopeStorage = ModelWaveForm.Storage;
-using ScopeStorageState = ModelWaveForm.Storage.StorageState;
-using Serializer = ModelWaveForm.Serializer;
-using Scope = ModelWaveForm.Scope;
-using ScopeExtension = ModelWaveForm.ScopeExtension;
-using FirmErrorCode = ModelWaveForm.Firmware.ErrorCode;
-using ScopeLogInterface = ModelWaveForm.ScopeLogInterface;
 
 using ApplicationWaveForm;
 
-using AppWrapper = AppMngWrapper;
-using AmiStatus = AppMngWrapper.StatusBit;
+using AppWrapper = ApplicationWaveForm.AppMngWrapper;
+using AmiStatus = ApplicationWaveForm.AppMngWrapper.StatusBit;
 
 namespace ApplicationWaveForm
 {

@@ -1,8 +1,7 @@
 using System;
 using System.IO;
 
-using AppMngWrapper;
-using APPConfigurationServices;
+using static ApplicationWaveForm.AppMngWrapper;
 using System.Linq;
 
 namespace ApplicationWaveForm
@@ -529,7 +528,7 @@ namespace ApplicationWaveForm
 				case CommandNumbers.SENSeFILTerDIGitalBANDwidthCmd:
 					{
 						var filter = Scope.ConvertNumericToFilter((long)argument.Param1); 
-						if (filter == Scope.Filter.Undefined)
+						if (filter == Scope.Filter.NoFilter)
 						{
 							output.ErrorCode = AppMngWrapper.AMReturnCodes.AM_ERR_RM_PARAMERROR;
 						}
@@ -1716,7 +1715,7 @@ namespace ApplicationWaveForm
 									output.ErrorCode = AppMngWrapper.AMReturnCodes.AM_ERR_RM_PARAMERROR;
 									break;
 								}
-								var tapIndex = (Scope.TapIndex)(((int)Scope.TapIndex.Tap0) + index);
+								var tapIndex = (Scope.TapIndex)(((int)Scope.TapIndex.Tap1) + index);
 								var paramId = argument.Presenter.Model.Data[argument.Channel].EqualizerTap.ToParameterID(tapIndex);
 								if (!argument.Presenter.Model.Data[argument.Channel].GetParameter(paramId).IsValidValue(taps[index]))
 								{

@@ -741,7 +741,7 @@ namespace ApplicationWaveForm
 
             var dVDiff = dVone - dVzero;
 
-            if (Model.Data.JitterCrossingType == Scope.ChCrossingType.Auto)
+            if (Model.Data.JitterCrossingType == Scope.CrossingType.Auto)
             {
                 dCenterTmp = dVDiff * dCross / 100;
             }

@@ -1,8 +1,7 @@
-using Scope;
+using static ApplicationWaveForm.Scope;
 using System.Collections.Generic;
 using System;
 using System.Drawing;
-using ApplicationParameter.Graph;
 
 namespace ApplicationWaveForm {
   internal class ScopeChannelResult {

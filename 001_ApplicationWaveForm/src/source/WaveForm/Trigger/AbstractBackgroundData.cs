@@ -1,5 +1,5 @@
 using System.Linq;
-using Scope;
+using static ApplicationWaveForm.Scope;
 using System.Collections.Generic;
 using System;
 

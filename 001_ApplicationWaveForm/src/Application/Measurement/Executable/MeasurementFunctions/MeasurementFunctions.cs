@@ -3,7 +3,7 @@ using System.Collections;
 using System.Collections.Concurrent;
 using System.Drawing;
 using System.Linq;
-using Scope;
+using static ApplicationWaveForm.Scope;
 using ApplicationWaveForm;
 
 namespace ApplicationWaveForm

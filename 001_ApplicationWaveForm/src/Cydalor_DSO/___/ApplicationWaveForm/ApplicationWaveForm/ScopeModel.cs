@@ -1,5 +1,4 @@
 using System;
-using Scope = ApplicationWaveForm.ScopeDefinition;
 
 namespace ApplicationWaveForm
 {

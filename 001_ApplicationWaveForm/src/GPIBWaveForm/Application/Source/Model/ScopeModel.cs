@@ -3,8 +3,7 @@ using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
-using ApplicationWaveForm.Result;
-using ApplicationWaveForm.Scope;
+using static ApplicationWaveForm.Scope;
 
 namespace ApplicationWaveForm
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using ApplicationWaveForm.Panel.Setting;
 
 namespace ApplicationWaveForm {
 	internal class SamplingRate {

@@ -9,7 +9,7 @@ namespace ApplicationWaveForm
     internal partial class MeasureSetupAmplitudeTimeDialogForm : SettingDialogBase
     {
         public MeasureSetupAmplitudeTimeDialogForm(IWin32Window Parent, ScopePresenter presenter)
-            : base(Parent, presenter)
+            : base((WaveFormResult)Parent, presenter)
         {
             InitializeComponent();
         }

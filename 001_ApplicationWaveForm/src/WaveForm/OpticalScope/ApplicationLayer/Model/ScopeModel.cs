@@ -4,8 +4,6 @@ using System.Collections.Generic;
 using System.Drawing.Drawing2D;
 using System.Threading;
 using WF_Math = System.Math;
-using WF_Core.ApplicationLayer.Model;
-using WF_Core.ApplicationLayer.Utility;
 
 namespace ApplicationWaveForm
 {

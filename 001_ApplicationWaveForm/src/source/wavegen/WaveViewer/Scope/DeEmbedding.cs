@@ -507,7 +507,7 @@ namespace ApplicationWaveForm
 
             switch (mode)
             {
-                case DeEmbeddingMode.Remove:
+                case DeEmbeddingMode.DeEmbedding:
                     Taps = Transmission.CalculateRemoveTaps(samplingRate);
                     break;
                 default:

@@ -5,7 +5,7 @@ using System.Text;
 
 namespace ApplicationWaveForm
 {
-    class AppMngWrapper
+    partial class AppMngWrapper
     {
         //---------------------------------------------------------------
         // 定数
@@ -42,6 +42,7 @@ namespace ApplicationWaveForm
         public enum AMReturnCodes
         {
             AM_SUCCESS = 0,
+            AmNoErr = AM_SUCCESS,
 	        AM_ERROFFSET,                           // 小分類
 	        AM_ERR_UNKNOWN,		                    // 不明なエラー
 	        AM_ERR_INVALIDPARAMETER,		        // 不正なパラメータ
@@ -180,6 +181,8 @@ namespace ApplicationWaveForm
             AE_MODULEFUNC_INITIALIZE = APFUNC_AMOFFSET + 8,         // 初期化
             AE_MODULEFUNC_FILE_READ_ALL_PRE = APFUNC_AMOFFSET + 9,  // 自動補正前設定ファイル幅広読み出し
             AE_MODULEFUNC_FILE_READ_ALL_FIN = APFUNC_AMOFFSET + 10, // 自動補正後設定ファイル幅広読み出し
+            AE_MODULEFUNC_REBOOT = APFUNC_AMOFFSET + 6,             // モジュール再起動
+            AE_MODULEFUNC_POWERDOWN = APFUNC_AMOFFSET + 7,          // モジュール電源断
         };
 
         //-------------------------
@@ -985,13 +988,13 @@ namespace ApplicationWaveForm
         public static extern UInt32 AmIfWriteFile(IntPtr hFile, Byte[] pBuffer, UInt32 nSize);
 
         [ DllImport("..\\AppMng.dll", EntryPoint = "AmIfReadFile", CallingConvention = CallingConvention.StdCall) ]
-        public static extern UInt32 AmIfReadFile(IntPtr hFile, ref long pBuffer, UInt32 nSize);
+        public static extern AMReturnCodes AmIfReadFile(IntPtr hFile, ref long pBuffer, UInt32 nSize);
 
         [ DllImport("..\\AppMng.dll", EntryPoint = "AmIfReadFile", CallingConvention = CallingConvention.StdCall) ]
-        public static extern UInt32 AmIfReadFile(IntPtr hFile, ref Int32 pBuffer, UInt32 nSize);
+        public static extern AMReturnCodes AmIfReadFile(IntPtr hFile, ref Int32 pBuffer, UInt32 nSize);
 
         [ DllImport("..\\AppMng.dll", EntryPoint = "AmIfReadFile", CallingConvention = CallingConvention.StdCall) ]
-        public static extern UInt32 AmIfReadFile(IntPtr hFile, Byte[] pBuffer, UInt32 nSize);
+        public static extern AMReturnCodes AmIfReadFile(IntPtr hFile, Byte[] pBuffer, UInt32 nSize);
         #endregion
 
     #region イベントを送出

@@ -1,8 +1,6 @@
 using System;
 using System.Xml.Serialization;
 using System.Windows.Forms;
-using ELIC;
-using WF_GraphLib;
 
 namespace ApplicationWaveForm
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using WFC = WF_GraphLib.Controls;
 
 namespace ApplicationWaveForm
 {
@@ -320,7 +319,7 @@ namespace ApplicationWaveForm
             if (Data.IsSimulater)
             {
                 samplingRateType = Result[channel].SamplingRateType;
-                if (samplingRateType == SamplingRateType.None)
+                if (samplingRateType == SamplingRateType.Auto)
                 {
                     samplingRateType = SamplingRateType.Samples150k;
                 }
@@ -480,7 +479,7 @@ namespace ApplicationWaveForm
                 Channel next = Data.InnerActiveChannel;
                 for (int i = 0; i < 4; i++)
                 {
-                    if (active + 1 <= Channel.Max)
+                    if (active + 1 <= Channel.D)
                         next = active + 1;
                     else
                         next = Channel.A;

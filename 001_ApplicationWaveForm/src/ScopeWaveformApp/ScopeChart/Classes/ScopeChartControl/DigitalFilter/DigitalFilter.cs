@@ -3,7 +3,6 @@ namespace ApplicationWaveForm
     using System;
     using System.IO;
     using System.Linq;
-    using WaveLib;
     using System.Collections.Generic;
 
     internal class DigitalFilter

@@ -8,20 +8,6 @@ using System.Threading.Tasks;
 using System.Windows.Forms;
 using System.Numerics;
 using WF_GraphLib;
-using ApplicationShared;
-using ApplicationShared.Liblary;
-using ApplicationShared.ModuleIF;
-using ApplicationShared.View;
-using ApplicationWaveForm.Shared;
-using ApplicationWaveForm.UI;
-using ApplicationWaveForm.UI.Math;
-using ApplicationWaveForm.UI.PatternView;
-using ApplicationWaveForm.UI.ProtocolTrigger;
-using ApplicationWaveForm.UI.Status;
-using ApplicationWaveForm.Model;
-using ApplicationWaveForm.Utility;
-using ApplicationWaveForm.Log;
-using Scope = ApplicationShared.Scope;
 namespace ApplicationWaveForm
 {
     partial class ScopePresenter
@@ -52,7 +38,7 @@ namespace ApplicationWaveForm
                     long tmpValue = 0;
                     uint tmpSize = sizeof(long);
                     uint trackedId;
-                    if ((Model.Data.PatternLengthTrackingSource == Scope.TrackingSource.DataClock)
+                    if ((Model.Data.PatternLengthTrackingSource == Scope.TrackingSource.PPG1)
                         || (Model.Data.PatternLengthTrackingSource == Scope.TrackingSource.PPG2)
                         || (Model.Data.PatternLengthTrackingSource == Scope.TrackingSource.PPG3)
                         || (Model.Data.PatternLengthTrackingSource == Scope.TrackingSource.PPG4))
@@ -469,7 +455,7 @@ namespace ApplicationWaveForm
                 List<ConvertSamplingData> convertDatas = new List<ConvertSamplingData>(datas.Length);
                 foreach (var workData in datas)
                 {
-                    if (workData.dataType == WorkADCDataType.Sampling)
+                    if (workData.dataType == WorkADCData.DataType.ADC)
                     {
                         convertDatas.Add(ConvertSamplingData(data, channel, workData));
                     }
@@ -715,7 +701,7 @@ namespace ApplicationWaveForm
             }
             var previousBaseSample = data[channel].PreviousBaseSamples[(int)filteredStep];
             var filterTapArray = data[channel][filteredStep].FilterTapArray;
-            if (Model.Data[channel].NoiseCoefficientMode != Scope.ScopeNoiseCoefficientMode.None
+            if (Model.Data[channel].NoiseCoefficientMode != Scope.NoiseCoefficientMode.OFF
                 && ScopeChannelData.IsDigitalFilter(data[channel].Filter))
             {
                 bool update;
