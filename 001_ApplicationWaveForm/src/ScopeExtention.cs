@@ -736,5 +736,21 @@ namespace ApplicationWaveForm
 
             return false;
         }
+
+        /// <summary>
+        /// TDECQ とともに算出されるパーシャル TDECQ の項目か
+        /// </summary>
+        public static bool IsTDECQItem(this Scope.MeasurementItemType itemType)
+        {
+            return (Scope.MeasurementItemType.PartialTDECQBase <= itemType) && (itemType <= Scope.MeasurementItemType.PartialTDECQ_UpperLeft);
+        }
+
+        /// <summary>
+        /// TDECQ とともに算出されるノイズマージン (受信感度) の項目か
+        /// </summary>
+        public static bool IsReceiverSensitivityItem(this Scope.MeasurementItemType itemType)
+        {
+            return (Scope.MeasurementItemType.NoiseMargin <= itemType) && (itemType <= Scope.MeasurementItemType.PartialNoiseMargin_UpperLeft);
+        }
     }
 }

@@ -7,8 +7,8 @@
 # 63803 = the CRU address of SysFile\ModuleAddress_Simulation.txt, which is also channel index 1).
 # It answers the command protocol of FirmwareDefine.FirmwareCommandID: it keeps the 512 parameter registers,
 # the correction tables (RAM, and ROM on store/restore) and their version info, runs the CRU (mode/rate/lock),
-# and generates 16-bit ADC sampling data (0x8000 = 0 V) of an NRZ or PAM4 PRBS7 signal with noise at the sampling
-# rate set in the registers.
+# and generates ADC sampling data (signed 16-bit codes, Port1/Port2 in one 32-bit word) of an NRZ or PAM4 PRBS7 signal
+# with noise, ready at the sampling rate set in the registers.
 #
 # usage: python3 scope_board.py [--host 127.0.0.1] [--ports 63802,63803] [--signal nrz|pam4] [--noise 0.03]
 #                               [--board A21|A51]
@@ -44,9 +44,10 @@ ONE_BYTE = {0x08, 0x09, 0x14, 0x15, 0x21, 0x30, 0x32, 0x33, 0x40, 0x51, 0x70, 0x
 ARGS = {0x09: 1, 0x15: 1, 0x21: 1, 0x97: 1, 0xFC: 2}
 
 # FirmwareParameterID
-R_INPUT_FREQUENCY_LSB, R_INPUT_FREQUENCY_MSB = 0x00, 0x01
+R_INPUT_FREQUENCY_LSB, R_INPUT_FREQUENCY_MSB, R_INPUT_FREQUENCY_MULTIPLIER = 0x00, 0x01, 0x02
 R_SAMPLE_TYPE, R_TIME_SCALE, R_TIME_OFFSET_FRACTIONAL, R_TIME_OFFSET_WHOLE_LSB = 0x04, 0x08, 0x09, 0x0A
 R_MAX_NUMBER_OF_SAMPLES, R_NUM_UNIQUE_SAMPLES, R_TIME_OFFSET_WHOLE_MSB = 0x16, 0x1D, 0x1F
+R_MAIN_PORT_SAMPLER1 = 0x1CA
 R_CRU_MODE, R_CRU_RATE_LSB, R_CRU_RATE_MSB, R_CRU_UPDATE_PARAMETER = 0x23, 0x24, 0x25, 0x27
 R_FUNCTION_ENABLE, R_FUNCTION_SET = 0x40, 0x41
 R_FPGA_VERSION, R_SOFTWARE_VERSION, R_TEMPERATURE = 0x81, 0x82, 0x83
@@ -59,6 +60,7 @@ STRUCT = {0x01: 'B', 0x02: 'H', 0x04: 'I', 0x08: 'Q', 0x11: 'b', 0x12: 'h', 0x14
 LINEARITY, GET_CALIBRATION = 0x00, 0x23
 INFO_TO_BOARD = {1: 2, 2: 1, 3: 4}     # BoardCommonInterface.WriteCorrectionInfo: CVU=1, MEMORY_CHRCS=2, EXTERNAL_CHRCS=3
 SIGNAL_AMPLITUDE = 12000             # ADC codes from 0 V to the outer level
+REFERENCE_AMPLITUDE = 8000
 
 
 def prbs7():
@@ -84,6 +86,10 @@ class Board:
         self.regs[R_TEMPERATURE] = 3650                     # 36.50 degC
         self.regs[R_CALIBRATION_TEMPERATURE] = 3500
         self.regs[R_TIME_SCALE] = 2
+        clock = 644531250                                   # 10 bit/s units: 25.78125 Gbaud / divide ratio 4
+        self.regs[R_INPUT_FREQUENCY_LSB], self.regs[R_INPUT_FREQUENCY_MSB] = clock & 0xFFFF, clock >> 16
+        self.regs[R_INPUT_FREQUENCY_MULTIPLIER] = 4
+        self.regs[R_MAX_NUMBER_OF_SAMPLES] = 1350
         self.regs[R_NUM_UNIQUE_SAMPLES] = 1350
         self.regs[R_SAMPLE_RATE] = 1500                     # 100 Sa/s units: 150 kSa/s
         self.shared_ram = {}
@@ -131,11 +137,14 @@ class Board:
     def level(self, k):
         return self.levels[self.pattern[k % len(self.pattern)]]
 
-    def samples(self, count):
-        """One sampler's data: count samples spread over TIME_SCALE bits after the time offset."""
+    def samples(self, sampler, count):
+        """One sampler's data: count 32-bit words (low 16 bits Port1, high 16 bits Port2, signed ADC codes, 0 = 0 V)
+        spread over TIME_SCALE bits after the time offset. The main port carries the signal, the other port
+        the reference clock (one sine period a bit) used by the precision trigger."""
         bits = max(1, self.regs[R_TIME_SCALE])
         offset = self.get_u32(R_TIME_OFFSET_WHOLE_LSB, R_TIME_OFFSET_WHOLE_MSB) + self.regs[R_TIME_OFFSET_FRACTIONAL] / 256.0
         eye = self.regs[R_SAMPLE_TYPE] == 0                 # Eye: random pattern position; Pulse/CoherentEye: locked
+        main_port = self.regs[R_MAIN_PORT_SAMPLER1 + sampler] & 1
         rise = 0.12                                         # UI
         out = bytearray()
         start = 0
@@ -151,8 +160,10 @@ class Board:
                 a, b, d = self.level(k), self.level(k + 1), frac - 1.0
             value = a + (b - a) * 0.5 * (1.0 + math.tanh(d / (rise / 2)))
             value += self.random.gauss(0.0, self.args.noise)
-            code = int(round(0x8000 + value * SIGNAL_AMPLITUDE))
-            out += struct.pack('>H', min(0xFFFF, max(0, code)))
+            signal = min(32767, max(-32768, int(round(value * SIGNAL_AMPLITUDE))))
+            reference = int(round(REFERENCE_AMPLITUDE * math.sin(2 * math.pi * frac)))
+            port1, port2 = (reference, signal) if main_port else (signal, reference)
+            out += struct.pack('>hh', port2, port1)
         return bytes(out)
 
     # ---------- corrections ----------
@@ -239,7 +250,7 @@ class Handler(socketserver.BaseRequestHandler):
             return bytes([board.buffer_status()])
         if c in (GET_CH1_BUFFER1, GET_CH2_BUFFER1, GET_CH1_BUFFER2, GET_CH2_BUFFER2):
             count, = struct.unpack('>I', self.recv(4))
-            return board.samples(count)
+            return board.samples(0 if c in (GET_CH1_BUFFER1, GET_CH1_BUFFER2) else 1, count)
         if c in (RELEASE_BUFFER_1, RELEASE_BUFFER_2):
             board.armed[c - RELEASE_BUFFER_1] = time.time()
             return b'\x01'

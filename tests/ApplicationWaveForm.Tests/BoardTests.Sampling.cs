@@ -30,12 +30,12 @@ namespace ApplicationWaveForm.Tests
 				var both = firmware.ReadSamplingData(Scope.BufferType.Buffer1, count);
 				Assert.False(firmware.CanReadSamplingData(Scope.BufferType.Buffer1));   // released: the next acquisition has started
 
-				int[] data = both[Scope.Sampler.Sampler2].Data;
 				Assert.True(both[Scope.Sampler.Sampler1].IsValid);
-				Assert.Equal(count, data.Length);
-				// NRZ: the samples sit on two levels either side of the 0 V code 0x8000 (+-12000 codes), a few on the edges
-				int low = data.Count(x => Math.Abs(x - (0x8000 - 12000)) < 2000);
-				int high = data.Count(x => Math.Abs(x - (0x8000 + 12000)) < 2000);
+				Assert.Equal(count, both[Scope.Sampler.Sampler2].Data.Length);
+				// NRZ on the main port (Port1): the samples sit on two levels either side of 0 V (+-12000 codes), a few on the edges
+				int[] data = new ADCData(both[Scope.Sampler.Sampler2].Data, Scope.Port.Port1).SplitBuffer;
+				int low = data.Count(x => Math.Abs(x + 12000) < 2000);
+				int high = data.Count(x => Math.Abs(x - 12000) < 2000);
 				Assert.True(low > count / 4 && high > count / 4, string.Format("low {0}, high {1}", low, high));
 
 				var one = firmware.ReadSamplingData(Scope.BufferType.Buffer2, Scope.Sampler.Sampler1, 100);

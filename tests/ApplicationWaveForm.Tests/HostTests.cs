@@ -36,6 +36,8 @@ namespace ApplicationWaveForm.Tests
 			MakeRunFolder();
 			var module = new CApplicationWaveForm();
 			var channel = new IntPtr(1);
+			// BindModule reaches a loopback scope board at port 63802 + channel index and the CRU at 63803
+			using (new BoardStandIn("--ports 63802,63803"))
 			using (var area = new Form())
 			{
 				try

@@ -141,6 +141,31 @@ namespace ApplicationWaveForm.Tests
 		}
 
 		[Fact]
+		public void CtleTapFileIsLoadedAsEqualizerTaps()
+		{
+			string path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "measure_ctle_taps.xml");
+			System.IO.File.WriteAllText(path,
+				"<?xml version=\"1.0\" encoding=\"utf-8\"?>\n" +
+				"<TapFile><FileType>TapFile</FileType><BaseBitrate>53.125</BaseBitrate><Version>1</Version>" +
+				"<Taps><double>-0.1</double><double>1.2</double><double>-0.1</double></Taps></TapFile>");
+
+			CTLE ctle = CTLE.FileReader.LoadFile(path);
+
+			Assert.Equal(new[] { -0.1, 1.2, -0.1 }, ctle.Taps.Taps);
+			Assert.Equal(1, ctle.Taps.TapSpace);
+			Assert.Equal(1, ctle.Taps.CenterIndex);
+		}
+
+		[Fact]
+		public void CtleFileOfAnUnloadableKindGivesNoCtle()
+		{
+			string path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "measure_ctle_pole3.xml");
+			System.IO.File.WriteAllText(path, "<?xml version=\"1.0\"?>\n<Pole3Parameter><DCGain>-3</DCGain></Pole3Parameter>");
+
+			Assert.Null(CTLE.FileReader.LoadFile(path));
+		}
+
+		[Fact]
 		public void Pam4OuterLevelsAreFoundInSamplingData()
 		{
 			float[] data = MakePam4(new[] { 0.1, 0.3, 0.5, 0.7 }, 8, 2000, 1);

@@ -528,7 +528,7 @@ namespace ApplicationWaveForm
                         argument.Presenter,
                         argument.Channel,
                         isdBm: true,
-                        isEnclosed: true);
+                        ismWatt: true);
                     break;
                 case CommandNumbers.MONitorAVEPowerMWChannelQry:
                 case CommandNumbers.MONitorAVEPowerMWALLQry:
@@ -537,7 +537,7 @@ namespace ApplicationWaveForm
                         argument.Presenter,
                         argument.Channel,
                         isdBm: false,
-                        isEnclosed: true);
+                        ismWatt: true);
                     break;
                 case CommandNumbers.MONitorAVEPowerDBMChannelQry:
                 case CommandNumbers.MONitorAVEPowerDBMALLQry:
@@ -546,7 +546,7 @@ namespace ApplicationWaveForm
                         argument.Presenter,
                         argument.Channel,
                         isdBm: true,
-                        isEnclosed: false);
+                        ismWatt: false);
                     break;
                 case CommandNumbers.FETChAMPLitudeLEVELChannelQry:
                 case CommandNumbers.FETChAMPLitudeLEVELALLQry:

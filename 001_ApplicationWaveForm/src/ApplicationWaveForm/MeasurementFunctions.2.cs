@@ -35,7 +35,7 @@ namespace ApplicationWaveForm
             double avg = presenter.Model.Result[channel][Scope.ReferenceEqualizer.Off].SamplingDataAverage;
 
             // get vertical scale the same as the eye is created
-            if (channel == Scope.Channel.MATH && presenter.Model.Data.ChannelMathEnabled)
+            if (channel == Scope.Channel.A && presenter.Model.Data.ChannelMathEnabled)
             {
                 chScale = presenter.Model.ChannelMathScale;
                 chOffset = presenter.Model.ChannelMathOffset;  // offset is in voltage so multiply by 1000

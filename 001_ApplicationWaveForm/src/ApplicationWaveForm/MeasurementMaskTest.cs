@@ -135,6 +135,10 @@ namespace ApplicationWaveForm
             label.Size = new Size(width, 17);
             label.Text = text;
             label.TextAlign = align;
+            if (name.StartsWith("value"))
+            {
+                label.BorderStyle = BorderStyle.Fixed3D;
+            }
             this.Controls.Add(label);
             return label;
         }

@@ -41,7 +41,7 @@ namespace ApplicationWaveForm
         }
 
         /// <summary>
-        /// 1サンプラ分のADCデータ (16bit, 0x8000 が0V) を読み出します
+        /// 1サンプラ分のADCデータを読み出します．1サンプルは32bit (下位16bit:Port1, 上位16bit:Port2 の符号付きADC値, ビッグエンディアン)．
         /// </summary>
         private SamplingData ReadSamplerData(Scope.BufferType bufferType, Scope.Sampler sampler, int numberOfSamples)
         {
@@ -54,12 +54,12 @@ namespace ApplicationWaveForm
             {
                 Connection.Write(new byte[] { (byte)ToReadCommand(bufferType, sampler),
                     (byte)(numberOfSamples >> 24), (byte)(numberOfSamples >> 16), (byte)(numberOfSamples >> 8), (byte)numberOfSamples });
-                raw = Connection.ReadExactly(numberOfSamples * 2);
+                raw = Connection.ReadExactly(numberOfSamples * 4);
             }, 5);
             var data = new int[numberOfSamples];
             for (int i = 0; i < numberOfSamples; i++)
             {
-                data[i] = (raw[2 * i] << 8) | raw[2 * i + 1];
+                data[i] = (raw[4 * i] << 24) | (raw[4 * i + 1] << 16) | (raw[4 * i + 2] << 8) | raw[4 * i + 3];
             }
             return new SamplingData(data);
         }

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 
+#if !CORE_MODEL_PIECES
 namespace ApplicationWaveForm
 {
     /// <summary>
@@ -8,7 +9,8 @@ namespace ApplicationWaveForm
     /// </summary>
     /// <remarks>
     /// 仮の部品: ScopeModel の部品 (application_source_code の channelModel, WF_1500J の this[]/Active) が
-    /// ビルドに入るまで Scope.UpdateChannelColorView が使う分だけを持つ。部品が入ったらこのファイルは消す。
+    /// ビルドに入るまで Scope.UpdateChannelColorView が使う分だけを持つ。部品が入ったらこのファイルは消す
+    /// (部品を入れた作業中のビルドでは CORE_MODEL_PIECES を定義して外す)。
     /// </remarks>
     internal partial class ScopeModel
     {
@@ -17,3 +19,4 @@ namespace ApplicationWaveForm
         public ScopeChannelModel Active { get { return channelModels[0]; } }
     }
 }
+#endif

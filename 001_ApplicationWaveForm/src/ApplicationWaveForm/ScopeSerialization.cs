@@ -1720,7 +1720,7 @@ namespace ApplicationWaveForm
                         presenter.Model.Data[channel].CTLEEnabled = tempParam.Measure.CTLE.CTLEEnabled[channel];
                     }
                     presenter.Model.Data.CTLEFileName = tempParam.Measure.CTLE.CTLEFileSelect;
-                    if (presenter.UpdateCTLEFile(presenter.Model.Data.CTLEFileName) != AppMngWrapper.AMReturnCodes.AM_SUCCESS)
+                    if (presenter.UpdateCTLEFile(presenter.Model.Data.CTLEFileName) != ScopeError.None)
                     {
                         presenter.Model.Data.CTLEFileName = "N/A";
                     }

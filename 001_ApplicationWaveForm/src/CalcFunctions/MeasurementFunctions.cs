@@ -274,7 +274,7 @@ namespace ApplicationWaveForm
             double yOffset;
             if (channel == Scope.Channel.A && model.Data.ChannelMathEnabled)
             {
-                yGain = model.ChannelMathScale.ConvertFromUIScale();
+                yGain = ScopeCalculator.ConvertFromUIScale(model.ChannelMathScale);
                 yOffset = model.ChannelMathOffset * 1000.0;
             }
             else

@@ -46,7 +46,20 @@ namespace ApplicationWaveForm
             None,
             All,
             Start,
-            End
+            End,
+            MarkerX1,
+            MarkerX2,
+            MarkerY1,
+            MarkerY2,
+            HistogramAll,
+            HistogramX1,
+            HistogramX2,
+            HistogramY1,
+            HistogramY2,
+            MaskAlignMarkerX1,
+            MaskAlignMarkerXDelta,
+            MaskAlignMarkerY1,
+            MaskAlignMarkerYDelta
         }
 
         /// <summary>

@@ -255,7 +255,7 @@ namespace ApplicationWaveForm
 					double TempEyeNoise = Math.Sqrt(InitialNoise * InitialNoise + ScopeNoiseSq);
 
 					var digitalFilter = model.Data[channel].DigitalFilters[filterParameter.Filter];
-					bool useNoiseCoefficientScaling = (model.Data[channel].NoiseCoefficientMode != NoiseCoefficientMode.None) && digitalFilter != null && digitalFilter.ReduceScopeNoiseTaps != null;
+					bool useNoiseCoefficientScaling = (model.Data[channel].NoiseCoefficientMode != Scope.NoiseCoefficientMode.OFF) && digitalFilter != null && digitalFilter.ReduceScopeNoiseTaps != null;
 					if (!SharedData.Debug.InvalidTDECQNoiseCorrection && !useNoiseCoefficientScaling)
 					{
 						TempEyeNoise = CorrectNoise_NoiseCoefficient(TempEyeNoise, model.Data[channel].NoiseCoefficient);

@@ -1984,6 +1984,7 @@ namespace ApplicationWaveForm
             Single = 1,
             Tile = 2,
             One = Single,
+            Average = 3,
         }
 
         public enum EqualizerType : int
@@ -2413,6 +2414,23 @@ namespace ApplicationWaveForm
             CorrectLevel3 = 187,
             TuningOER = 188,
             EndOfOriginalType = 189,
+            Frequency = 200,
+            Amplitude = 201,
+            AmplitudeSpecified = 202,
+            OverShootLevelTop = 203,
+            OverShootLevelBase = 204,
+            BER = 205,
+            BERCounter = 206,
+            BitCounter = 207,
+            psFrequency = 208,
+            psAmplitude = 209,
+            psAmplitude_Specified = 210,
+            psOverShoot_LevelTop = 211,
+            psOverShoot_LevelBase = 212,
+            psExtinctionRatio = 213,
+            psBER1 = 214,
+            psBERCounter1 = 215,
+            psBitCounter1 = 216,
             None = 99999,
         }
 
@@ -2692,6 +2710,8 @@ namespace ApplicationWaveForm
             Pulse = 1,
             CoherentEye = 2,
             PatternSearch = 3,
+            Jitter = 4,
+            PeakJitter = Jitter,
         }
 
         public enum SamplingRateType : int
@@ -2726,6 +2746,17 @@ namespace ApplicationWaveForm
         {
             ImitateMode = 0,
             GenuineMode = 1,
+        }
+
+        /// <summary>
+        /// ジッタ解析シーケンスの各ステップの戻り値 (0: 次へ, 1: 処理継続, 2: 波形取得待ち, -1: エラー)
+        /// </summary>
+        public enum ErrorCode : int
+        {
+            SUCCESS = 0,
+            INTERPOLATING = 1,
+            CALIBRATING = 2,
+            ERROR = -1,
         }
 
         public enum StoppedInfo : int

@@ -704,7 +704,7 @@ namespace ApplicationWaveForm
                         }
                     case CommandNumbers.SENSeSAMPlesJUDGeTYPEQry:
                         {
-                            Response = presenter.Model.Data.MaskMarginType == MarginType.COUNt ? "COUNt" : "RATE";
+                            Response = presenter.Model.Data.MaskMarginType == MarginType.HitCount ? "COUNt" : "RATE";
                             break;
                         }
                     case CommandNumbers.SENSeSAMPlesJUDGeRATECmd:
@@ -1245,7 +1245,7 @@ namespace ApplicationWaveForm
                                 if (presenter.Model.Data.DataClockRateTracking != DataClockRateTrackingMode.CRU_2)
                                     break;
 
-                                if (presenter.Model.Data.TrackingTargetCRU == TrackingTargetCRU.Internal && presenter.Model.Data.CRUMode != CRUMode.Recovery)
+                                if (presenter.Model.Data.TrackingTargetCRU == TrackingTargetCRU.CRU26G && presenter.Model.Data.CRUMode != CRUMode.Recovery)
                                 {
                                     Response = "ERR_CRU";
                                 }
@@ -2059,7 +2059,7 @@ namespace ApplicationWaveForm
 
                             var index = argument.CommandArg1;
                             var channel = (Channel)(int)param1;
-                            var measItemType = ConvertToMeasurementItemType((RemoteMeasurementItemType)(int)param2);
+                            var measItemType = Scope.ConvertToMeasurementItemType((RemoteMeasurementItemType)(int)param2);
                             if (presenter.Model.Data[channel].Exist == false)
                             {
                                 return -221;
@@ -2085,7 +2085,7 @@ namespace ApplicationWaveForm
                         }
                     case CommandNumbers.CONFigureMEASureConfigureMeasAmptimeQry:
                         {
-                            lock (presenter.Model.Data.AmplitudeTimeMeasurementListLock())
+                            lock (presenter.Model.Data.AmplitudeTimeMeasurementListLock)
                             {
                                 var index = argument.CommandArg1;
                                 if (presenter.Model.Data.AmplitudeTimeMeasurementList.Count < index + 1)

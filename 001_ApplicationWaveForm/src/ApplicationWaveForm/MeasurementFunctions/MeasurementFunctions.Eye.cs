@@ -289,6 +289,14 @@ namespace ApplicationWaveForm
         }
 
         /// <summary>
+        /// Hits in the window x:[x, x + width) y:[y, y + height) (x wraps around the pixel DB).
+        /// </summary>
+        internal static int Count(int[,] PixelDBBuffer, int x, int y, int height, int width)
+        {
+            return (int)CreateOpeningProfile(PixelDBBuffer, x, y, height, width, EyeOpeningType.EyeHeight).Sum();
+        }
+
+        /// <summary>
         /// Clears the bins of a histogram that hold only stray hits (below 1/1000 of its peak).
         /// </summary>
         internal static long[] OmitHistogram(long[] histogram)

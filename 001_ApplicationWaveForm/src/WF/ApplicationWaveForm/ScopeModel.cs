@@ -638,7 +638,7 @@ namespace ApplicationWaveForm
                         }
                     }
                 }
-                if( Data.JitterInstalled && Data.SamplingModeUI == Scope.SamplingModeUI.PatternSearch )
+                if( Data.JitterInstalled && Data.SamplingModeUI == Scope.SamplingModeUI.Jitter )
                 {
                     if( Data[ ch ].SignalType.IsPAM4() )
                     {

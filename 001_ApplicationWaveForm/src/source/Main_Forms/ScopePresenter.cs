@@ -4,7 +4,7 @@ using System.IO;
 
 namespace ApplicationWaveForm
 {
-    internal class ScopePresenter
+    internal partial class ScopePresenter
     {
         public void SaveJitterResult(IntPtr hFile, ResultFileFormat fileType, StreamWriter sw)
         {

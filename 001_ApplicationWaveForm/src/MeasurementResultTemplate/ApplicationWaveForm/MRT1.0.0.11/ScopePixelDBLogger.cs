@@ -61,6 +61,14 @@ namespace ApplicationWaveForm
             /// </summary>
             PreEqualizer_FailPAM4,
             /// <summary>
+            /// [ＴＤＥＣＱ]プリイコライザ測定(Extendを加えたTap計算)が完了した時点
+            /// </summary>
+            PreEqualizer_AddExtend,
+            /// <summary>
+            /// [ＴＤＥＣＱ]プリイコライザ測定(Extendを加えないTap計算)が完了した時点
+            /// </summary>
+            PreEqualizer_NoAddExtend,
+            /// <summary>
             /// [ＴＤＥＣＱ]Tap計算の物理振幅始-終が収束しなかった場合
             /// </summary>
             TDECQTapCalculate_FailOMA,
@@ -135,6 +143,8 @@ namespace ApplicationWaveForm
                 case PixelDBType.PreEqualizer_None: fileName = "PreEqualizer_None"; break;
                 case PixelDBType.PreEqualizer_Pass: fileName = "PreEqualizer_Pass"; break;
                 case PixelDBType.PreEqualizer_FailPAM4: fileName = "PreEqualizer_FailPAM4"; break;
+                case PixelDBType.PreEqualizer_AddExtend: fileName = "PreEqualizer_AddExtend"; break;
+                case PixelDBType.PreEqualizer_NoAddExtend: fileName = "PreEqualizer_NoAddExtend"; break;
                 case PixelDBType.TDECQTapCalculate_FailOMA: fileName = "TDECQTapCalculate_FailOMA"; break;
                 case PixelDBType.TDECQTapCalculate_FailInvalidSER: fileName = "TDECQTapCalculate_FailInvalidSER"; break;
                 case PixelDBType.TDECQTapCalculate_PassSER: fileName = "TDECQTapCalculate_PassSER"; break;

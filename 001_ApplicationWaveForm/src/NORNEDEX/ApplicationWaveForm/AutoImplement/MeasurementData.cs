@@ -604,6 +604,7 @@ namespace ApplicationWaveForm
         public double OverloadThreshold { get; private set; }
         public double[] CorrectionFactors { get; private set; }
         public double[] ReferenceFactors { get; private set; }
+        public SamplingDataAlignmentOffset ScopeSamplingDataAlignmentOffset { get; } = new SamplingDataAlignmentOffset();
         public int ReuseSamplinDataQueueMaxCount { get; set; }
         public int MaxReadQueueCount { get; set; }
         public Scope.AccumulationType AccumulationType { get; private set; }

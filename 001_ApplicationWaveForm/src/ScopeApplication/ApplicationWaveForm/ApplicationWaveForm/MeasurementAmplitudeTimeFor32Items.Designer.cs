@@ -27,6 +27,13 @@ namespace ApplicationWaveForm
             this.labelQEye3 = this.NewLabel(this, "labelQEye3", 168, 15, 80, 13, "CHC PAM4?", ContentAlignment.MiddleLeft);
             this.labelQEye4 = this.NewLabel(this, "labelQEye4", 248, 15, 80, 13, "CHD PAM4?", ContentAlignment.MiddleLeft);
             this.labelCorrectedState = this.NewLabel(this, "labelCorrectedState", 164, 0, 178, 17, "*1 Corrected *2 Fixed", ContentAlignment.MiddleLeft);
+            foreach (Label label in new Label[] { this.labelQEye1, this.labelQEye2, this.labelQEye3, this.labelQEye4 })
+            {
+                label.Font = new System.Drawing.Font("Arial", 12F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Pixel);
+                label.ForeColor = System.Drawing.Color.Red;
+                label.Visible = false;
+            }
+            this.labelCorrectedState.ForeColor = System.Drawing.Color.Red;
             this.labelHeadChannel = this.NewLabel(this, "labelHeadChannel", 167, 25, 41, 16, "Ch", ContentAlignment.MiddleRight);
             this.labelHeadCurrent = this.NewLabel(this, "labelHeadCurrent", 205, 25, 73, 17, "Current", ContentAlignment.MiddleCenter);
             this.labelHeadOther = this.NewLabel(this, "labelHeadOther", 275, 25, 73, 17, "", ContentAlignment.MiddleCenter);
@@ -293,7 +300,18 @@ namespace ApplicationWaveForm
         /// </summary>
         private Label NewRowLabel(string name, int x, int y, int width, string text, ContentAlignment align)
         {
-            return NewLabel(this.panelAmplitudeTimeResult, name, x, y, width, 17, text, align);
+            var label = NewLabel(this.panelAmplitudeTimeResult, name, x, y, width, 17, text, align);
+            if (name.StartsWith("value"))
+            {
+                label.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
+            }
+            else if (name.StartsWith("labelCorrected"))
+            {
+                label.ForeColor = System.Drawing.Color.Red;
+            }
+            // 行は測定項目が決まってから表示する
+            label.Visible = false;
+            return label;
         }
 
         private Label NewLabel(Control parent, string name, int x, int y, int width, int height, string text, ContentAlignment align)

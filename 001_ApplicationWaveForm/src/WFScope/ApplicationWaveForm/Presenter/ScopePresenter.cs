@@ -1,8 +1,6 @@
 using System;
 using System.Windows.Forms;
-using WF_GraphLib;
-using SweepFilter;
-using Scope;
+using static ApplicationWaveForm.Scope;
 using System.Linq;
 
 namespace ApplicationWaveForm
@@ -33,7 +31,7 @@ namespace ApplicationWaveForm
             if (Model.Data.PatternSearchEnable)
             {
                 TjHistogramData[] TjHistgram = new TjHistogramData[3];
-                for (int channel = 0; channel < (int)Channel.CHMAX; channel++)
+                for (int channel = 0; channel < TjHistgram.Length; channel++)
                     TjHistgram[channel] = new TjHistogramData();
                 this.Model.Data.JitterGraphTbl[(int)Jitter.TjHistogramAll].GraphControl.GetGraphData(TjHistgram);
 
@@ -70,7 +68,7 @@ namespace ApplicationWaveForm
             if (!Model.Data.PatternSearchEnable)
             {
                 TjEstimateHistogramData[] TjRjpjHistgram = new TjEstimateHistogramData[3];
-                for (int channel = 0; channel < (int)Channel.CHMAX; channel++)
+                for (int channel = 0; channel < TjRjpjHistgram.Length; channel++)
                     TjRjpjHistgram[channel] = new TjEstimateHistogramData();
 
                 foreach (Channel ch in Scope.ChannelArray)
@@ -93,15 +91,15 @@ namespace ApplicationWaveForm
                             name = "Edge Deviation";
                             data = "Number Hits";
                             OutTextParameterList(fileType, name, data, sw);
-                            for (int i = 0; i < TjRjpjHistgram[(int)Channel.CH1].lMeasureSampleHit.Length; i++)
+                            for (int i = 0; i < TjRjpjHistgram[(int)Edge.ALL].lMeasureSampleHit.Length; i++)
                             {
-                                double hist = (TjRjpjHistgram[(int)Channel.CH1].dJitterMax - TjRjpjHistgram[(int)Channel.CH1].dJitterMin) / (TjRjpjHistgram[(int)Channel.CH1].lMeasureSampleHit.Length) * i + TjRjpjHistgram[(int)Channel.CH1].dJitterMin;
+                                double hist = (TjRjpjHistgram[(int)Edge.ALL].dJitterMax - TjRjpjHistgram[(int)Edge.ALL].dJitterMin) / (TjRjpjHistgram[(int)Edge.ALL].lMeasureSampleHit.Length) * i + TjRjpjHistgram[(int)Edge.ALL].dJitterMin;
 
 
                                 if (timeUnit == TimeUnit.Time)
                                     hist = hist / unitHz;
                                 hits = hist.ToString("e");
-                                Hits = (TjRjpjHistgram[(int)Channel.CH1].lMeasureSampleHit[i]).ToString();
+                                Hits = (TjRjpjHistgram[(int)Edge.ALL].lMeasureSampleHit[i]).ToString();
 
                                 OutTextParameterList(fileType, hits, Hits, sw);
                             }
@@ -118,7 +116,7 @@ namespace ApplicationWaveForm
             if (Model.Data.PatternSearchEnable)
             {
                 RjpjHistogramData[] RjpjHist = new RjpjHistogramData[3];
-                for (int channel = 0; channel < (int)Channel.CHMAX; channel++)
+                for (int channel = 0; channel < RjpjHist.Length; channel++)
                     RjpjHist[channel] = new RjpjHistogramData();
                 this.Model.Data.JitterGraphTbl[(int)Jitter.RjPjHistogram].GraphControl.GetGraphData(RjpjHist);
 
@@ -155,7 +153,7 @@ namespace ApplicationWaveForm
             if (Model.Data.PatternSearchEnable)
             {
                 DdjHistogramData[] DdjHist = new DdjHistogramData[3];
-                for (int channel = 0; channel < (int)Channel.CHMAX; channel++)
+                for (int channel = 0; channel < DdjHist.Length; channel++)
                     DdjHist[channel] = new DdjHistogramData();
                 this.Model.Data.JitterGraphTbl[(int)Jitter.DdjHistogram].GraphControl.GetGraphData(DdjHist);
 
@@ -244,7 +242,7 @@ namespace ApplicationWaveForm
             if (Model.Data.PatternSearchEnable)
             {
                 CompositeHistogramData[] CompositeHist = new CompositeHistogramData[3];
-                for (int channel = 0; channel < (int)Channel.CHMAX; channel++)
+                for (int channel = 0; channel < CompositeHist.Length; channel++)
                     CompositeHist[channel] = new CompositeHistogramData();
                 this.Model.Data.JitterGraphTbl[(int)Jitter.CompositeHistogram].GraphControl.GetGraphData(CompositeHist);
 
@@ -338,7 +336,7 @@ namespace ApplicationWaveForm
                 if (Model.Data.PatternSearchEnable)
                 {
                     CDdjVsBitData[] DdjVsBit = new CDdjVsBitData[3];
-                    for (int channel = 0; channel < (int)Channel.CHMAX; channel++)
+                    for (int channel = 0; channel < DdjVsBit.Length; channel++)
                         DdjVsBit[channel] = new CDdjVsBitData(1);
                     this.Model.Data.JitterGraphTbl[(int)Jitter.DdjVsBit].GraphControl.GetGraphData(DdjVsBit);
 
@@ -398,7 +396,7 @@ namespace ApplicationWaveForm
 
 
             bathtubData = new BathtubData[3];
-            for (int channel = 0; channel < (int)Channel.CHMAX; channel++)
+            for (int channel = 0; channel < bathtubData.Length; channel++)
                 bathtubData[channel] = new BathtubData();
 
             //Bathtub
@@ -499,7 +497,7 @@ namespace ApplicationWaveForm
             if (Model.Data.PatternSearchEnable)
             {
                 PjvsFrequencyData[] PjvsFrequency = new PjvsFrequencyData[3];
-                for (int channel = 0; channel < (int)Channel.CHMAX; channel++)
+                for (int channel = 0; channel < PjvsFrequency.Length; channel++)
                 {
                     PjvsFrequency[channel] = new PjvsFrequencyData();
                     PjvsFrequency[channel].dPower = new double[100];

@@ -7,6 +7,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using static ApplicationWaveForm.ScopeBoardInterface;
+using ApplicationWaveForm.Shared;
 using System.Drawing;
 using static ApplicationWaveForm.Scope;
 

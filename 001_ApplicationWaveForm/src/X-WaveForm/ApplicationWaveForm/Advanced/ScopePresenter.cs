@@ -352,7 +352,7 @@ namespace ApplicationWaveForm
                         Model.Data.psWaitScopeCount = 0;
                         break;
                     default:		// Error
-                        if (Model.Data.psStoppedMeasurementInfo == Scope.StoppedInfo.None)
+                        if (Model.Data.psStoppedMeasurementInfo == Scope.StoppedInfo.Normal)
                         {
                             Model.Data.psStoppedMeasurementInfo |= Scope.StoppedInfo.Exception;
                         }

@@ -25,7 +25,7 @@ namespace ApplicationWaveForm
 
             double verticalScale;
             double verticalOffset;
-            if (channel == Scope.Channel.ChannelMath && model.Data.ChannelMathEnabled)
+            if (channel == Scope.Channel.A && model.Data.ChannelMathEnabled)
             {
                 verticalScale = ScopeCalculator.ConvertFromUIScale(model.ChannelMathScale);
                 verticalOffset = model.ChannelMathOffset * 1000;
@@ -244,7 +244,7 @@ namespace ApplicationWaveForm
 
                 int searchHsiteY_L;
                 int searchHsiteY_H;
-                if (model.Data.RiseFallTime == RiseFallTimeType.IEEE)
+                if (model.Data.RiseFallTime == RiseFallTime.Pct_80_20)
                 {
                     searchHsiteY_L = (int)(halfOpeningHeightPixel * 2 / 10 + oneLevel);
                     searchHsiteY_H = (int)(halfOpeningHeightPixel * 8 / 10 + oneLevel);
@@ -1200,7 +1200,7 @@ namespace ApplicationWaveForm
                 int unusedStart;
 
                 // Level定義切り替え
-                if (model.Data.EyeCenterType == EyeCenterType.CrossingTime && model.Data.PAM4SampleTiming == SampleTimingType.Independent)
+                if (model.Data.EyeCenterType == EyeCenterType.MaximumEyeWidth && model.Data.PAM4SampleTiming == SampleTimingType.Independent)
                 {
                     // Ch毎	/ Crossing Point
 
@@ -1217,7 +1217,7 @@ namespace ApplicationWaveForm
                     eyeCenterPixel[1] = ComputeEyeCenterIndex(data, pam4CrossOffset, eyeLevelPixel[1], 2, samplesPerUI, EyeOpeningType.EyeWidth, model.Data.EyeOpeningDefinition, out eyeWidthPixel[1], out eyeStartPixel[1]);
                     eyeCenterPixel[0] = ComputeEyeCenterIndex(data, pam4CrossOffset, eyeLevelPixel[0], 2, samplesPerUI, EyeOpeningType.EyeWidth, model.Data.EyeOpeningDefinition, out eyeWidthPixel[0], out eyeStartPixel[0]);
                 }
-                else if (model.Data.EyeCenterType == EyeCenterType.CrossingTime && model.Data.PAM4SampleTiming == SampleTimingType.CommonEye)
+                else if (model.Data.EyeCenterType == EyeCenterType.MaximumEyeWidth && model.Data.PAM4SampleTiming == SampleTimingType.TracktoCenterEye)
                 {
                     // ChGroup	/ Crossing Point
 
@@ -1469,7 +1469,7 @@ namespace ApplicationWaveForm
                         minLevelStep = items[MeasurementItemType.Level1].Current - items[MeasurementItemType.Level0].Current;
                     }
 
-                    if (model.Data.LinearityDefinition == LinearityDefinitionType.TDEC_reference)
+                    if (model.Data.LinearityDefinition == LinearityDefinitinoType.RLMA120)
                     {
                         double eyep = items[MeasurementItemType.Level3].Current - items[MeasurementItemType.Level0].Current;// Linearity
 
@@ -1660,7 +1660,7 @@ namespace ApplicationWaveForm
                 Rectangle thismeasa = new Rectangle();
                 Rectangle upper = new Rectangle();
                 bool outerFromOma = false;
-                if (model.Data.SamplingMode == SamplingModeType.Traditional)
+                if (model.Data.SamplingMode == SamplingMode.Eye)
                 {
                     double sryscoml3 = items[MeasurementItemType.Level3].Current;
                     double sryscoml0 = items[MeasurementItemType.Level0].Current;
@@ -1947,7 +1947,7 @@ namespace ApplicationWaveForm
                 {
                     double l3;
                     double l0;
-                    if (model.Data.SamplingMode == SamplingModeType.Traditional)
+                    if (model.Data.SamplingMode == SamplingMode.Eye)
                     {
                         l3 = items[MeasurementItemType.Level3].Current;
                         l0 = items[MeasurementItemType.Level0].Current;

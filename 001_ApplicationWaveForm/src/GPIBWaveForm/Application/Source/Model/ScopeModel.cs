@@ -182,7 +182,7 @@ namespace ApplicationWaveForm
                     List<IFilterTaps> filters = new List<IFilterTaps>(1);
                     if (ScopeChannelData.IsDigitalFilter(Data[ch].Filter))
                     {
-                        if (model.Data[ch].NoiseCoefficientMode != ExtinctionNoiseCoefType.OFF &&
+                        if (model.Data[ch].NoiseCoefficientMode != NoiseCoefficientMode.OFF &&
                             model.Data[ch].DigitalFilters[Data[ch].Filter].ReduceScopeNoiseTaps != null)
                         {
                             filters.Add(model.Data[ch].DigitalFilters[Data[ch].Filter].ReduceScopeNoiseTaps);
@@ -410,7 +410,7 @@ namespace ApplicationWaveForm
 
                         if (ScopeChannelData.IsDigitalFilter(Data[channel].Filter))
                         {
-                            if (model.Data[channel].NoiseCoefficientMode != ExtinctionNoiseCoefType.OFF &&
+                            if (model.Data[channel].NoiseCoefficientMode != NoiseCoefficientMode.OFF &&
                                 model.Data[channel].DigitalFilters[Data[channel].Filter].ReduceScopeNoiseForEqualizedTaps != null)
                             {
                                 taps.Add(model.Data[channel].DigitalFilters[Data[channel].Filter].ReduceScopeNoiseForEqualizedTaps);

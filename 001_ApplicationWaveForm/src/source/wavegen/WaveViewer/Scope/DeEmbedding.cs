@@ -110,8 +110,8 @@ namespace ApplicationWaveForm
                 var maxFrequency = samplingRate / (frequencyArray.Last() * 2.0);
 
                 // 周波数特性を折り返し, 虚部は符号を反転して共役対称にする.
-                realBase = realBase.Concat(realBase.ToArray().Reverse()).ToList();
-                imaginaryBase = imaginaryBase.Concat(imaginaryBase.Select(v => -v).ToArray().Reverse()).ToList();
+                realBase = realBase.Concat(Enumerable.Reverse(realBase.ToArray())).ToList();
+                imaginaryBase = imaginaryBase.Concat(Enumerable.Reverse(imaginaryBase.Select(v => -v).ToArray())).ToList();
 
                 // 重複した最後の部分の点を削除.
                 realBase.RemoveAt(realBase.Count - 1);

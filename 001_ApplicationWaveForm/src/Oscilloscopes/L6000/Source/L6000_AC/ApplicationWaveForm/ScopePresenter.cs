@@ -372,13 +372,13 @@ namespace ApplicationWaveForm
                 // ジッタの計算種類
                 switch (Model.Data.GetParameter(ScopeParameterID.AdvancedJitterMeasureEdgeType).GetValue())
                 {
-                    case (long)Scope.MeasEdgeType.BothEdge:
+                    case (long)Scope.MeasureEdgeType.ALL:
                         Model.Data.psPJFrequency = SearchPJPeak(Model.Data.psJitterSpectrum, zdJitterSampleRate, zlDatalen);
                         break;
-                    case (long)Scope.MeasEdgeType.Rise:
+                    case (long)Scope.MeasureEdgeType.Rising:
                         Model.Data.psPJFrequency = SearchPJPeak(Model.Data.psJitterRiseSpectrum, zdJitterSampleRate, zlDatalen);
                         break;
-                    case (long)Scope.MeasEdgeType.Fall:
+                    case (long)Scope.MeasureEdgeType.Falling:
                         Model.Data.psPJFrequency = SearchPJPeak(Model.Data.psJitterFallSpectrum, zdJitterSampleRate, zlDatalen);
                         break;
                 }
@@ -785,7 +785,7 @@ namespace ApplicationWaveForm
         public void InitialGraph(bool isInitializeActiveGraph)
         {
             // グラフ初期化
-            Scope.GraphAlgorithm algorithm = (Model.Data.PatternSearchEnable ? Scope.GraphAlgorithm.PatternLock : Scope.GraphAlgorithm.AbsModRoll);
+            Scope.GraphAlgorithm algorithm = (Model.Data.PatternSearchEnable ? Scope.GraphAlgorithm.AdvancedJitter : Scope.GraphAlgorithm.JitterHistogram);
             Model.Data.JitterGraphManager.SetMeasureAlgorithm(algorithm);
             if (isInitializeActiveGraph)
             {

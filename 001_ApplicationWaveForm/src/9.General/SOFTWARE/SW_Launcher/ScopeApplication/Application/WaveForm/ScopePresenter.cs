@@ -8,6 +8,7 @@ using System.Threading.Tasks;
 using System.Windows.Forms;
 using System.Numerics;
 using WF_GraphLib;
+using ApplicationWaveForm.Shared;
 namespace ApplicationWaveForm
 {
     partial class ScopePresenter

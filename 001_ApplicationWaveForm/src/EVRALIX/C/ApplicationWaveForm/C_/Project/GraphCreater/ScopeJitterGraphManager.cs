@@ -2,14 +2,7 @@ using System;
 using System.Linq;
 using System.Collections.Generic;
 
-using Scope;
-using GraphLib;
-using GraphLib.Common;
-using GraphLib.Series;
-using GraphLib.Figure;
-using GraphLib.Marker;
-using GraphLib.Axis;
-using GraphLib.Label;
+using static ApplicationWaveForm.Scope;
 
 namespace ApplicationWaveForm
 {

@@ -157,6 +157,7 @@ namespace ApplicationWaveForm
                 textBoxTapEdit.Text = string.Join(",", Enumerable.Range(0, active.EqualizerTapCount)
                     .Select(i => active.EqualizerTap[(Scope.TapIndex)i].ToString("0.000000")));
             }
+            labelEqualizerNoGuide.Visible = !data.IsAnyEqualizerOptionInstalled;
             UpdateEqualizerPanels();
 
             // Amplitude/Time
@@ -628,8 +629,9 @@ namespace ApplicationWaveForm
 
         private void textBoxMaskScalingY1_MouseClick(object sender, MouseEventArgs e)
         {
-            var model = Presenter.Model[Presenter.Model.Data.InnerActiveChannel];
-            ShowEditWindow(EditItem.MaskAlignmentMarkerY1, "Y1", model.MaskAlignmentMarkerY1, model.YTop - model.YRange, model.YTop, 2);
+            var channel = Presenter.Model.Data.InnerActiveChannel;
+            var data = Presenter.Model.Data[channel];
+            ShowEditWindow(EditItem.MaskAlignmentMarkerY1, "Y1", Presenter.Model[channel].MaskAlignmentMarkerY1, data.YTop - data.YRange, data.YTop, 2);
         }
 
         private void textBoxMaskScalingY1_KeyPress(object sender, KeyPressEventArgs e)
@@ -644,9 +646,10 @@ namespace ApplicationWaveForm
 
         private void textBoxMaskScalingYDelta_MouseClick(object sender, MouseEventArgs e)
         {
-            var model = Presenter.Model[Presenter.Model.Data.InnerActiveChannel];
-            ShowEditWindow(EditItem.MaskAlignmentMarkerYDelta, "dY", model.MaskAlignmentMarkerYDelta, 0,
-                model.MaskAlignmentMarkerY1 - (model.YTop - model.YRange), 2);
+            var channel = Presenter.Model.Data.InnerActiveChannel;
+            var data = Presenter.Model.Data[channel];
+            ShowEditWindow(EditItem.MaskAlignmentMarkerYDelta, "dY", Presenter.Model[channel].MaskAlignmentMarkerYDelta, 0,
+                Presenter.Model[channel].MaskAlignmentMarkerY1 - (data.YTop - data.YRange), 2);
         }
 
         private void textBoxMaskScalingYDelta_KeyPress(object sender, KeyPressEventArgs e)
@@ -887,7 +890,10 @@ namespace ApplicationWaveForm
 
         private void labelEqualizerNoGuide_Paint(object sender, PaintEventArgs e)
         {
-            labelEqualizerNoGuide.Visible = !Presenter.Model.Data.IsAnyEqualizerOptionInstalled;
+            using (Pen pen = new Pen(Brushes.DarkGray, 2.0f))
+            {
+                e.Graphics.DrawRectangle(pen, 1, 1, labelEqualizerNoGuide.Width - 2, labelEqualizerNoGuide.Height - 2);
+            }
         }
 
         private void panelReferenceEqualizer_Paint(object sender, PaintEventArgs e)
@@ -1067,6 +1073,157 @@ namespace ApplicationWaveForm
                 return fileName;
             }
         }
+        #endregion
+
+        #region Controls (laid out in MeasureDialogForm.Designer.cs)
+        private BertWaveTabButton buttonMaskTestTab;
+        private BertWaveTabButton buttonEqualizerTab;
+        private BertWaveTabButton buttonAmplitudeTimeTab;
+        private System.Windows.Forms.Label label1;
+        private NoClipChildrentPanel panelEqualizerTop;
+        private System.Windows.Forms.Label labelEqualizerNoGuide;
+        private BertWaveToggleButton buttonReferenceEqualizerEnabled;
+        private System.Windows.Forms.Label labelEqualizerTypeCTLE;
+        private System.Windows.Forms.PictureBox pictEqualizerType;
+        private System.Windows.Forms.Label labelEqualizerTypeDeEmbedding;
+        private BertWaveButton buttonEqualizerType;
+        private BertWaveToggleButton buttonDeEmbeddingEnabled;
+        private BertWaveToggleButton buttonCTLEEnabled;
+        private BertWaveRadioLineButton buttonRadioEqualizerSelect3;
+        private BertWaveRadioLineButton buttonRadioEqualizerSelect2;
+        private BertWaveRadioLineButton buttonRadioEqualizerSelect1;
+        private System.Windows.Forms.Label labelEqualizerEnable;
+        private System.Windows.Forms.Label labelEqualizerType;
+        private System.Windows.Forms.Label labelEqualizerSelect;
+        private System.Windows.Forms.Label labelEqualizerSetup;
+        private System.Windows.Forms.Label labelMessage;
+        private System.Windows.Forms.PictureBox pictDisplayEqualizerWaveform;
+        private BertWaveButton buttonTDECQActiveChannel;
+        private BertWavePanelToggleButton buttonToggleDisplayEqualizedWaveform;
+        private System.Windows.Forms.Label labelDisplayEqualizerWaveform;
+        private NoClipChildrentPanel panelCTLEEqualizer;
+        private System.Windows.Forms.Label labelCTLEEqualizer;
+        private BertWaveSelectButton buttonLoadCTLEFile;
+        private System.Windows.Forms.Label labelFile;
+        private NoClipChildrentPanel panelDeEmbeddingEqualizer;
+        private NoClipChildrentPanel panelDeEmbeddingSelect;
+        private System.Windows.Forms.PictureBox pictureBoxPortImage;
+        private System.Windows.Forms.Label labelPortImage;
+        private BertWavePanelToggleButton buttonFlipSParameter;
+        private System.Windows.Forms.Label labelFlipSParameter;
+        private BertWavePanelToggleButton buttonPortNumbering;
+        private System.Windows.Forms.Label labelPortNumbering;
+        private BertWaveSelectButton buttonLoadDeEmbeddingFile;
+        private BertWaveSelectButton buttonDeEmbeddingMode;
+        private System.Windows.Forms.Label labelDeEmbeddingMode;
+        private System.Windows.Forms.Label labelDeEmbeddingFile;
+        private BertWavePanelToggleButton buttonAntialiasingFilter;
+        private System.Windows.Forms.Label labelAntialiasingFilter;
+        private BertWaveTabButton buttonDeEmbeddingNo1_1Tab;
+        private BertWaveTabButton buttonDeEmbeddingNo1_3Tab;
+        private System.Windows.Forms.Label labelDeEmbeddingEqualizer;
+        private BertWaveTabButton buttonDeEmbeddingNo1_2Tab;
+        private NoClipChildrentPanel panelReferenceEqualizer;
+        private System.Windows.Forms.Label labelFiberEmulationFilterRate;
+        private BertWavePanelToggleButton buttonFiberEmulation;
+        private System.Windows.Forms.Label labelFiberEmulationFilter;
+        private System.Windows.Forms.PictureBox pictFiberEmulationFilter;
+        private BertWaveTextBox textBoxFiberEmulationFilter;
+        private System.Windows.Forms.Label labelReferenceEqualizer;
+        private System.Windows.Forms.Label labelTaps;
+        private TapEditTextBox textBoxTapEdit;
+        private BertWavePanelButton buttonEqualizerTapCalculate;
+        private System.Windows.Forms.Label labelEqualizerTap;
+        private BertWaveTextBox textBoxTapCount;
+        private System.Windows.Forms.Label labelStatus;
+        private System.Windows.Forms.Label labelEqualizerTapStatus;
+        private System.Windows.Forms.Label labelEqualizerCalculateSetting;
+        private BertWaveSelectButton buttonEqualizerTapCalculateSetting;
+        private System.Windows.Forms.Label labelTapCount;
+        private BertWaveTextBox textBoxPrecursors;
+        private System.Windows.Forms.PictureBox pictPrecursors;
+        private System.Windows.Forms.Label labelPrecursors;
+        private System.Windows.Forms.PictureBox pictTapCount;
+        private System.Windows.Forms.PictureBox pictOptimization;
+        private System.Windows.Forms.PictureBox pictEqualizerTap;
+        private NoClipChildrentPanel panelMaskTest;
+        private NoClipChildrentPanel panelMaskAlignScaling;
+        private BertWavePanelButton buttonMaskAlignMarkerCenter;
+        private BertWavePanelToggleButton buttonMaskAlignMarkersOnOff;
+        private BertWaveTextBox textBoxMaskScalingX1;
+        private BertWaveTextBox textBoxMaskScalingXDelta;
+        private BertWaveTextBox textBoxMaskScalingY1;
+        private BertWaveTextBox textBoxMaskScalingYDelta;
+        private dXYLabel labeldY;
+        private dXYLabel labeldX;
+        private System.Windows.Forms.Label label26;
+        private System.Windows.Forms.Label labelY1;
+        private System.Windows.Forms.Label labelX1;
+        private System.Windows.Forms.Label labelMaskScalingY2Unit;
+        private System.Windows.Forms.Label labelMaskScalingY1Unit;
+        private System.Windows.Forms.Label labelMaskScalingX2Unit;
+        private System.Windows.Forms.Label labelMaskScalingX1Unit;
+        private NoClipChildrentPanel panelMaskHitCount;
+        private System.Windows.Forms.Label label33;
+        private System.Windows.Forms.Label label32;
+        private BertWaveTextBox textBoxHitCount;
+        private System.Windows.Forms.Label label2;
+        private System.Windows.Forms.PictureBox pictMaskMarginTestRun;
+        private NoClipChildrentPanel panelMaskHitRatio;
+        private BertWavePanelButton buttonHitRatio;
+        private System.Windows.Forms.Label labelHitRatio;
+        private System.Windows.Forms.Label labelHitRatioX;
+        private BertWaveTextBox textBoxHitRatio;
+        private System.Windows.Forms.PictureBox pictMaskMargin;
+        private System.Windows.Forms.PictureBox pictMaskTestOnOff;
+        private BertWaveButton buttonMaskTestActiveChannel;
+        private System.Windows.Forms.Label labelMaskChannel;
+        private BertWavePanelToggleButton buttonMaskAreaRestriction;
+        private BertWaveTextBox textBoxMaskAreaRestrictionAngle;
+        private BertWaveTextBox textBoxMaskAreaRestrictionWidth;
+        private System.Windows.Forms.Label labelMaskAreaRestrictionAngleUnits;
+        private System.Windows.Forms.Label labelMaskAreaRestrictionWidthUnits;
+        private System.Windows.Forms.Label labelMaskAreaRestrictionWidth;
+        private System.Windows.Forms.Label labelMaskAreaRestrictionAngle;
+        private System.Windows.Forms.Label label11;
+        private BertWaveSelectButton buttonMaskMarginTestType;
+        private System.Windows.Forms.Label label31;
+        private BertWaveSelectButton buttonEyeMaskSelect;
+        private BertWavePanelButton buttonMaskMarginTest;
+        private BertWaveSelectButton buttonMaskTestMethod;
+        private BertWaveTextBox textBoxMaskMargin;
+        private BertWaveSelectButton buttonMaskAlignMethod;
+        private BertWavePanelButton buttonMaskUpdate;
+        private System.Windows.Forms.Label label10;
+        private System.Windows.Forms.Label label17;
+        private System.Windows.Forms.Label label15;
+        private System.Windows.Forms.Label label14;
+        private System.Windows.Forms.Label label12;
+        private System.Windows.Forms.Label label5;
+        private BertWavePanelToggleButton buttonToggleMaskChannel;
+        private NoClipChildrentPanel panelItemSelection;
+        private BertWavePanelButton buttonPage;
+        private System.Windows.Forms.Label labelEQ;
+        private System.Windows.Forms.Label labelBase;
+        private System.Windows.Forms.ListView listViewEqualized;
+        private System.Windows.Forms.Label labelItem;
+        private BertWavePanelButton buttonAllAddSelectItems;
+        private BertWaveButton buttonAmpTimeActiveChannel;
+        private BertWavePanelButton buttonAllDeleteChannelItem;
+        private BertWavePanelButton buttonSignalType;
+        private BertWaveSelectButton buttonSetupJitter;
+        private BertWaveSelectButton buttonSetupAmpTimePAM4;
+        private BertWavePanelToggleButton buttonToggleAmpTimeDisplayResult;
+        private System.Windows.Forms.Label labelAmpTimeDisplayResult;
+        private BertWaveSelectButton buttonSetupAmpTimeNRZ;
+        private System.Windows.Forms.Label labelSetup;
+        private BertWavePanelButton buttonPresetItem;
+        private BertWavePanelButton buttonDelteItem;
+        private BertWavePanelButton buttonAddItem;
+        private BertWavePanelButton buttonAllDelteItem;
+        private System.Windows.Forms.ListView listViewBase;
+        private System.Windows.Forms.ListView listViewHeadline;
+        private System.Windows.Forms.Label labelItemSelection;
         #endregion
     }
 }
