@@ -82,11 +82,13 @@ namespace ExampleHost
 				Console.WriteLine("BindModule: " + bind);
 				foreach (IntPtr hChannel in channels)
 				{
-					// AEWINDOWINFO: the module window's handle comes first
+					// AEWINDOWINFO: the module window's handle comes first; it is embedded in the module area
 					IntPtr info = module.GetWindowInfo(hChannel);
-					Control window = info == IntPtr.Zero ? null : Control.FromHandle(Marshal.ReadIntPtr(info));
+					var window = (info == IntPtr.Zero ? null : Control.FromHandle(Marshal.ReadIntPtr(info))) as Form;
 					if (window != null)
 					{
+						window.TopLevel = false;
+						moduleArea.Controls.Add(window);
 						window.Show();
 					}
 				}

@@ -179,6 +179,22 @@ namespace ApplicationWaveForm.Tests
 		}
 
 		[Fact]
+		public void LabelKeyboardDialogGivesBackTheTypedLabel()
+		{
+			WithPresenter(presenter =>
+			{
+				using (var dialog = new InputStringKeyBoard(presenter))
+				{
+					Control<TextBox>(dialog, "textBoxLabelString").Text = "DUT 1";
+					Click(dialog, "buttonOk_Click");
+
+					Assert.Equal(DialogResult.OK, dialog.DialogResult);
+					Assert.Equal("DUT 1", dialog.LabelValue);
+				}
+			});
+		}
+
+		[Fact]
 		public void FileNameDialogGivesBackTheTypedName()
 		{
 			using (var dialog = new InputFileNameDialog())

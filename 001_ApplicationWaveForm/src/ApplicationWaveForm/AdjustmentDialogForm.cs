@@ -1,4 +1,4 @@
-using AdjustmentDialogBase;
+using static ApplicationWaveForm.AdjustmentDialogBase;
 using System;
 using System.Collections.Generic;
 using System.Data;

@@ -31,6 +31,15 @@ namespace ApplicationWaveForm
                 this[channel].Result = this.Result;
             }
 
+            // the input of each channel as the host reports it (None = no scope on that channel), and the
+            // per-channel parameters that depend on it (Wavelength = input connector, Filter Selection, Bandwidth, ...)
+            this.Data.InitializeScopeParameterSettingWavelength();
+            foreach (Scope.Channel channel in Scope.ChannelArray)
+            {
+                this.Data[channel].ScopeInfo = AppMngWrapper.AmIfGetScopeInfo((AppMngWrapper.ScopeChannel)channel);
+            }
+            this.Data.InitializeScopeParameterSettings();
+
             if (scopeBoard != null)
             {
                 this.Data.Firmware.Connect(scopeBoard);

@@ -1987,6 +1987,9 @@ namespace ApplicationWaveForm
             Average = 3,
         }
 
+        public enum ButtonState : int { Off = 0, On = 1 }       // parameter on/off values (graphs' MaskPatternBitStreamView)
+        public enum WindowState : int { Hide = 0, Show = 1 }    // ScopeGraphControl.ShowWindow 'show' argument
+
         public enum EqualizerType : int
         {
             TDECQ = 0,
@@ -2431,6 +2434,28 @@ namespace ApplicationWaveForm
             psBER1 = 214,
             psBERCounter1 = 215,
             psBitCounter1 = 216,
+            twDDJ = 220,
+            twRJ = 221,
+            twTJ = 222,
+            twEW = 223,
+            twTjEvenPositiveEdgeEyeOpening = 224,
+            twTjEvenNegativeEdgeEyeOpening = 225,
+            twTjOddPositiveEdgeEyeOpening = 226,
+            twTjOddNegativeEdgeEyeOpening = 227,
+            twJ2EdgeEyeOpening = 228,
+            twJ4EdgeEyeOpening = 229,
+            twJ9EdgeEyeOpening = 230,
+            JT_DDJ = 231,
+            JT_RJ = 232,
+            JT_TJ = 233,
+            JT_EW = 234,
+            JT_TJ_EVEN_POS_EDGE_EW = 235,
+            JT_TJ_EVEN_NEG_EDGE_EW = 236,
+            JT_TJ_ODD_POS_EDGE_EW = 237,
+            JT_TJ_ODD_NEG_EDGE_EW = 238,
+            JT_J2_SP_EDGE_EW = 239,
+            JT_J4_SP_EDGE_EW = 240,
+            JT_J9_SP_EDGE_EW = 241,
             None = 99999,
         }
 

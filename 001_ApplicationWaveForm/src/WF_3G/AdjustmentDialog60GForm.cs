@@ -260,12 +260,12 @@ namespace ApplicationWaveForm {
 		}
 
 		void buttonADCPortChA_Click(object sender, System.EventArgs e) {
-			Scope.Port port = (this.ModelSampler.ADCPortChA == Scope.Port.A) ? Scope.Port.B : Scope.Port.A;
+			Scope.Port port = (this.ModelSampler.ADCPortChA == Scope.Port.Port1) ? Scope.Port.Port2 : Scope.Port.Port1;
 			this.UpdateADCPortChA(port);
 		}
 
 		void buttonADCPortChB_Click(object sender, System.EventArgs e) {
-			Scope.Port port = (this.ModelSampler.ADCPortChB == Scope.Port.A) ? Scope.Port.B : Scope.Port.A;
+			Scope.Port port = (this.ModelSampler.ADCPortChB == Scope.Port.Port1) ? Scope.Port.Port2 : Scope.Port.Port1;
 			this.UpdateADCPortChB(port);
 		}
 
@@ -505,7 +505,7 @@ namespace ApplicationWaveForm {
 		}
 
 		static string GetPortText(Scope.Port portNumber) {
-			return portNumber == Scope.Port.A ? "Port1" : "Port2";
+			return portNumber == Scope.Port.Port1 ? "Port1" : "Port2";
 		}
 
 		public void UpdateDisplay() {

@@ -1,4 +1,4 @@
-using Scope;
+using static ApplicationWaveForm.Scope;
 using System;
 using System.Collections.Generic;
 using System.Drawing;

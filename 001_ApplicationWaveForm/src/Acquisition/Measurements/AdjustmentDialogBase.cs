@@ -473,6 +473,8 @@ namespace ApplicationWaveForm
             {
                 None = 0,
                 SetChannel = 1,
+                SetPowerSupply = 2,
+                SetScale = 3,
             }
 
             protected ScopePresenter Presenter { get; set; }

@@ -2,7 +2,6 @@ using System;
 using System.Threading;
 using System.Windows.Forms;
 using static ApplicationWaveForm.AppMngWrapper;
-using WF_GraphLib;
 using Microsoft.Win32;
 using System.Media;
 namespace ApplicationWaveForm

@@ -262,7 +262,7 @@ namespace ApplicationWaveForm
         /// Returns true when there is no opening.
         /// </summary>
         internal static bool CalcHistogramCenter(long[] histogram, int centerIndex, Scope.EyeOpeningDefinitionType definition,
-            out int startIndex, out int stopIndex, long total)
+            out int startIndex, out int stopIndex, long total = 0)
         {
             startIndex = stopIndex = centerIndex;
             if (centerIndex < 0 || centerIndex >= histogram.Length)

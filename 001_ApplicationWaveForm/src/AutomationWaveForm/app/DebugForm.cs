@@ -201,7 +201,7 @@ namespace ApplicationWaveForm
                         string file_name = System.IO.Path.GetFileNameWithoutExtension(file) + "_Ch" + ch.ToString() + "_" + color_type + ".png";
                         var image_path = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(file), file_name);
 
-                        bitmap.Save(image_path, ImageFormat.Png);
+                        bitmap.Save(image_path, System.Drawing.Imaging.ImageFormat.Png);
                         createdFiles++;
                     }
                 }

@@ -4,9 +4,6 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.Linq;
 using System.Windows.Forms;
-using Arction.WinForms.Charting;
-using Arction.WinForms.Charting.Views.LineSeriesView;
-using WF_GraphLib;
 
 namespace ApplicationWaveForm
 {

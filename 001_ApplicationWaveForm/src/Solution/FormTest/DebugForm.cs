@@ -1,4 +1,4 @@
-using Scope;
+using static ApplicationWaveForm.Scope;
 using System;
 using System.IO;
 using System.Collections.Generic;
@@ -9,7 +9,6 @@ using System.Data;
 using System.Diagnostics;
 
 using ApplicationWaveForm.Shared;
-using ApplicationWaveForm.Regression;
 
 namespace ApplicationWaveForm
 {
@@ -209,8 +208,8 @@ namespace ApplicationWaveForm
                 numericUpDown_RemoveRatioTotalNoise.Value = Convert.ToDecimal(ScopeData.RemoveRatio_EstimateTotalNoise);
 
                 checkBox_OldOMACalculator.Checked = Presenter.Model.Data.UseOldP0_P3;
-                checkBoxSettingFileNotConsiderChannelStructure.Checked = this.IsNotConsiderChannelStructure;
-                checkBoxSettingFileJudge60GHzScopeOption.Checked = this.IsJudge60GHzScopeOption;
+                checkBoxSettingFileNotConsiderChannelStructure.Checked = IsNotConsiderChannelStructure;
+                checkBoxSettingFileJudge60GHzScopeOption.Checked = IsJudge60GHzScopeOption;
 
                 dataGridViewRegression.GetType().GetProperty("DoubleBuffered", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(dataGridViewRegression, true, null);
 
@@ -225,7 +224,7 @@ namespace ApplicationWaveForm
 
             switch(mode)
             {
-                case NoiseCoefficientMode.Default : comboNoiseCoeffMode.SelectedIndex = 0; break;
+                case NoiseCoefficientMode.Preserve : comboNoiseCoeffMode.SelectedIndex = 0; break;
                 case NoiseCoefficientMode.Reduce: comboNoiseCoeffMode.SelectedIndex = 2; break;
                 default : comboNoiseCoeffMode.SelectedIndex = 1; break;
             }

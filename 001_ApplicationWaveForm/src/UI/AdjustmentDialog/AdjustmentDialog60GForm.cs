@@ -3,10 +3,8 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using System.Reflection;
-using ApplicationWaveForm.Data;
 
-using Utilities;
-using ApplicationWaveForm.Scope;
+using static ApplicationWaveForm.Scope;
 
 namespace ApplicationWaveForm
 {

@@ -2,14 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using Arction.WinForms.Charting;
 using static ApplicationWaveForm.ScopeBoardInterface;
 using static ApplicationWaveForm.Scope;
 using System.Windows.Forms;
 using System.Runtime.CompilerServices;
 using System.Xml.Serialization;
 using System.IO;
-using Arction.WinForms.Charting.Axes;
 using System.Runtime.InteropServices;
 using System.Reflection;
 

@@ -12,7 +12,7 @@ namespace ApplicationWaveForm
 		/// <summary>
 		/// 補正値モデルクラス
 		/// </summary>
-		internal class CorrectionModel : AdjustmentDialogBase.CorrectionModelBase
+		internal partial class CorrectionModel : AdjustmentDialogBase.CorrectionModelBase
 		{
 			/// <summary>
 			/// 指定した基板がスロットに挿入されているか

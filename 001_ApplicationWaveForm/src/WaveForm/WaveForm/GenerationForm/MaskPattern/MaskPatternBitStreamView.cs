@@ -58,23 +58,23 @@ namespace ApplicationWaveForm
             Worker = ChartMethod.CreateChart(45, 0, 35, 40);
 
             // Title.
-            int nTile = ChartMethod.CreateChartTitle(Worker.ChartControl, "RJ/PJ Histogram ");
+            ChartMethod.CreateChartTitle(Worker.ChartControl, "RJ/PJ Histogram ");
 
             // X Axis.
-            int nX = ChartMethod.CreateChartXAxis(Worker.ChartControl, GraphLib.Axis.ScaleType.Linear, 0.0, 0.0, 99.0, 2.5, 2.5, 0, 0, "", "", "", "");
+            ChartMethod.CreateChartXAxis(Worker.ChartControl, GraphLib.Axis.ScaleType.Linear, 0.0, 0.0, 99.0, 2.5, 2.5, 0, 0, "", "", "", "");
             Worker.ChartControl.XAxes[0].CustomTicksEnabled = true;
 
             // Y Axis.
-            int nY = ChartMethod.CreateChartYAxis(Worker.ChartControl, GraphLib.Axis.ScaleType.Linear, 0, 0, 1.0, 0.0, 0.15, 4, 0, "", "", "", "");
+            ChartMethod.CreateChartYAxis(Worker.ChartControl, GraphLib.Axis.ScaleType.Linear, 0, 0, 1.0, 0.0, 0.15, 4, 0, "", "", "", "");
             Worker.ChartControl.YAxes[0].CustomTicksEnabled = true;
 
             // Text.
-            int nSamples = ChartMethod.CreateLabelText(Worker.ChartControl, "Samples : ", Worker.ChartControl.XAxes[0].Maximum * 0.825, Worker.ChartControl.YAxes[0].Maximum * 0.9, Color.White, false, false);
+            ChartMethod.CreateLabelText(Worker.ChartControl, "Samples : ", Worker.ChartControl.XAxes[0].Maximum * 0.825, Worker.ChartControl.YAxes[0].Maximum * 0.9, Color.White, false, false);
 
             // Serier.
-            int nSintasu = ChartMethod.CreateColumnSeries(Worker.ChartControl, m_SampleHitArray, 0, 1.0, 1.0, Color.FromArgb(-3385976), Color.FromArgb(-6728312), true);
-            int nEstimate = ChartMethod.CreateColumnSeries(Worker.ChartControl, m_EstimateSampleHitArray, 0, 1.0, 1.0, Color.FromArgb(1358954240), Color.FromArgb(-256), true);
-            int nEstimatePj = ChartMethod.CreateColumnSeries(Worker.ChartControl, m_EstimatePjHitArray, 0, 1.0, 1.0, Color.FromArgb(-1996554240), Color.FromArgb(16711680), true);
+            ChartMethod.CreateColumnSeries(Worker.ChartControl, m_SampleHitArray, 0, 1.0, 1.0, Color.FromArgb(-3385976), Color.FromArgb(-6728312), true);
+            ChartMethod.CreateColumnSeries(Worker.ChartControl, m_EstimateSampleHitArray, 0, 1.0, 1.0, Color.FromArgb(1358954240), Color.FromArgb(-256), true);
+            ChartMethod.CreateColumnSeries(Worker.ChartControl, m_EstimatePjHitArray, 0, 1.0, 1.0, Color.FromArgb(-1996554240), Color.FromArgb(16711680), true);
         }
 
         protected override bool OnProcMakeGraphData(Object data)
@@ -360,33 +360,33 @@ namespace ApplicationWaveForm
             Worker = ChartMethod.CreateChart(45, 0, 35, 40);
 
             // Title.
-            int nTile = ChartMethod.CreateChartTitle(Worker.ChartControl, "DDJ Histogram ");
+            ChartMethod.CreateChartTitle(Worker.ChartControl, "DDJ Histogram ");
 
             // X Axis.
-            int nX = ChartMethod.CreateChartXAxis(Worker.ChartControl, GraphLib.Axis.ScaleType.Linear, 0, 0, 99, 2.5, 2.5, 0, 0, "", "", "", "");
+            ChartMethod.CreateChartXAxis(Worker.ChartControl, GraphLib.Axis.ScaleType.Linear, 0, 0, 99, 2.5, 2.5, 0, 0, "", "", "", "");
             Worker.ChartControl.XAxes[0].CustomTicksEnabled = true;
 
             // Y Axis.
-            int nY = ChartMethod.CreateChartYAxis(Worker.ChartControl, GraphLib.Axis.ScaleType.Linear, 0, 0, 1.0, 0.0, 0.15, 4, 0, "", "", "", "");
+            ChartMethod.CreateChartYAxis(Worker.ChartControl, GraphLib.Axis.ScaleType.Linear, 0, 0, 1.0, 0.0, 0.15, 4, 0, "", "", "", "");
             Worker.ChartControl.YAxes[0].CustomTicksEnabled = true;
 
             // Text.
-            int nAll = ChartMethod.CreateLabelText(Worker.ChartControl, "All Samples : ", Worker.ChartControl.XAxes[0].Maximum * 0.825, Worker.ChartControl.YAxes[0].Maximum * 0.85, Color.White, false, false);
-            int nAllColor = ChartMethod.CreateLabelText(Worker.ChartControl, "Rise Samples: ", Worker.ChartControl.XAxes[0].Maximum * 0.825, Worker.ChartControl.YAxes[0].Maximum * 0.8, Color.White, false, false);
-            int nAllRect = ChartMethod.CreateLabelText(Worker.ChartControl, "Fall Samples: ", Worker.ChartControl.XAxes[0].Maximum * 0.825, Worker.ChartControl.YAxes[0].Maximum * 0.75, Color.White, false, false);
+            ChartMethod.CreateLabelText(Worker.ChartControl, "All Samples : ", Worker.ChartControl.XAxes[0].Maximum * 0.825, Worker.ChartControl.YAxes[0].Maximum * 0.85, Color.White, false, false);
+            ChartMethod.CreateLabelText(Worker.ChartControl, "Rise Samples: ", Worker.ChartControl.XAxes[0].Maximum * 0.825, Worker.ChartControl.YAxes[0].Maximum * 0.8, Color.White, false, false);
+            ChartMethod.CreateLabelText(Worker.ChartControl, "Fall Samples: ", Worker.ChartControl.XAxes[0].Maximum * 0.825, Worker.ChartControl.YAxes[0].Maximum * 0.75, Color.White, false, false);
 
             // Color.
             double dXstart = (Worker.ChartControl.XAxes[0].Maximum - Worker.ChartControl.XAxes[0].Minimum) * 0.03;
             double dYstart = Worker.ChartControl.YAxes[0].Maximum * 0.92;
             double dWidth = Worker.ChartControl.YAxes[0].Maximum * 0.03;
-            int nAllEdge = ChartMethod.CreateRectangleInLinearYAxis(Worker.ChartControl, 5.0, dYstart, dXstart, dWidth, Color.Yellow, "All Edges ");
-            int nRiseEdge = ChartMethod.CreateRectangleInLinearYAxis(Worker.ChartControl, 30.0, dYstart, dXstart, dWidth, Color.FromArgb(-12303105), "Rise Edges ");
-            int nFallEdge = ChartMethod.CreateRectangleInLinearYAxis(Worker.ChartControl, 55.0, dYstart, dXstart, dWidth, Color.FromArgb(-26113), "Fall Edges ");
+            ChartMethod.CreateRectangleInLinearYAxis(Worker.ChartControl, 5.0, dYstart, dXstart, dWidth, Color.Yellow, "All Edges ");
+            ChartMethod.CreateRectangleInLinearYAxis(Worker.ChartControl, 30.0, dYstart, dXstart, dWidth, Color.FromArgb(-12303105), "Rise Edges ");
+            ChartMethod.CreateRectangleInLinearYAxis(Worker.ChartControl, 55.0, dYstart, dXstart, dWidth, Color.FromArgb(-26113), "Fall Edges ");
 
             // Serier.
-            int nAllSrier = ChartMethod.CreateColumnSeries(Worker.ChartControl, m_AllSampleHitArray, 0, 1.0, 1.0, Color.FromArgb(-570425600), Color.FromArgb(-256), true);
-            int nRiseSrier = ChartMethod.CreateColumnSeries(Worker.ChartControl, m_RiseSampleHitArray, 0, 1.0, 1.0, Color.FromArgb(-2008791809), Color.FromArgb(-12303105), true);
-            int nFallSerier = ChartMethod.CreateColumnSeries(Worker.ChartControl, m_FallSampleHitArray, 0, 1.0, 1.0, Color.FromArgb(-1996514817), Color.FromArgb(-26113), true);
+            ChartMethod.CreateColumnSeries(Worker.ChartControl, m_AllSampleHitArray, 0, 1.0, 1.0, Color.FromArgb(-570425600), Color.FromArgb(-256), true);
+            ChartMethod.CreateColumnSeries(Worker.ChartControl, m_RiseSampleHitArray, 0, 1.0, 1.0, Color.FromArgb(-2008791809), Color.FromArgb(-12303105), true);
+            ChartMethod.CreateColumnSeries(Worker.ChartControl, m_FallSampleHitArray, 0, 1.0, 1.0, Color.FromArgb(-1996514817), Color.FromArgb(-26113), true);
         }
 
         protected override bool OnProcMakeGraphData(Object data)

@@ -5,7 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Forms;
-using Scope;
+using static ApplicationWaveForm.Scope;
 using ApplicationWaveForm.Shared;
 using System.Text.RegularExpressions;
 using System.Numerics;
@@ -624,27 +624,27 @@ namespace ApplicationWaveForm
 
         private void numericUpDownGainLimitStartFreq_ValueChanged(object sender, EventArgs e)
         {
-            Scope.DigitalFilter.GainLimitStartFrequency112Gbaud = (int)numericUpDownGainLimitStartFreq.Value;
+            DigitalFilter.GainLimitStartFrequency112Gbaud = (int)numericUpDownGainLimitStartFreq.Value;
         }
 
         private void numericUpDownRaisedCosineStartFreq_ValueChanged(object sender, EventArgs e)
         {
-            Scope.DigitalFilter.RaisedCosineStartFrequency112Gbaud = (int)numericUpDownRaisedCosineStartFreq.Value;
+            DigitalFilter.RaisedCosineStartFrequency112Gbaud = (int)numericUpDownRaisedCosineStartFreq.Value;
         }
 
         private void numericUpDownlNoiseCoefficientFreq_ValueChanged(object sender, EventArgs e)
         {
-            Scope.DigitalFilter.ValidFilterFrequency112Gbaud = (double)numericUpDownlNoiseCoefficientFreq.Value;
+            DigitalFilter.ValidFilterFrequency112Gbaud = (double)numericUpDownlNoiseCoefficientFreq.Value;
         }
 
         private void checkBoxPhaseShiftFixed_CheckedChanged(object sender, EventArgs e)
         {
-            Scope.FastCoherentEyeWaveformPhaseFactor.PhaseShiftFixed = checkBoxPhaseShiftFixed.Checked;
+            FastCoherentEyeWaveformPhaseFactor.PhaseShiftFixed = checkBoxPhaseShiftFixed.Checked;
         }
 
         private void checkBox_EnableSameOptimizedThreadhold_CheckedChanged(object sender, EventArgs e)
         {
-            Scope.ScopeData.UseSameOptimizedThreadhold = checkBox_EnableSameOptimizedThreadhold.Checked;
+            ScopeData.UseSameOptimizedThreadhold = checkBox_EnableSameOptimizedThreadhold.Checked;
         }
 
         private void button_Calculate_Click(object sender, EventArgs e)
@@ -675,7 +675,7 @@ namespace ApplicationWaveForm
             CreateEmbeddingFile.Create(tap, datarate / 1000000.0, 512);
 
             Presenter.UpdateDeEmbeddingMode(DeEmbeddingMode.Embedding, DeEmbeddingNumber.DeEmbedding1);
-            if (Presenter.UpdateDeEmbeddingFile("FeedbackTap.S2P", DeEmbeddingNumber.DeEmbedding1) != FileUpdateResult.Success)
+            if (Presenter.UpdateDeEmbeddingFile("FeedbackTap.S2P", DeEmbeddingNumber.DeEmbedding1) != ScopeError.None)
             {
                 MessageBox.Show("Fail to load embedding file.", "Warning", MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
@@ -712,7 +712,7 @@ namespace ApplicationWaveForm
 
         private void numericUpDownSplitLowFreqDigitalFilter_ValueChanged(object sender, EventArgs e)
         {
-            Scope.DigitalFilter.ThresholdSplitLowFreqDigitalFilter = (int)numericUpDownSplitLowFreqDigitalFilter.Value;
+            DigitalFilter.ThresholdSplitLowFreqDigitalFilter = (int)numericUpDownSplitLowFreqDigitalFilter.Value;
         }
 
         private void checkBox_PreReleaseMode_CheckedChanged(object sender, EventArgs e)
@@ -728,7 +728,7 @@ namespace ApplicationWaveForm
 
         private void numericUpDownLightSourceNoiseRation_ValueChanged(object sender, EventArgs e)
         {
-            Scope.DigitalFilter.LightSourceNoiseRatio = (double)numericUpDownLightSourceNoiseRation.Value;
+            DigitalFilter.LightSourceNoiseRatio = (double)numericUpDownLightSourceNoiseRation.Value;
         }
 
         private void dataGridViewRegression_DragEnter(object sender, DragEventArgs e)

@@ -372,13 +372,13 @@ namespace ApplicationWaveForm
                 // ジッタの計算種類
                 switch (Model.Data.GetParameter(ScopeParameterID.AdvancedJitterMeasureEdgeType).GetValue())
                 {
-                    case (long)Scope.MeasureEdgeType.ALL:
+                    case (int)Scope.MeasureEdgeType.ALL:
                         Model.Data.psPJFrequency = SearchPJPeak(Model.Data.psJitterSpectrum, zdJitterSampleRate, zlDatalen);
                         break;
-                    case (long)Scope.MeasureEdgeType.Rising:
+                    case (int)Scope.MeasureEdgeType.Rising:
                         Model.Data.psPJFrequency = SearchPJPeak(Model.Data.psJitterRiseSpectrum, zdJitterSampleRate, zlDatalen);
                         break;
-                    case (long)Scope.MeasureEdgeType.Falling:
+                    case (int)Scope.MeasureEdgeType.Falling:
                         Model.Data.psPJFrequency = SearchPJPeak(Model.Data.psJitterFallSpectrum, zdJitterSampleRate, zlDatalen);
                         break;
                 }

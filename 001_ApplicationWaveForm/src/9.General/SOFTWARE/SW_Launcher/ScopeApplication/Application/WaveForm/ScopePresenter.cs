@@ -7,7 +7,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using System.Numerics;
-using WF_GraphLib;
 using ApplicationWaveForm.Shared;
 namespace ApplicationWaveForm
 {

@@ -8,7 +8,6 @@ using GraphLib.Series;
 using GraphLib.Figure;
 using GraphLib.Marker;
 using GraphLib.Axis;
-using GraphLib.Label;
 
 
 namespace ApplicationWaveForm

@@ -205,6 +205,22 @@ namespace ApplicationWaveForm
         }
 
         /// <summary>
+        /// The measurement condition changed (pattern search on/off): start the item selection again on the items of the new condition.
+        /// </summary>
+        public void UpdateMeasurementCondition()
+        {
+            if (this.InvokeRequired)
+            {
+                this.Invoke(new Action(this.UpdateMeasurementCondition));
+                return;
+            }
+
+            itemPage = 0;
+            selectedItemRow = -1;
+            UpdateView();
+        }
+
+        /// <summary>
         /// Update the mask alignment marker boxes from the model.
         /// </summary>
         public void GetValuesMaskAlignMarkers()
@@ -348,10 +364,14 @@ namespace ApplicationWaveForm
         }
 
         /// <summary>
-        /// Items of the item selection list for the current item type.
+        /// Items of the item selection list: the pattern search items while pattern search is on, else those of the item type.
         /// </summary>
         private Scope.MeasurementItemType[] GetSelectionItems()
         {
+            if (Presenter.Model.Data.PatternSearchEnable)
+            {
+                return Scope.JitterPatternSearchItems;
+            }
             return itemSignalType == Scope.SignalType.PAM4 ? Scope.PAM4AmplitudeTimeSelectionItems : Presenter.Model.NRZAmplitudeTimeItems;
         }
 

@@ -16,7 +16,7 @@ namespace ApplicationWaveForm
             int nCurrentMeasureEdgeType;
             if (Presenter.Model.Data.PatternSearchEnable)
             {
-                nCurrentMeasureEdgeType = Presenter.Model.Data.GetParameter(Scope.ScopeParameterID.AdvancedJitterMeasureEdgeType).GetValue();
+                nCurrentMeasureEdgeType = Presenter.Model.Data.GetParameter(ScopeParameterID.AdvancedJitterMeasureEdgeType).GetValue();
             }
             else
             {
@@ -31,7 +31,7 @@ namespace ApplicationWaveForm
             double dTransition = (dMax - dMin) / 4;
 
             //If TimeUnit is UI
-            if ((long)Presenter.Model.Data.GetParameter(Scope.ScopeParameterID.TimeUnit).GetValue() == 0)
+            if ((long)Presenter.Model.Data.GetParameter(ScopeParameterID.TimeUnit).GetValue() == 0)
             {
                 double dBaseValue = dMax;
 

@@ -1,0 +1,59 @@
+using System;
+using System.IO;
+using System.Runtime.InteropServices;
+using System.Windows.Forms;
+using ApplicationWaveForm;
+using Xunit;
+
+namespace ApplicationWaveForm.Tests
+{
+	/// <summary>
+	/// The main window as the host opens it, through the presenter.
+	/// </summary>
+	public class ViewsWindowTests
+	{
+		/// <summary>
+		/// The main window as the host gets it: BindModule builds the presenter and its window; the layout presenter
+		/// switches the result area to the panel of the chosen result type, and the measurement view writes its labels.
+		/// </summary>
+		[Fact]
+		public void MainWindowShowsTheResultPanelTheLayoutChooses()
+		{
+			string run = Path.Combine(Path.GetTempPath(), "ViewsTests" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(run);
+			File.WriteAllText(Path.Combine(run, "SysFile\\ModuleAddress_Simulation.txt"),
+				"// simulation\n127.0.0.1 // scope\n127.0.0.1 // CRU\n");
+			Environment.SetEnvironmentVariable("AMNG_RUN_DIR", run);
+			var module = new CApplicationWaveForm();
+			var channel = new IntPtr(1);
+			// BindModule reaches a loopback scope board at port 63802 + channel index and the CRU at 63803
+			using (new BoardStandIn("--ports 63802,63803"))
+			using (var area = new Form())
+			{
+				try
+				{
+					Assert.Equal(0u, module.BindModule(area.Handle, 1, new[] { channel }));
+					var view = (WaveFormResult)Control.FromHandle(Marshal.ReadIntPtr(module.GetWindowInfo(channel)));
+					ScopePresenter presenter = view.Presenter;
+
+					presenter.LayoutPresenter.UpdateCurrentResultType(() => Scope.MeasurementType.Histogram);
+					Assert.Same(view.myMeasurementHistogram, view.CurrentResultControl);
+					Assert.Same(view.myMeasurementHistogram, presenter.LayoutPresenter.CurrentMainResultControl);
+
+					// no measurement yet: the update writes "N/A" into the histogram labels of the shown panel
+					view.myMeasurementHistogram.Mean.Text = "-";
+					MeasurementFunctions.DoMeasurementUpdateView(presenter);
+					Assert.Equal("N/A", view.myMeasurementHistogram.Mean.Text);
+
+					presenter.LayoutPresenter.UpdateCurrentResultType(() => Scope.MeasurementType.Marker);
+					Assert.Same(view.myMeasurementMarker, view.CurrentResultControl);
+					Assert.False(view.myMeasurementHistogram.Visible);
+				}
+				finally
+				{
+					module.Shutdown();
+				}
+			}
+		}
+	}
+}
