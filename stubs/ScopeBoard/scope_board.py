@@ -11,7 +11,7 @@
 # with noise, ready at the sampling rate set in the registers.
 #
 # usage: python3 scope_board.py [--host 127.0.0.1] [--ports 63802,63803] [--signal nrz|pam4] [--noise 0.03]
-#                               [--board A21|A51]
+#                               [--board A21|A51] [--until-stdin-closes]
 import argparse
 import math
 import random
@@ -347,6 +347,8 @@ def main():
     parser.add_argument('--signal', choices=['nrz', 'pam4'], default='nrz')
     parser.add_argument('--noise', type=float, default=0.03, help='noise sigma relative to the outer level')
     parser.add_argument('--board', choices=['A21', 'A51'], default='A21')
+    parser.add_argument('--until-stdin-closes', action='store_true',
+                        help='exit when standard input closes (the starting process ended)')
     args = parser.parse_args()
     servers = []
     for port in [int(p) for p in args.ports.split(',') if p]:
@@ -356,8 +358,11 @@ def main():
         servers.append(server)
     print('scope board stand-in listening on %s ports %s' % (args.host, args.ports), flush=True)
     try:
-        while True:
-            time.sleep(3600)
+        if args.until_stdin_closes:
+            sys.stdin.read()
+        else:
+            while True:
+                time.sleep(3600)
     except KeyboardInterrupt:
         pass
 

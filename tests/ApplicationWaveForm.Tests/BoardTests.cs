@@ -26,9 +26,11 @@ namespace ApplicationWaveForm.Tests
 			int port = ((IPEndPoint)listener.LocalEndpoint).Port;
 			listener.Stop();
 
-			process = Process.Start(new ProcessStartInfo("python3", string.Format("\"{0}\" --ports {1} {2}", ScriptPath(), port, options))
+			// the stand-in ends with our end too: it exits when its standard input closes
+			process = Process.Start(new ProcessStartInfo("python3", string.Format("\"{0}\" --until-stdin-closes --ports {1} {2}", ScriptPath(), port, options))
 			{
 				UseShellExecute = false,
+				RedirectStandardInput = true,
 				RedirectStandardOutput = true,
 			});
 			process.StandardOutput.ReadLine();   // "listening on ..."
@@ -44,7 +46,8 @@ namespace ApplicationWaveForm.Tests
 
 		public void Dispose()
 		{
-			if (!process.HasExited)
+			process.StandardInput.Close();
+			if (!process.WaitForExit(5000))
 			{
 				process.Kill();
 			}

@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Collections.Generic;
+using System.Drawing;
 using System.Linq;
 using ApplicationWaveForm;
 using Xunit;
@@ -9,15 +11,20 @@ namespace ApplicationWaveForm.Tests
 	public class MeasureSignalTests
 	{
 		[Fact]
-		public void NrzOneAndZeroLevelsAreMeasuredInTheEye()
+		public void NrzCrossingAndLevelsAreMeasuredInTheEye()
 		{
-			// one level on row 40, zero level on row 200 (256 rows), 64 columns a UI, noise +-2 rows
+			// one level on row 40, zero level on row 200 (256 rows), 64 columns a UI, noise +-2 rows; crossings at x = 0 and 64
 			int[,] eye = MeasureTests.MakeEye(new[] { 40, 200 }, 64, 256, 4000, 2, 4);
+
+			int crossing;
+			var found = MeasurementFunctions.ComputeXlingPoint(eye, 256, 128, 64, 120, false, out crossing);
+			Assert.Equal(MeasurementFunctions.XingPointResult.PeekHitOnce, found);
+			Assert.True(Math.Min(crossing, 64 - crossing) <= 1, "crossing at " + crossing);
 
 			double oneLevel, oneSD, zeroLevel, zeroSD;
 			long oneHits, zeroHits;
-			MeasurementFunctions.CalcOneLevel(eye, 0, 120, 32, 6, out oneLevel, out oneSD, out oneHits);
-			MeasurementFunctions.CalcZeroLevel(eye, 0, 120, 32, 6, out zeroLevel, out zeroSD, out zeroHits);
+			MeasurementFunctions.CalcOneLevel(eye, crossing, 120, 32, 6, out oneLevel, out oneSD, out oneHits);
+			MeasurementFunctions.CalcZeroLevel(eye, crossing, 120, 32, 6, out zeroLevel, out zeroSD, out zeroHits);
 
 			Assert.InRange(oneLevel, 39.5, 40.5);
 			Assert.InRange(zeroLevel, 199.5, 200.5);
@@ -26,6 +33,32 @@ namespace ApplicationWaveForm.Tests
 			Assert.InRange(oneSD, 1.2, 1.6);
 			Assert.InRange(zeroSD, 1.2, 1.6);
 			Assert.True(oneHits > 0 && zeroHits > 0);
+		}
+
+		[Fact]
+		public void MaskTestCountsOnlyTheHitsInsideTheMask()
+		{
+			int[,] eye = MeasureTests.MakeEye(new[] { 40, 200 }, 64, 256, 2000, 2, 5);
+
+			// a hexagon inside the open eye (x 16..48, rows 70..170) and one across the one level (rows 30..50)
+			var inEye = new[] { new Point(16, 120), new Point(24, 70), new Point(40, 70), new Point(48, 120), new Point(40, 170), new Point(24, 170) };
+			var onLevel = new[] { new Point(20, 30), new Point(44, 30), new Point(44, 50), new Point(20, 50) };
+			var failed = new List<Point>();
+
+			Assert.Equal(0, MeasurementFunctions.CalculateMaskFailedSamples(eye, inEye, failed, false));
+			Assert.Empty(failed);
+
+			long hits = MeasurementFunctions.CalculateMaskFailedSamples(eye, onLevel, failed, false);
+			long expected = 0;
+			for (int x = 20; x < 44; x++)
+			{
+				for (int y = 30; y < 50; y++)
+				{
+					expected += eye[x, y];
+				}
+			}
+			Assert.Equal(expected, hits);
+			Assert.NotEmpty(failed);
 		}
 
 		private static string WriteTouchstone(string name, params string[] dataLines)
@@ -50,6 +83,26 @@ namespace ApplicationWaveForm.Tests
 			Assert.Equal(ScopeError.None, s21.Error);
 			Assert.Equal(new[] { 1e9, 2e9, 3e9, 4e9, 5e9 }, s21.Frequency.ToArray());
 			Assert.All(s21.Parameter, value => Assert.InRange(value.Magnitude, 0.5011, 0.5012));
+		}
+
+		[Fact]
+		public void DeEmbeddingTapsOfAFlatChannelAreAnImpulse()
+		{
+			string path = WriteTouchstone("measure_flat_taps.s2p",
+				"1 -30 0 -6 0 -6 0 -30 0",
+				"2 -30 0 -6 0 -6 0 -30 0",
+				"3 -30 0 -6 0 -6 0 -30 0",
+				"4 -30 0 -6 0 -6 0 -30 0",
+				"5 -30 0 -6 0 -6 0 -30 0");
+			var deEmbedding = new DeEmbedding();
+			deEmbedding.Transmission = DeEmbedding.FileReader.LoadS2P(path, false);
+
+			IFilterTaps taps = deEmbedding.UpdateTaps(20e9, Scope.DeEmbeddingMode.DeEmbedding);
+
+			Assert.Equal(ScopeError.None, deEmbedding.GetError());
+			Assert.InRange(taps.Taps.Sum(), 0.999, 1.001);
+			int peak = Array.IndexOf(taps.Taps, taps.Taps.Max());
+			Assert.Equal(taps.CenterIndex, peak);
 		}
 
 		[Fact]

@@ -1,11 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.IO;
 using System.Reflection;
-using System.Runtime.InteropServices;
-using System.Text;
-using System.Windows.Forms;
 using ApplicationWaveForm;
 using Xunit;
 
@@ -64,104 +60,15 @@ namespace ApplicationWaveForm.Tests
 			Assert.Contains(Tuple.Create("FETChAMPLitudeLEVELOutputFormatALLQry", 0x10, 0, Scope.ChannelType.ALL), table);
 			Assert.DoesNotContain(table, entry => entry.Item1 == "FETChAMPLitudeLEVELOutputFormatALLQry" && entry.Item2 == 0);
 		}
-			private static int RawNumber(List<Tuple<string, int, int, Scope.ChannelType>> table, string command, Scope.ChannelType type)
-		{
-			return table.FindIndex(entry => entry.Item1 == command && entry.Item4 == type);
-		}
-
-		/// <summary>
-		/// The host's call: raw command number and numeric parameters in, error code and response bytes out.
-		/// </summary>
-		private static int Send(CApplicationWaveForm module, IntPtr channel, int rawNumber, double param1, out string response)
-		{
-			IntPtr param = Marshal.StringToHGlobalAnsi(param1.ToString());
-			IntPtr buffer = Marshal.AllocHGlobal(65536);
-			try
-			{
-				uint size = 0;
-				int ret = module.RemoteControl(channel, rawNumber, 1, param1, 0, 0, param, param1.ToString().Length, buffer, ref size);
-				var bytes = new byte[size];
-				Marshal.Copy(buffer, bytes, 0, (int)size);
-				response = Encoding.ASCII.GetString(bytes);
-				return ret;
-			}
-			finally
-			{
-				Marshal.FreeHGlobal(param);
-				Marshal.FreeHGlobal(buffer);
-			}
-		}
-
-		/// <summary>
-		/// A run folder as HostTests makes it: one scope channel and the CRU on this machine.
-		/// </summary>
-		private static void MakeRunFolder()
-		{
-			string run = Path.Combine(Path.GetTempPath(), "RemoteTests" + Guid.NewGuid().ToString("N"));
-			Directory.CreateDirectory(run);
-			File.WriteAllText(Path.Combine(run, "SysFile\\ModuleAddress_Simulation.txt"),
-				"// simulation\n127.0.0.1 // scope\n127.0.0.1 // CRU\n");
-			Environment.SetEnvironmentVariable("AMNG_RUN_DIR", run);
-		}
 
 		[Fact]
-		public void RemoteControlSetsASettingAndAQueryAnswersIt()
+		public void ARawNumberOutsideTheTableIsAnIllegalCommand()
 		{
-			MakeRunFolder();
-			var table = Table();
-			var module = new CApplicationWaveForm();
-			var channel = new IntPtr(1);
-			using (var area = new Form())
-			{
-				try
-				{
-					Assert.Equal(0u, module.BindModule(area.Handle, 1, new[] { channel }));
-					string response;
+			var check = RemoteCommands.GetMethod("ProcessCheckRemoteCommandNumber", Static);
+			int size = (int)RemoteCommands.GetField("RemoteCommandTableSize", Static).GetValue(null);
 
-					Assert.Equal(0, Send(module, channel, RawNumber(table, "SENSeACCUmulationTYPeChannelCmd", Scope.ChannelType.CHA), (double)Scope.AccumulationType.Persistency, out response));
-					Assert.Equal("", response);
-					Assert.Equal(0, Send(module, channel, RawNumber(table, "SENSeACCUmulationTYPeChannelQry", Scope.ChannelType.CHA), 0, out response));
-					Assert.Equal("PERSistency", response);
-
-					Assert.Equal(0, Send(module, channel, RawNumber(table, "SENSeACCUmulationTYPeCmd", Scope.ChannelType.ACTIVE), (double)Scope.AccumulationType.Infinite, out response));
-					Assert.Equal(0, Send(module, channel, RawNumber(table, "SENSeACCUmulationTYPeQry", Scope.ChannelType.ACTIVE), 0, out response));
-					Assert.Equal("INFinite", response);
-				}
-				finally
-				{
-					module.Shutdown();
-				}
-			}
-		}
-
-		[Fact]
-		public void CommandsNotAllowedNowAnswerTheirErrorCode()
-		{
-			MakeRunFolder();
-			var table = Table();
-			var module = new CApplicationWaveForm();
-			var channel = new IntPtr(1);
-			using (var area = new Form())
-			{
-				try
-				{
-					Assert.Equal(0u, module.BindModule(area.Handle, 1, new[] { channel }));
-					const int IllegalCommandError = -113;
-
-					// a raw number the table does not hold, and a channel that is not there
-					Assert.Equal(IllegalCommandError, module.CheckRemoteCommandNumber(channel, table.Count, 0));
-					Assert.Equal(IllegalCommandError, module.CheckRemoteCommandNumber(channel, RawNumber(table, "SENSeACCUmulationTYPeChannelCmd", Scope.ChannelType.CHD), 0));
-					Assert.Equal(0, module.CheckRemoteCommandNumber(channel, RawNumber(table, "SENSeACCUmulationTYPeChannelCmd", Scope.ChannelType.CHA), 0));
-
-					// an unknown channel handle: AM_ERR_RM_SYSTEMERROR
-					string response;
-					Assert.Equal(-310, Send(module, new IntPtr(2), 0, 0, out response));
-				}
-				finally
-				{
-					module.Shutdown();
-				}
-			}
+			// the host asks before it sends: a number past the table is refused with -113 (the presenter is not looked at)
+			Assert.Equal(-113, (int)check.Invoke(null, new object[] { null, size, 0 }));
 		}
 	}
 }

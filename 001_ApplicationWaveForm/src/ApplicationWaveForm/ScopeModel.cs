@@ -31,6 +31,20 @@ namespace ApplicationWaveForm
                 this[channel].Result = this.Result;
             }
 
+            if (scopeBoard != null)
+            {
+                this.Data.Firmware.Connect(scopeBoard);
+            }
+            if (cruBoard != null)
+            {
+                this.Data.ExternalCRUFirmware.Connect(cruBoard);
+            }
+
+            // the filter lists the calibrations cover (they depend on the installed options, known by now)
+            this.Data.SetAmplitudeCalibrationFilter();
+            this.Data.SetOECalibrationFilter();
+            this.Data.SetCorrectionSamplingRateValue();
+
             // the input of each channel as the host reports it (None = no scope on that channel), and the
             // per-channel parameters that depend on it (Wavelength = input connector, Filter Selection, Bandwidth, ...)
             this.Data.InitializeScopeParameterSettingWavelength();
@@ -40,13 +54,54 @@ namespace ApplicationWaveForm
             }
             this.Data.InitializeScopeParameterSettings();
 
-            if (scopeBoard != null)
+            // the O/E corrections and the noise/offset functions that read them, then every setting to its default:
+            // the presenter's request receiver builds its MeasurementData from this model as soon as it starts
+            this.LoadOECorrection();
+            this.Initialize();
+        }
+
+        /// <summary>
+        /// Loads the O/E corrections the calibration saved (ScopeData.OECorrectionFilePath); without that file every
+        /// calibratable filter gets an empty (not calibrated) correction.
+        /// </summary>
+        public void LoadOECorrection()
+        {
+            if (System.IO.File.Exists(ScopeData.OECorrectionFilePath))
             {
-                this.Data.Firmware.Connect(scopeBoard);
+                try
+                {
+                    this.DebugLoadOECALCorrectionXML(ScopeData.OECorrectionFilePath);
+                    return;
+                }
+                catch (Exception ex)
+                {
+                    ScopeLogInterface.GetInstance().OutLog("LoadOECorrection: " + ScopeData.OECorrectionFilePath, ex.ToString());
+                }
             }
-            if (cruBoard != null)
+
+            var calibratableFilters = ScopeData.OECalibrationFilter;
+            if (ScopeData.AnalogFilterPairType == ScopeData.AnalogFilterPairTypeVer.Current)
             {
-                this.Data.ExternalCRUFirmware.Connect(cruBoard);
+                calibratableFilters = calibratableFilters.Concat(new[] { Scope.Filter.Analog_Variable_42G, Scope.Filter.Analog_Variable_45G, Scope.Filter.Analog_Variable_55G }).ToArray();
+            }
+            foreach (Scope.Channel channel in Scope.ChannelArray)
+            {
+                this.Data[channel].CalcRemainOffsetFunc = this.Data[channel].GetRemainOffset;
+                this.Data[channel].CalcScopeNoiseAfterFilterWithoutAttFunc = this.Data[channel].GetScopeNoiseAfterFilterWithoutAtt;
+                this.Data[channel].CalcScopeNoiseBeforeCeqWithoutAttFunc = this.Data[channel].GetScopeNoiseBeforeCeqWithoutAtt;
+                this.Data[channel].UseSpecificScopeNoise_TDECQ = double.NaN;
+                this.Data[channel].OECorrection = OECorrection.CreateEmptyCorrection(false);
+                foreach (Scope.Filter filter in calibratableFilters)
+                {
+                    if (!this.Data[channel].OECorrection.Data.ContainsKey(filter))
+                    {
+                        this.Data[channel].OECorrection.Data.Add(filter, new OECorrectionData(0, 0));
+                    }
+                    if (!this.Data[channel].OECorrection.Data600kHz.ContainsKey(filter))
+                    {
+                        this.Data[channel].OECorrection.Data600kHz.Add(filter, new OECorrectionData(0, 0));
+                    }
+                }
             }
         }
         #endregion

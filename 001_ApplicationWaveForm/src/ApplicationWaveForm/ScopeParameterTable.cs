@@ -908,6 +908,7 @@ namespace ApplicationWaveForm
                                                , onaction);
             AddParameterChannels(ScopeParameterID.EstimatedRJDJPJHistogram, "Estimated RJ/PJ Histogram");
             ChangeParameterChannels(ScopeParameterID.EstimatedRJDJPJHistogram, onaction);
+            AddParameter(new ScopeParameter(ScopeParameterID.EstimatedRJDJPJHistogram, "Estimated RJ/PJ Histogram"), onaction);  // all-channel value ScopeData reads
             
             AddParameter(new ScopeParameter(ScopeParameterID.AdvancedJitterAllEdgeEnabled
                                                , "All Edge"

@@ -3527,6 +3527,7 @@ namespace ApplicationWaveForm
 			ExternalCRUFirmware = new ExternalCRUBoardInterface();
 			ScopeStatusRegister = new ScopeStatusRegisterData();
 			Correction = new CorrectionTable(Firmware.CommonInterface);
+			PrecisionTrigger = new PrecisionTrigger(Firmware, ScopeOptionManager.Instance.IsSettingPrecisionTrigger, () => !FreeRunning);
 			BERTWaveColorDefine = new BERTWaveColorList();
 			channelData = new List<ScopeChannelData>();
 			Array channelArray = Scope.ChannelArray;
