@@ -48,6 +48,7 @@ R_INPUT_FREQUENCY_LSB, R_INPUT_FREQUENCY_MSB, R_INPUT_FREQUENCY_MULTIPLIER = 0x0
 R_SAMPLE_TYPE, R_TIME_SCALE, R_TIME_OFFSET_FRACTIONAL, R_TIME_OFFSET_WHOLE_LSB = 0x04, 0x08, 0x09, 0x0A
 R_MAX_NUMBER_OF_SAMPLES, R_NUM_UNIQUE_SAMPLES, R_TIME_OFFSET_WHOLE_MSB = 0x16, 0x1D, 0x1F
 R_MAIN_PORT_SAMPLER1 = 0x1CA
+R_AMPLITUDE_SCALE = [(0x15, 0x0D), (0x14, 0x0B), (0x28, 0x29), (0x2A, 0x2B)]   # (LSB, MSB) ChA..ChD
 R_CRU_MODE, R_CRU_RATE_LSB, R_CRU_RATE_MSB, R_CRU_UPDATE_PARAMETER = 0x23, 0x24, 0x25, 0x27
 R_FUNCTION_ENABLE, R_FUNCTION_SET = 0x40, 0x41
 R_FPGA_VERSION, R_SOFTWARE_VERSION, R_TEMPERATURE = 0x81, 0x82, 0x83
@@ -59,7 +60,8 @@ TYPE_BIT16, TYPE_INT16, TYPE_INT32 = 0x02, 0x12, 0x14
 STRUCT = {0x01: 'B', 0x02: 'H', 0x04: 'I', 0x08: 'Q', 0x11: 'b', 0x12: 'h', 0x14: 'i', 0x18: 'q'}
 LINEARITY, GET_CALIBRATION = 0x00, 0x23
 INFO_TO_BOARD = {1: 2, 2: 1, 3: 4}     # BoardCommonInterface.WriteCorrectionInfo: CVU=1, MEMORY_CHRCS=2, EXTERNAL_CHRCS=3
-SIGNAL_AMPLITUDE = 12000             # ADC codes from 0 V to the outer level
+SIGNAL_AMPLITUDE = 12000             # ADC codes from 0 V to the outer level (187.5 mV)
+CODES_PER_MV = 64
 REFERENCE_AMPLITUDE = 8000
 
 
@@ -90,6 +92,8 @@ class Board:
         self.regs[R_INPUT_FREQUENCY_LSB], self.regs[R_INPUT_FREQUENCY_MSB] = clock & 0xFFFF, clock >> 16
         self.regs[R_INPUT_FREQUENCY_MULTIPLIER] = 4
         self.regs[R_MAX_NUMBER_OF_SAMPLES] = 1350
+        for lsb, msb in R_AMPLITUDE_SCALE:                  # 100 mV/div (uV units) on every channel
+            self.regs[lsb], self.regs[msb] = 100000 & 0xFFFF, 100000 >> 16
         self.regs[R_NUM_UNIQUE_SAMPLES] = 1350
         self.regs[R_SAMPLE_RATE] = 1500                     # 100 Sa/s units: 150 kSa/s
         self.shared_ram = {}
@@ -160,7 +164,7 @@ class Board:
                 a, b, d = self.level(k), self.level(k + 1), frac - 1.0
             value = a + (b - a) * 0.5 * (1.0 + math.tanh(d / (rise / 2)))
             value += self.random.gauss(0.0, self.args.noise)
-            signal = min(32767, max(-32768, int(round(value * SIGNAL_AMPLITUDE))))
+            signal = min(32767, max(-32768, int(round(-value * SIGNAL_AMPLITUDE))))   # the ADC code falls as the voltage rises
             reference = int(round(REFERENCE_AMPLITUDE * math.sin(2 * math.pi * frac)))
             port1, port2 = (reference, signal) if main_port else (signal, reference)
             out += struct.pack('>hh', port2, port1)
@@ -176,8 +180,8 @@ class Board:
     def get_correction(self, cid, args):
         if (cid, args) in self.ram:
             return self.ram[(cid, args)]
-        if cid == LINEARITY:                                # ADC code offset at -500..+500 mV (a linear sampler)
-            return TYPE_INT16, struct.pack('<1001h', *[(i - 500) * 64 for i in range(1001)])
+        if cid == LINEARITY:                                # ADC code at -500..+500 mV: a linear sampler, falling
+            return TYPE_INT16, struct.pack('<1001h', *[(500 - i) * CODES_PER_MV for i in range(1001)])
         if cid == GET_CALIBRATION:
             return TYPE_BIT16, struct.pack('<H', 0)
         return TYPE_INT32, struct.pack('<i', 0)

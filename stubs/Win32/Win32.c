@@ -123,7 +123,13 @@ void *SetParent(void *child, void *parent)
 	if (d == NULL || child == NULL) return NULL;
 	XSetErrorHandler(ignore_errors);
 	old = parent_of(d, (Window)(uintptr_t)child);
-	XReparentWindow(d, (Window)(uintptr_t)child, parent != NULL ? (Window)(uintptr_t)parent : DefaultRootWindow(d), 0, 0);
+	{
+		/* Mono: Handle is the client window inside the control's whole window; move the whole window (dialogs' finding) */
+		Window whole = old;
+		if (whole == 0 || whole == DefaultRootWindow(d)) whole = (Window)(uintptr_t)child;
+		else old = parent_of(d, whole);
+		XReparentWindow(d, whole, parent != NULL ? (Window)(uintptr_t)parent : DefaultRootWindow(d), 0, 0);
+	}
 	XFlush(d);
 	return (void *)(uintptr_t)old;
 }

@@ -72,6 +72,7 @@ namespace ApplicationWaveForm.Tests
 			using (var board = new BoardStandIn())
 			{
 				var first = Connect(board);
+				uint untouched = first[Scope.Channel.A].YScale;
 				first.ClockFrequency = 2578125000;
 				first.ClockFrequencyMultiplier = 4;
 				first[Scope.Channel.B].YScale = 0x00012345;
@@ -84,7 +85,7 @@ namespace ApplicationWaveForm.Tests
 				Assert.Equal((ushort)4, second.ClockFrequencyMultiplier);
 				Assert.Equal(0x00012345u, second[Scope.Channel.B].YScale);
 				Assert.Equal(-200, second[Scope.Channel.B].YOffset);
-				Assert.Equal(0u, second[Scope.Channel.A].YScale);
+				Assert.Equal(untouched, second[Scope.Channel.A].YScale);
 				Assert.Equal((ushort)4, second.GetParameter((int)FD.FirmwareParameterID.R_RAM_INPUT_FREQUENCY_MULTIPLIER_REG));
 				second.Disconnect();
 			}

@@ -1,8 +1,10 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
+using System.Runtime.ExceptionServices;
+using System.Runtime.InteropServices;
 using System.Text.RegularExpressions;
+using System.Threading;
 using System.Windows.Forms;
 using ApplicationWaveForm;
 using Xunit;
@@ -13,10 +15,12 @@ namespace ApplicationWaveForm.Tests
 	/// The setting dialogs and quick menus: a change made through a dialog's own handler reaches ScopeData through the
 	/// presenter's Update* method and shows again in the dialog. The presenter is the one the host binds (AppMng stand-in).
 	/// </summary>
+	[Collection("ScopeBoardPorts")]
 	public class DialogsTests
 	{
 		/// <summary>
-		/// Binds one channel as the application manager does and gives its presenter to the test.
+		/// Binds one channel as the application manager does (on a window thread of its own, the board stand-in on the
+		/// loopback ports) and gives its presenter to the test; fails instead of hanging when it does not return in time.
 		/// </summary>
 		private static void WithPresenter(Action<ScopePresenter> test)
 		{
@@ -25,21 +29,52 @@ namespace ApplicationWaveForm.Tests
 			File.WriteAllText(Path.Combine(run, "SysFile\\ModuleAddress_Simulation.txt"),
 				"// simulation\n127.0.0.1 // scope\n127.0.0.1 // CRU\n");
 			Environment.SetEnvironmentVariable("AMNG_RUN_DIR", run);
+			var channel = new IntPtr(1);
 
-			var module = new CApplicationWaveForm();
-			using (var area = new Form())
+			Exception error = null;
+			using (new BoardStandIn("--ports 63802,63803"))
 			{
-				try
+				var thread = new Thread(() =>
 				{
-					Assert.Equal(0u, module.BindModule(area.Handle, 1, new[] { new IntPtr(1) }));
-					var presenters = (List<ScopePresenter>)typeof(CApplicationWaveForm)
-						.GetField("ScopePresenterList", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
-					test(presenters[0]);
-				}
-				finally
-				{
-					module.Shutdown();
-				}
+					using (var area = new Form())
+					{
+						area.Shown += (sender, e) =>
+						{
+							var module = new CApplicationWaveForm();
+							try
+							{
+								Assert.Equal(0u, module.BindModule(area.Handle, 1, new[] { channel }));
+								var view = (WaveFormResult)System.Windows.Forms.Control.FromHandle(Marshal.ReadIntPtr(module.GetWindowInfo(channel)));
+								test(view.Presenter);
+							}
+							catch (Exception exception)
+							{
+								error = exception;
+							}
+							finally
+							{
+								try
+								{
+									module.Shutdown();
+								}
+								catch (Exception exception)
+								{
+									error = error ?? exception;
+								}
+							}
+							area.Close();
+						};
+						Application.Run(area);
+					}
+				});
+				thread.IsBackground = true;
+				thread.SetApartmentState(ApartmentState.STA);
+				thread.Start();
+				Assert.True(thread.Join(TimeSpan.FromSeconds(60)), "the host's calls did not return within 60 s");
+			}
+			if (error != null)
+			{
+				ExceptionDispatchInfo.Capture(error).Throw();
 			}
 		}
 
@@ -92,28 +127,30 @@ namespace ApplicationWaveForm.Tests
 		}
 
 		[Fact]
-		public void MeasureSetupPAM4DialogTogglesOptimizeThreshold()
+		public void MeasureSetupPAM4DialogTogglesTheActiveChannelsLinearityCorrection()
 		{
 			WithPresenter(presenter =>
 			{
-				bool before = presenter.Model.Data.OptimizeThresholdEnabled;
+				bool before = presenter.Model.Data.Active.UNUSE_LinearityOffsetCorrectionEnabled;
 
-				Click(presenter.MeasureSetupPAM4Dialog, "buttonOptimizeThreshold_Click");
+				Click(presenter.MeasureSetupPAM4Dialog, "buttonActiveChannelLinearityCorrection_Click");
 
-				Assert.Equal(!before, presenter.Model.Data.OptimizeThresholdEnabled);
+				Assert.Equal(!before, presenter.Model.Data.Active.UNUSE_LinearityOffsetCorrectionEnabled);
 			});
 		}
 
 		[Fact]
-		public void MeasureSetupJitterDialogTogglesPDJMeasurement()
+		public void MeasureSetupJitterDialogKeepsFixedRJWithoutTheJitterOption()
 		{
 			WithPresenter(presenter =>
 			{
-				bool before = presenter.Model.Data.AdvancedPDJMeasurement;
+				// the jitter settings need the jitter sampling option, which the stand-in host does not give: the check stays in force
+				Assert.False(ScopeOptionManager.Instance.IsSettingSamplingModeJitter);
+				int before = presenter.Model.Data.GetParameter(ScopeParameterID.FixedRJSelect).GetValue();
 
-				Click(presenter.MeasureSetupJitterDialog, "buttonTogglePDJMeasurement_Click");
+				Click(presenter.MeasureSetupJitterDialog, "buttonToggleFixedRJ_Click");
 
-				Assert.Equal(!before, presenter.Model.Data.AdvancedPDJMeasurement);
+				Assert.Equal(before, presenter.Model.Data.GetParameter(ScopeParameterID.FixedRJSelect).GetValue());
 			});
 		}
 
@@ -164,17 +201,18 @@ namespace ApplicationWaveForm.Tests
 		}
 
 		[Fact]
-		public void ExternalCRUControlTogglesAutoRelock()
+		public void ExternalCRUControlKeepsAutoRelockWithoutA53GCRU()
 		{
 			WithPresenter(presenter =>
 			{
+				// the stand-in board has no 53G CRU: the model refuses the change (the CRU check stays in force)
 				var control = presenter.CRUControl;
 				control.UpdateView();
 				bool before = presenter.Model.Data.GetParameter(ScopeParameterID.ExternalCRUAutoRelock).GetValue() == 1;
 
 				Click(control, "buttonAutoRelock_Click");
 
-				Assert.Equal(!before, presenter.Model.Data.GetParameter(ScopeParameterID.ExternalCRUAutoRelock).GetValue() == 1);
+				Assert.Equal(before, presenter.Model.Data.GetParameter(ScopeParameterID.ExternalCRUAutoRelock).GetValue() == 1);
 			});
 		}
 

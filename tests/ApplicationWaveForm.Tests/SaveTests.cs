@@ -1,35 +1,92 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Windows.Forms;
+using System.Reflection;
+using System.Runtime.CompilerServices;
 using ApplicationWaveForm;
 using Xunit;
 
 namespace ApplicationWaveForm.Tests
 {
 	/// <summary>
-	/// Settings files (ScopeSerialization): written as the host's FileSave writes them
-	/// ([Int64 size][Int64 version + settings][check sum byte]) and read back through the version migration.
+	/// Settings files, saved and opened through the host's FileSave / FileOpen as the instrument does it: the example host
+	/// (stubs/ExampleHost) binds a channel with the board stand-in on 63802/63803 and makes the host calls.
+	/// A file is [Int64 size][Int64 version + the settings (ScopeSaveSetting)][check sum byte]; files of other versions
+	/// are written here from a saved one.
 	/// </summary>
 	public class SaveTests
 	{
 		private const long CurrentVersion = 81L;
 
-		/// <summary>
-		/// A presenter on its own window, without boards, in a run folder of its own (AMNG_RUN_DIR).
-		/// </summary>
-		private static ScopePresenter MakePresenter(Form area)
+		private static string ExampleHostPath([CallerFilePath] string testFile = "")
 		{
-			string run = Path.Combine(Path.GetTempPath(), "SaveTests" + Guid.NewGuid().ToString("N"));
-			Directory.CreateDirectory(run);
-			Environment.SetEnvironmentVariable("AMNG_RUN_DIR", run);
-			return new ScopePresenter(area.Handle, new IntPtr(1), null, null);
+			return Path.GetFullPath(Path.Combine(Path.GetDirectoryName(testFile), "..", "..", "stubs", "ExampleHost", "bin", "Debug", "net48", "ExampleHost.exe"));
 		}
 
 		/// <summary>
-		/// The bytes of a settings file: size, the settings with their version, check sum.
+		/// Runs the example host with the given host calls and returns what it printed; fails if it does not end in time.
 		/// </summary>
-		private static byte[] MakeFile(long version, ScopeSaveSetting setting)
+		private static string RunExampleHost(params string[] commands)
+		{
+			var info = new ProcessStartInfo("mono", "\"" + ExampleHostPath() + "\" \"" + string.Join("\" \"", commands) + "\" \"quit\"")
+			{
+				UseShellExecute = false,
+				RedirectStandardOutput = true,
+			};
+			using (new BoardStandIn("--ports 63802,63803"))
+			using (var host = Process.Start(info))
+			{
+				var output = host.StandardOutput.ReadToEndAsync();
+				if (!host.WaitForExit(180 * 1000))
+				{
+					host.Kill();
+					Assert.Fail("the example host did not end within 180 s; it printed:\n" + output.Result);
+				}
+				return output.Result;
+			}
+		}
+
+		/// <summary>
+		/// The remote command number (index in the remote command table) of a command for channel A.
+		/// </summary>
+		private static int RemoteNumberChannelA(string command)
+		{
+			var flags = BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
+			var table = (Array)typeof(Scope).Assembly.GetType("ApplicationWaveForm.RemoteCommands").GetField("RemoteCommandTable", flags).GetValue(null);
+			for (int i = 0; i < table.Length; i++)
+			{
+				object entry = table.GetValue(i);
+				Func<string, object> get = name => entry.GetType().GetProperty(name).GetValue(entry);
+				if (get("CommandNumber").ToString() == command && (Scope.ChannelType)(int)get("OmitOpe") == Scope.ChannelType.CHA)
+				{
+					return i;
+				}
+			}
+			throw new ArgumentException(command);
+		}
+
+		private static string SetAccumulationType(Scope.AccumulationType type)
+		{
+			return "remote " + RemoteNumberChannelA("SENSeACCUmulationTYPeChannelCmd") + " " + (int)type;
+		}
+
+		private static string QueryAccumulationType()
+		{
+			return "remote " + RemoteNumberChannelA("SENSeACCUmulationTYPeChannelQry");
+		}
+
+		private static ScopeSaveSetting ReadFile(string path)
+		{
+			byte[] file = File.ReadAllBytes(path);
+			Assert.Equal(CurrentVersion, BitConverter.ToInt64(file, sizeof(long)));
+			using (var stream = new MemoryStream(file, 2 * sizeof(long), file.Length - 2 * sizeof(long) - 1))
+			{
+				return (ScopeSaveSetting)ScopeSerialization.LoadObjectFromBinary(stream);
+			}
+		}
+
+		private static void WriteFile(string path, long version, ScopeSaveSetting setting)
 		{
 			byte[] body;
 			using (MemoryStream stream = ScopeSerialization.SaveObjectToBinary(setting))
@@ -41,100 +98,90 @@ namespace ApplicationWaveForm.Tests
 			{
 				checkSum ^= b;
 			}
-			return BitConverter.GetBytes((long)body.Length).Concat(body).Concat(new[] { checkSum }).ToArray();
+			File.WriteAllBytes(path, BitConverter.GetBytes((long)body.Length).Concat(body).Concat(new[] { checkSum }).ToArray());
 		}
 
-		/// <summary>
-		/// The current settings of a presenter as the file holds them.
-		/// </summary>
-		private static byte[] SaveFile(ScopePresenter presenter)
+		private static string TempFolder()
 		{
-			long size;
-			byte checkSum;
-			byte[] body = ScopeSerialization.SettingSerialize(presenter.Model, out size, out checkSum);
-			return BitConverter.GetBytes(size).Concat(body).Concat(new[] { checkSum }).ToArray();
+			string folder = Path.Combine(Path.GetTempPath(), "SaveTests" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(folder);
+			return folder;
 		}
 
-		private static ScopeSaveSetting ReadSetting(byte[] file)
+		[Fact]
+		public void SettingsSavedThroughTheHostComeBackThroughFileOpenAfterTheyWereChanged()
 		{
-			using (var stream = new MemoryStream(file, 2 * sizeof(long), file.Length - 2 * sizeof(long) - 1))
+			string file = Path.Combine(TempFolder(), "settings.dat");
+
+			string output = RunExampleHost(
+				SetAccumulationType(Scope.AccumulationType.Persistency),
+				"save " + file,
+				SetAccumulationType(Scope.AccumulationType.Limited),
+				QueryAccumulationType(),
+				"open " + file,
+				QueryAccumulationType());
+
+			Assert.Contains("FileSave: 0\n", output);
+			Assert.Contains("RemoteControl: 0 response LIMited\nFileOpen: 0\nRemoteControl: 0 response PERSistency\n", output);
+			Assert.Equal(Scope.AccumulationType.Persistency, ReadFile(file).Setup.General.AccumulationStting[Scope.Channel.A].AccumulationType);
+		}
+
+		[Fact]
+		public void AFileOfAnOlderVersionIsMigratedWhenItIsOpened()
+		{
+			string folder = TempFolder();
+			string saved = Path.Combine(folder, "saved.dat");
+			string old = Path.Combine(folder, "version64.dat");
+			string again = Path.Combine(folder, "again.dat");
+			Assert.Contains("FileSave: 0\n", RunExampleHost("save " + saved));
+
+			// version 64 kept one noise coefficient for all channels; version 65 made it one a channel
+			ScopeSaveSetting setting = ReadFile(saved);
+			setting.Measure.PAM4.NoiseCoefficient = 0.4;
+			foreach (Scope.Channel channel in Scope.ChannelArray)
 			{
-				return (ScopeSaveSetting)ScopeSerialization.LoadObjectFromBinary(stream);
+				setting.Measure.PAM4.ChannelNoiseCoefficient[channel] = 0.9;
+			}
+			WriteFile(old, 64L, setting);
+
+			string output = RunExampleHost("open " + old, "save " + again);
+
+			Assert.Contains("FileOpen: 0\nFileSave: 0\n", output);
+			ScopeSaveSetting migrated = ReadFile(again);
+			foreach (Scope.Channel channel in Scope.ChannelArray)
+			{
+				Assert.Equal(0.4, migrated.Measure.PAM4.ChannelNoiseCoefficient[channel], 6);
 			}
 		}
 
 		[Fact]
-		public void SavedSettingsComeBackAfterTheyWereChanged()
+		public void FilesOfAVersionTooNewOrTooOldAreRefusedAndChangeNothing()
 		{
-			using (var area = new Form())
-			{
-				ScopePresenter presenter = MakePresenter(area);
-				ScopeData data = presenter.Model.Data;
-				data.HitCount = 7;
-				data.EyeBoundaryWidth = 0.3;
-				data[Scope.Channel.A].MaskMargin = 12.5;
-				data[Scope.Channel.B].NoiseCoefficient = 0.25;
+			string folder = TempFolder();
+			string saved = Path.Combine(folder, "saved.dat");
+			Assert.Contains("FileSave: 0\n", RunExampleHost(SetAccumulationType(Scope.AccumulationType.Limited), "save " + saved));
 
-				byte[] file = SaveFile(presenter);
+			ScopeSaveSetting setting = ReadFile(saved);
+			setting.Setup.General.AccumulationStting[Scope.Channel.A].AccumulationType = Scope.AccumulationType.Persistency;
+			string newer = Path.Combine(folder, "newer.dat");
+			string older = Path.Combine(folder, "older.dat");
+			string current = Path.Combine(folder, "current.dat");
+			WriteFile(newer, CurrentVersion + 1, setting);
+			WriteFile(older, 19L, setting);
+			WriteFile(current, CurrentVersion, setting);
 
-				data.HitCount = 1;
-				data.EyeBoundaryWidth = 0.1;
-				data[Scope.Channel.A].MaskMargin = 0.0;
-				data[Scope.Channel.B].NoiseCoefficient = 0.75;
+			string output = RunExampleHost(
+				SetAccumulationType(Scope.AccumulationType.Limited),
+				"open " + newer,
+				"open " + older,
+				QueryAccumulationType(),
+				"open " + current,
+				QueryAccumulationType());
 
-				Assert.Equal(AppMngWrapper.AMReturnCodes.AM_SUCCESS, ScopeSerialization.SettingsDeserialize(file, "settings.dat", presenter));
-				Assert.Equal(7L, data.HitCount);
-				Assert.Equal(0.3, data.EyeBoundaryWidth, 6);
-				Assert.Equal(12.5, data[Scope.Channel.A].MaskMargin, 6);
-				Assert.Equal(0.25, data[Scope.Channel.B].NoiseCoefficient, 6);
-			}
-		}
-
-		[Fact]
-		public void AFileOfAnOlderVersionIsMigratedWhenItIsLoaded()
-		{
-			using (var area = new Form())
-			{
-				ScopePresenter presenter = MakePresenter(area);
-				ScopeData data = presenter.Model.Data;
-
-				// version 64 kept one noise coefficient for all channels (version 65 made it per channel)
-				ScopeSaveSetting setting = ReadSetting(SaveFile(presenter));
-				setting.Measure.PAM4.NoiseCoefficient = 0.4;
-				foreach (Scope.Channel channel in Scope.ChannelArray)
-				{
-					setting.Measure.PAM4.ChannelNoiseCoefficient[channel] = 0.9;
-				}
-				foreach (Scope.Channel channel in Scope.ChannelArray)
-				{
-					data[channel].NoiseCoefficient = 0.9;
-				}
-
-				Assert.Equal(AppMngWrapper.AMReturnCodes.AM_SUCCESS, ScopeSerialization.SettingsDeserialize(MakeFile(64L, setting), "settings.dat", presenter));
-				foreach (Scope.Channel channel in Scope.ChannelArray)
-				{
-					Assert.Equal(0.4, data[channel].NoiseCoefficient, 6);
-				}
-			}
-		}
-
-		[Fact]
-		public void FilesOfAVersionTooNewOrTooOldAreRefused()
-		{
-			using (var area = new Form())
-			{
-				ScopePresenter presenter = MakePresenter(area);
-				ScopeSaveSetting setting = ReadSetting(SaveFile(presenter));
-				presenter.Model.Data.HitCount = 3;
-				setting.Measure.MaskTest.HitCount = 5;
-
-				Assert.Equal(AppMngWrapper.AMReturnCodes.AM_ERR_UNKNOWN, ScopeSerialization.SettingsDeserialize(MakeFile(CurrentVersion + 1, setting), "settings.dat", presenter));
-				Assert.Equal(AppMngWrapper.AMReturnCodes.AM_ERR_UNKNOWN, ScopeSerialization.SettingsDeserialize(MakeFile(19L, setting), "settings.dat", presenter));
-				Assert.Equal(3L, presenter.Model.Data.HitCount);
-
-				Assert.Equal(AppMngWrapper.AMReturnCodes.AM_SUCCESS, ScopeSerialization.SettingsDeserialize(MakeFile(CurrentVersion, setting), "settings.dat", presenter));
-				Assert.Equal(5L, presenter.Model.Data.HitCount);
-			}
+			Assert.Contains("[MessageBox] Scope: Over version.\n", output);
+			Assert.Contains("[MessageBox] Scope: Under version.\n", output);
+			Assert.Equal(2, output.Split('\n').Count(line => line.StartsWith("FileOpen: ") && line != "FileOpen: 0"));
+			Assert.Contains("RemoteControl: 0 response LIMited\nFileOpen: 0\nRemoteControl: 0 response PERSistency\n", output);
 		}
 	}
 }

@@ -1,6 +1,8 @@
 using System;
 using System.IO;
+using System.Runtime.ExceptionServices;
 using System.Runtime.InteropServices;
+using System.Threading;
 using System.Windows.Forms;
 using ApplicationWaveForm;
 using Xunit;
@@ -13,8 +15,8 @@ namespace ApplicationWaveForm.Tests
 	public class ViewsWindowTests
 	{
 		/// <summary>
-		/// The main window as the host gets it: BindModule builds the presenter and its window; the layout presenter
-		/// switches the result area to the panel of the chosen result type, and the measurement view writes its labels.
+		/// BindModule builds the presenter and its main window; the layout presenter switches the result area to the panel
+		/// of the chosen result type, and the measurement view writes the labels of the panel shown.
 		/// </summary>
 		[Fact]
 		public void MainWindowShowsTheResultPanelTheLayoutChooses()
@@ -24,35 +26,74 @@ namespace ApplicationWaveForm.Tests
 			File.WriteAllText(Path.Combine(run, "SysFile\\ModuleAddress_Simulation.txt"),
 				"// simulation\n127.0.0.1 // scope\n127.0.0.1 // CRU\n");
 			Environment.SetEnvironmentVariable("AMNG_RUN_DIR", run);
-			var module = new CApplicationWaveForm();
 			var channel = new IntPtr(1);
+
 			// BindModule reaches a loopback scope board at port 63802 + channel index and the CRU at 63803
 			using (new BoardStandIn("--ports 63802,63803"))
-			using (var area = new Form())
 			{
-				try
+				RunAsHost(area =>
 				{
-					Assert.Equal(0u, module.BindModule(area.Handle, 1, new[] { channel }));
-					var view = (WaveFormResult)Control.FromHandle(Marshal.ReadIntPtr(module.GetWindowInfo(channel)));
-					ScopePresenter presenter = view.Presenter;
+					var module = new CApplicationWaveForm();
+					try
+					{
+						Assert.Equal(0u, module.BindModule(area.Handle, 1, new[] { channel }));
+						var view = (WaveFormResult)Control.FromHandle(Marshal.ReadIntPtr(module.GetWindowInfo(channel)));
+						ScopePresenter presenter = view.Presenter;
 
-					presenter.LayoutPresenter.UpdateCurrentResultType(() => Scope.MeasurementType.Histogram);
-					Assert.Same(view.myMeasurementHistogram, view.CurrentResultControl);
-					Assert.Same(view.myMeasurementHistogram, presenter.LayoutPresenter.CurrentMainResultControl);
+						presenter.LayoutPresenter.UpdateCurrentResultType(() => Scope.MeasurementType.Histogram);
+						Assert.Same(view.myMeasurementHistogram, view.CurrentResultControl);
+						Assert.Same(view.myMeasurementHistogram, presenter.LayoutPresenter.CurrentMainResultControl);
 
-					// no measurement yet: the update writes "N/A" into the histogram labels of the shown panel
-					view.myMeasurementHistogram.Mean.Text = "-";
-					MeasurementFunctions.DoMeasurementUpdateView(presenter);
-					Assert.Equal("N/A", view.myMeasurementHistogram.Mean.Text);
+						// no measurement yet: the update writes "N/A" into the histogram labels of the shown panel
+						view.myMeasurementHistogram.Mean.Text = "-";
+						MeasurementFunctions.DoMeasurementUpdateView(presenter);
+						Assert.Equal("N/A", view.myMeasurementHistogram.Mean.Text);
 
-					presenter.LayoutPresenter.UpdateCurrentResultType(() => Scope.MeasurementType.Marker);
-					Assert.Same(view.myMeasurementMarker, view.CurrentResultControl);
-					Assert.False(view.myMeasurementHistogram.Visible);
-				}
-				finally
+						presenter.LayoutPresenter.UpdateCurrentResultType(() => Scope.MeasurementType.Marker);
+						Assert.Same(view.myMeasurementMarker, view.CurrentResultControl);
+						Assert.False(view.myMeasurementHistogram.Visible);
+					}
+					finally
+					{
+						module.Shutdown();
+					}
+				}, 60);
+			}
+		}
+
+		/// <summary>
+		/// Runs the host's calls in the Shown event of a host window on a window thread of its own, failing instead of
+		/// hanging when they do not return in time.
+		/// </summary>
+		private static void RunAsHost(Action<Form> action, int seconds)
+		{
+			Exception error = null;
+			var thread = new Thread(() =>
+			{
+				using (var area = new Form())
 				{
-					module.Shutdown();
+					area.Shown += (sender, e) =>
+					{
+						try
+						{
+							action(area);
+						}
+						catch (Exception exception)
+						{
+							error = exception;
+						}
+						area.Close();
+					};
+					Application.Run(area);
 				}
+			});
+			thread.IsBackground = true;
+			thread.SetApartmentState(ApartmentState.STA);
+			thread.Start();
+			Assert.True(thread.Join(TimeSpan.FromSeconds(seconds)), "the host's calls did not return within " + seconds + " s");
+			if (error != null)
+			{
+				ExceptionDispatchInfo.Capture(error).Throw();
 			}
 		}
 	}

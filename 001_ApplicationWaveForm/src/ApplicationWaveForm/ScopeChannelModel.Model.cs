@@ -58,10 +58,10 @@ namespace ApplicationWaveForm
             get { return (Data.RunningState[(int)Channel] & Scope.RunningStateFlags.ReuseSamplingProcessing) != 0; }
         }
 
-        /// <summary>処理待ちの測定状態の要求</summary>
+        /// <summary>処理待ちの測定状態の要求 (全チャンネルへの要求 + このチャンネルへの要求: ScopeModel.UpdateMeasurementStateRequest は AllChannels を ScopeData 側に置く)</summary>
         public Scope.MeasurementStateRequest CompareMeasurementStateRequest
         {
-            get { return Data[Channel].MeasurementStateRequest; }
+            get { return Data.MeasurementStateRequest | Data[Channel].MeasurementStateRequest; }
         }
 
         /// <summary>アクティブチャンネルにできるか</summary>

@@ -25,6 +25,7 @@ namespace ApplicationWaveForm
             this.Data.ItemSelector = new ItemSelectWork(this.Data);
             this.Result = new ScopeResult();
             this.Information = new ScopeInformation();
+            this.ScreenCaptureLock = new object();
             foreach (Scope.Channel channel in Scope.ChannelArray)
             {
                 this[channel].Data = this.Data;
@@ -44,6 +45,11 @@ namespace ApplicationWaveForm
             this.Data.SetAmplitudeCalibrationFilter();
             this.Data.SetOECalibrationFilter();
             this.Data.SetCorrectionSamplingRateValue();
+            if (scopeBoard != null)
+            {
+                // the amplitude corrections of every filter / sampler / port, read from the board
+                this.Data.Correction.Initialize(ScopeOptionManager.Instance.Is60GHzScope, this.Data.IsSimulater);
+            }
 
             // the input of each channel as the host reports it (None = no scope on that channel), and the
             // per-channel parameters that depend on it (Wavelength = input connector, Filter Selection, Bandwidth, ...)
@@ -51,6 +57,11 @@ namespace ApplicationWaveForm
             foreach (Scope.Channel channel in Scope.ChannelArray)
             {
                 this.Data[channel].ScopeInfo = AppMngWrapper.AmIfGetScopeInfo((AppMngWrapper.ScopeChannel)channel);
+            }
+            foreach (Scope.Channel channel in Scope.ChannelArray)
+            {
+                // sampler and ports of the channel (C/D without a scope of their own read A's/B's: A and B come first)
+                this.Data[channel].PortInterface = new ScopePortInterface(channel, this.Data);
             }
             this.Data.InitializeScopeParameterSettings();
 
@@ -93,11 +104,11 @@ namespace ApplicationWaveForm
                 this.Data[channel].OECorrection = OECorrection.CreateEmptyCorrection(false);
                 foreach (Scope.Filter filter in calibratableFilters)
                 {
-                    if (!this.Data[channel].OECorrection.Data.ContainsKey(filter))
+                    if (!this.Data[channel].OECorrection.Data.Keys.Contains(filter))
                     {
                         this.Data[channel].OECorrection.Data.Add(filter, new OECorrectionData(0, 0));
                     }
-                    if (!this.Data[channel].OECorrection.Data600kHz.ContainsKey(filter))
+                    if (!this.Data[channel].OECorrection.Data600kHz.Keys.Contains(filter))
                     {
                         this.Data[channel].OECorrection.Data600kHz.Add(filter, new OECorrectionData(0, 0));
                     }

@@ -26,6 +26,7 @@ namespace ApplicationWaveForm
             TDECQTapTaskUpdateParameterLock = new object();
 
             PickOffTeeAttenuation = 0;
+            PickOffTeeGain = 1.0;  // gain of the pick-off tee at 0 dB attenuation (RemoveGain/AddGain divide by it)
 
             DigitalFilters = new DigitalFilters();
             DigitalLowFilters = new Dictionary<Scope.Filter, IFilterTaps>();
