@@ -47,6 +47,9 @@ namespace ExampleHost
 		[DllImport("..\\AppMng.dll")]
 		private static extern int AmIfSendEvent(int nEventID, IntPtr pData);
 
+		[DllImport("user32.dll")]
+		private static extern IntPtr SetParent(IntPtr hWndChild, IntPtr hWndNewParent);
+
 		private const int AMEVT_TIMER = 10011;
 		private const int ResponseBufferSize = 16 * 1024 * 1024;
 
@@ -82,13 +85,13 @@ namespace ExampleHost
 				Console.WriteLine("BindModule: " + bind);
 				foreach (IntPtr hChannel in channels)
 				{
-					// AEWINDOWINFO: the module window's handle comes first; it is embedded in the module area
+					// AEWINDOWINFO: the module window's handle comes first; it is embedded in the module area as the host
+					// does, by its window handle (a handle kept: the dialogs the plug-in put into it stay there)
 					IntPtr info = module.GetWindowInfo(hChannel);
-					var window = (info == IntPtr.Zero ? null : Control.FromHandle(Marshal.ReadIntPtr(info))) as Form;
+					Control window = info == IntPtr.Zero ? null : Control.FromHandle(Marshal.ReadIntPtr(info));
 					if (window != null)
 					{
-						window.TopLevel = false;
-						moduleArea.Controls.Add(window);
+						SetParent(window.Handle, moduleArea.Handle);
 						window.Show();
 					}
 				}

@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Runtime.CompilerServices;
+using ApplicationWaveForm;
 using Xunit;
 
 namespace ApplicationWaveForm.Tests
@@ -11,6 +12,7 @@ namespace ApplicationWaveForm.Tests
 	/// application manager's stand-in) loads the plug-in from its run folder, binds a channel (BindModule -> ScopePresenter
 	/// -> ScopeModel, the board stand-in on 63802/63803) and then makes the host calls given on its command line.
 	/// </summary>
+	[Collection("ScopeBoardPorts")]
 	public class HostTests
 	{
 		private const string PID_WF_DATARATE_TRACKING = "327681";
@@ -29,7 +31,10 @@ namespace ApplicationWaveForm.Tests
 			{
 				UseShellExecute = false,
 				RedirectStandardOutput = true,
+				WorkingDirectory = Path.GetDirectoryName(ExampleHostPath()),
 			};
+			// the example host's own folder is its run folder (in-process tests point AMNG_RUN_DIR elsewhere)
+			info.EnvironmentVariables.Remove("AMNG_RUN_DIR");
 			using (var host = Process.Start(info))
 			{
 				var output = host.StandardOutput.ReadToEndAsync();
@@ -56,6 +61,30 @@ namespace ApplicationWaveForm.Tests
 			Assert.Matches("GetParameterValue: 0 value [01]\n", output);
 			Assert.Contains("GetParameterValue: 3 value 0\n", output);
 			Assert.Contains("Shutdown\n", output);
+		}
+
+		[Fact]
+		public void CallsForAChannelThatIsNotBoundAreRefused()
+		{
+			var module = new CApplicationWaveForm();
+			var channel = new IntPtr(99);
+			long value;
+			uint size = sizeof(long);
+			uint responseSize = 0;
+
+			Assert.Equal(0, module.IsValidChannel(channel));
+			Assert.Equal(IntPtr.Zero, module.GetWindowInfo(channel));
+			Assert.Equal((uint)AppMngWrapper.ModuleBindErrorCode.AE_INVALID_OBJECT, module.GetParameterValue(channel, 327681, 0, out value, ref size));
+			Assert.Equal((uint)AppMngWrapper.ModuleBindErrorCode.AE_INVALID_OBJECT, module.SetParameterValue(channel, 327681, 0, 1, sizeof(long)));
+			Assert.Equal(unchecked((int)AppMngWrapper.FileOpenErrorCode.AEFILE_OBJECT_INVALID), module.FileOpen(channel, IntPtr.Zero, "x", new CS_AEFILEDATATYPEINFO()));
+			Assert.Equal(unchecked((int)AppMngWrapper.FileOpenErrorCode.AEFILE_OBJECT_INVALID), module.FileSave(channel, IntPtr.Zero, IntPtr.Zero, new CS_AEFILEDATATYPEINFO()));
+			Assert.Equal(0, module.IsUsableFunction(channel, (uint)AppMngWrapper.ModuleFunctionTypes.AE_MODULEFUNC_INITIALIZE));
+			Assert.Equal((int)AppMngWrapper.ModuleUseFunctionErrorCode.AE_OBJECT_INVALID, module.UseFunction(channel, (uint)AppMngWrapper.ModuleFunctionTypes.AE_MODULEFUNC_INITIALIZE, 1));
+			Assert.Equal((int)AppMngWrapper.RemoteErrorCode.AE_REMOTE_OBJECT_INVALID, module.RemoteControl(channel, 24, 0, 0, 0, 0, IntPtr.Zero, 0, IntPtr.Zero, ref responseSize));
+			Assert.Equal((int)AppMngWrapper.RemoteErrorCode.AE_REMOTE_OBJECT_INVALID, module.CheckRemoteCommandNumber(channel, 24, 0));
+			CS_AEMODULESTATE state = module.GetModuleState(channel);
+			Assert.Equal((byte)AppMngWrapper.State.AE_MODULESTATE_NOT_ACCESSED, state.byChannelState);
+			Assert.Equal((ushort)AppMngWrapper.ErrorCode.AE_MODULEERROR_NOERROR, state.wChannelErr);
 		}
 	}
 }

@@ -10,6 +10,7 @@ using Xunit;
 
 namespace ApplicationWaveForm.Tests
 {
+	[Collection("ScopeBoardPorts")]
 	public class RemoteTests
 	{
 		private const BindingFlags Static = BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;

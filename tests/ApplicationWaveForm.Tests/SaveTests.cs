@@ -15,6 +15,7 @@ namespace ApplicationWaveForm.Tests
 	/// A file is [Int64 size][Int64 version + the settings (ScopeSaveSetting)][check sum byte]; files of other versions
 	/// are written here from a saved one.
 	/// </summary>
+	[Collection("ScopeBoardPorts")]
 	public class SaveTests
 	{
 		private const long CurrentVersion = 81L;
@@ -182,6 +183,36 @@ namespace ApplicationWaveForm.Tests
 			Assert.Contains("[MessageBox] Scope: Under version.\n", output);
 			Assert.Equal(2, output.Split('\n').Count(line => line.StartsWith("FileOpen: ") && line != "FileOpen: 0"));
 			Assert.Contains("RemoteControl: 0 response LIMited\nFileOpen: 0\nRemoteControl: 0 response PERSistency\n", output);
+		}
+
+		[Fact]
+		public void TheWavelengthCorrectionFileKeepsItsValuesAndTakesTheMissingOnesFromTheBoard()
+		{
+			var firmware = new ScopeBoardInterface();
+			var corrections = new ChannelWavelengthCorrections();
+			foreach (Scope.Channel channel in Scope.ChannelArray)
+			{
+				corrections.Add(channel, new WavelengthCorrectionDatas());
+			}
+			corrections[Scope.Channel.B].Add(Scope.Wavelength.Wavelength1310nm, new WavelengthCorrectionData(1.25, 0.75));
+			string path = Path.Combine(TempFolder(), "WavelengthCorrection.xml");
+			ScopeSerialization.SaveObjectToXml(path, corrections);
+
+			ChannelWavelengthCorrections loaded = ChannelWavelengthCorrections.LoadValidatedObjcet(path, firmware);
+
+			Assert.Equal(1.25, loaded[Scope.Channel.B][Scope.Wavelength.Wavelength1310nm].ConversionGain);
+			Assert.Equal(0.75, loaded[Scope.Channel.B][Scope.Wavelength.Wavelength1310nm].Responsivity);
+			foreach (Scope.Channel channel in Scope.ChannelArray)
+			{
+				foreach (Scope.Wavelength wavelength in Scope.WavelengthArray)
+				{
+					if (channel != Scope.Channel.B || wavelength != Scope.Wavelength.Wavelength1310nm)
+					{
+						Assert.Equal((double)firmware[channel].GetConversionGain(wavelength), loaded[channel][wavelength].ConversionGain);
+						Assert.Equal(firmware[channel].GetResponsivity(wavelength), loaded[channel][wavelength].Responsivity);
+					}
+				}
+			}
 		}
 	}
 }

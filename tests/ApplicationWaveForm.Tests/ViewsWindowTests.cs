@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Runtime.ExceptionServices;
 using System.Runtime.InteropServices;
 using System.Threading;
@@ -12,6 +11,7 @@ namespace ApplicationWaveForm.Tests
 	/// <summary>
 	/// The main window as the host opens it, through the presenter.
 	/// </summary>
+	[Collection("ScopeBoardPorts")]
 	public class ViewsWindowTests
 	{
 		/// <summary>
@@ -21,11 +21,7 @@ namespace ApplicationWaveForm.Tests
 		[Fact]
 		public void MainWindowShowsTheResultPanelTheLayoutChooses()
 		{
-			string run = Path.Combine(Path.GetTempPath(), "ViewsTests" + Guid.NewGuid().ToString("N"));
-			Directory.CreateDirectory(run);
-			File.WriteAllText(Path.Combine(run, "SysFile\\ModuleAddress_Simulation.txt"),
-				"// simulation\n127.0.0.1 // scope\n127.0.0.1 // CRU\n");
-			Environment.SetEnvironmentVariable("AMNG_RUN_DIR", run);
+			TestRunFolder.Use();
 			var channel = new IntPtr(1);
 
 			// BindModule reaches a loopback scope board at port 63802 + channel index and the CRU at 63803

@@ -70,7 +70,9 @@ namespace ApplicationWaveForm
         {
             _eyeMasks = new List<MaskInfo>();
 
-            using (StreamReader sr = new StreamReader(System.Windows.Forms.Application.StartupPath + @"\ModuleAppDll\eyeMask.txt"))
+            string path = System.Windows.Forms.Application.StartupPath + @"\ModuleAppDll\eyeMask.txt";
+            if (!File.Exists(path)) path = Path.Combine(Path.GetDirectoryName(typeof(EyeMask).Assembly.Location), "eyeMask.txt");  // beside the plug-in (ModuleAppDll in the install)
+            using (StreamReader sr = new StreamReader(path))
             {
                 string sLine = sr.ReadLine();
                 // #x means mask version x, used mostly for compatibility

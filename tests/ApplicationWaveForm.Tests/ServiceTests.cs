@@ -1,0 +1,72 @@
+using System;
+using System.Runtime.Serialization;
+using ApplicationWaveForm;
+using Xunit;
+
+namespace ApplicationWaveForm.Tests
+{
+	[Collection("ScopeBoardPorts")]
+	public class ServiceTests
+	{
+		/// <summary>
+		/// The adjustment dialog's correction model (AdjustmentDialogForm.CorrectionModel, the model the remote
+		/// CORRection:ADJust commands and the dialog use) on a presenter whose model talks to the board stand-in.
+		/// Only the presenter's Model is set: the correction model reaches the board through Presenter.Model.Data.Firmware.
+		/// </summary>
+		private static AdjustmentDialogForm.CorrectionModel CreateCorrectionModel(BoardStandIn board)
+		{
+			var model = new ScopeModel(IntPtr.Zero, null, null);
+			var firmware = new ScopeBoardInterface();
+			firmware.Connect(board.EndPoint);
+			Assert.True(firmware.Connected);
+			model.Data.Firmware = firmware;
+			var presenter = (ScopePresenter)FormatterServices.GetUninitializedObject(typeof(ScopePresenter));
+			typeof(ScopePresenter).GetProperty("Model").SetValue(presenter, model);
+			return new AdjustmentDialogForm.CorrectionModel(presenter);
+		}
+
+		[Fact]
+		public void CorrectionRamValueWrittenIsReadBackFromTheBoard()
+		{
+			using (var board = new BoardStandIn())
+			{
+				var writer = CreateCorrectionModel(board);
+				// SRDI of sampler #2 without filter, as the remote command names it ("channel,filter")
+				var id = ScopeBoardInterface.CorrectionID.Sampler_SRDI;
+				int[] args = writer.CreateReadWriteRAMRemoteArgList(id, "#2,No Filter");
+				Assert.Equal(new[] { 1, 0 }, args);
+				Assert.Equal(AdjustmentDialogBase.StatusType.Success, writer.SetRAMValue(id, args, " 1234 ").Status);
+				Assert.Equal(AdjustmentDialogBase.StatusType.Success,
+					writer.SetRAMValue(ScopeBoardInterface.CorrectionID.Scope_SlewRate, new int[0], "120,340").Status);
+
+				// a second connection (another model) reads the board's RAM
+				var reader = CreateCorrectionModel(board);
+				string text;
+				Assert.Equal(AdjustmentDialogBase.StatusType.Success, reader.GetRAMValue(id, args, out text).Status);
+				Assert.Equal("1234", text);
+				Assert.Equal(AdjustmentDialogBase.StatusType.Success,
+					reader.GetRAMValue(ScopeBoardInterface.CorrectionID.Scope_SlewRate, new int[0], out text).Status);
+				Assert.Equal("120,340", text);
+				// the other sampler's value is untouched
+				reader.GetRAMValue(id, new[] { 0, 0 }, out text);
+				Assert.Equal("0", text);
+			}
+		}
+
+		[Fact]
+		public void RemoteArgumentsMustNameEveryItemTheCorrectionTakes()
+		{
+			using (var board = new BoardStandIn())
+			{
+				var model = CreateCorrectionModel(board);
+				var id = ScopeBoardInterface.CorrectionID.Sampler_SRDI;
+				// unknown item, missing item, one item too many: no path (the remote answers a parameter error)
+				Assert.Null(model.CreateReadWriteRAMRemoteArgList(id, "#3,No Filter"));
+				Assert.Null(model.CreateReadWriteRAMRemoteArgList(id, "#1"));
+				Assert.Null(model.CreateReadWriteRAMRemoteArgList(id, "#1,No Filter,High"));
+				// a text that is no number is refused before anything is written
+				Assert.Equal(AdjustmentDialogBase.StatusType.Failure, model.SetRAMValue(id, new[] { 0, 0 }, "12a").Status);
+			}
+		}
+	}
+}
