@@ -1569,7 +1569,8 @@ namespace ApplicationWaveForm
 			"AmplitudeTime&Mask",
 			"AmplitudeTime&Histogram",
 			"MaskTestAll",
-			"AmplitudeTime&MaskTestAll"});
+			"AmplitudeTime&MaskTestAll",
+			"Jitter"});
 			this.comboBoxMeasureItem.Location = new System.Drawing.Point(82, 18);
 			this.comboBoxMeasureItem.Name = "comboBoxMeasureItem";
 			this.comboBoxMeasureItem.Size = new System.Drawing.Size(168, 20);

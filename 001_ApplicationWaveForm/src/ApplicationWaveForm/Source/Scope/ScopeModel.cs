@@ -46,6 +46,12 @@ namespace ApplicationWaveForm
         {
             double[] executingSampleData = data[channel].ExecutingSampleData[Scope.ToFilteredStep(equalized)];
             var offset = data[channel].ScopeSamplingDataAlignmentOffset;
+            // サンプル位置(位相)→Pixel列、電圧(YTop/YRange)→Pixel行に変換する
+            var phaseFactor = data[channel].IsAveragingMode ? data[channel].AveragingInterpolatePhaseFactor : data[channel][Scope.ToFilteredStep(equalized)].PhaseFactorForWaveform;
+            int height = data[channel].PixelDBSize.Height;
+            double pixelPerUI = (double)data[channel].PixelDBSize.Width / data.BitOnScreen;
+            double columns = (double)data[channel].PixelDBSize.Width / data.WaveformPerUI;
+            double amplitude = data[channel].YRange / height;
 
             for (int i = 0, length = executingSampleData.Length; i < length; ++i)
             {
@@ -56,11 +62,12 @@ namespace ApplicationWaveForm
                 }
                 else
                 {
-                    var ad = executingSampleData[i] - offset.GetValue(i);
-                    value = ad >= Int32.MaxValue ? Int32.MaxValue : ad <= Int32.MinValue ? Int32.MinValue : (int)Math.Round(ad, MidpointRounding.AwayFromZero);
+                    var ad = (data[channel].YTop - (executingSampleData[i] - offset.GetValue(i))) / amplitude;
+                    value = ad >= height - 1 ? height - 1 : ad <= 0 ? 0 : (int)Math.Round(ad, MidpointRounding.AwayFromZero);
                 }
 
-                yield return new ShortPoint(i, value);
+                double x = ((phaseFactor.GetPhaseUI(i) + data[channel].DelayUI) * pixelPerUI) % columns;
+                yield return new ShortPoint(x < 0 ? x + columns : x, value);
             }
         }
 
