@@ -745,6 +745,23 @@ namespace ApplicationWaveForm
 			return x;
 		}
 
+		/// <summary>
+		/// ホストのフォルダ (SysFile\, UserData\, Log\) を取得する
+		/// </summary>
+		static ScopeData()
+		{
+			SystemFilePath = GetTargetFolder(1, @"SysFile\");
+			UserDataPath = GetTargetFolder(2, @"UserData\");
+			LogPath = GetTargetFolder(3, @"Log\");
+		}
+
+		private static string GetTargetFolder(uint type, string folder)
+		{
+			System.Text.StringBuilder sb = new System.Text.StringBuilder(1025);
+			AppMngWrapper.AmIfGetTargetPass(sb, type);
+			return sb.ToString().Substring(0, sb.ToString().IndexOf(folder) + folder.Length);
+		}
+
 		public static string UserDataPath { get; set; }
 
 		public static string LogPath { get; set; }
