@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Runtime.Serialization;
 using ApplicationWaveForm;
 using Xunit;
@@ -50,6 +51,46 @@ namespace ApplicationWaveForm.Tests
 				// the other sampler's value is untouched
 				reader.GetRAMValue(id, new[] { 0, 0 }, out text);
 				Assert.Equal("0", text);
+			}
+		}
+
+		[Fact]
+		public void CorrectionTextFileSavedFromRamLoadsBackIntoRam()
+		{
+			// the correction text file names the installer version from "<parent of the plug-in's folder>\Ver.txt"
+			// (the run folder file of the example host, stubs/ExampleHost/Ver.txt)
+			string ver = Path.GetDirectoryName(Path.GetDirectoryName(typeof(Scope).Assembly.Location)) + "\\Ver.txt";
+			if (!File.Exists(ver))
+			{
+				File.WriteAllText(ver, "\"INSTALLER\",\"MP2110A\",\"Installer\",\"1.00.00\"\n");
+			}
+			string folder = Path.Combine(Path.GetTempPath(), "ServiceTests" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(folder);
+			try
+			{
+				using (var board = new BoardStandIn())
+				{
+					var model = CreateCorrectionModel(board);
+					var id = ScopeBoardInterface.CorrectionID.Sampler_SRDI;
+					var args = new[] { 1, 0 };
+					model.SetRAMValue(id, args, "1234");
+					string file = Path.Combine(folder, "FirmCorrections.txt");
+					Assert.Equal(AdjustmentDialogBase.StatusType.Success, model.FileSaveTxt(file).Status);
+					Assert.Contains("1234    (#2, No Filter)", File.ReadAllLines(file));
+
+					// the "_forLoad" file written beside it restores the RAM
+					model.SetRAMValue(id, args, "5");
+					string forLoad = Path.Combine(folder, "FirmCorrections_forLoad.txt");
+					Assert.Contains("4,0,2,1,0,1234", File.ReadAllLines(forLoad));
+					Assert.Equal(AdjustmentDialogBase.StatusType.Success, model.FileOpenTxt(forLoad, false, Scope.Channel.A).Status);
+					string text;
+					model.GetRAMValue(id, args, out text);
+					Assert.Equal("1234", text);
+				}
+			}
+			finally
+			{
+				Directory.Delete(folder, true);
 			}
 		}
 

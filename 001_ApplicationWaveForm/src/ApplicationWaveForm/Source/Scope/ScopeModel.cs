@@ -66,7 +66,8 @@ namespace ApplicationWaveForm
                     value = ad >= height - 1 ? height - 1 : ad <= 0 ? 0 : (int)Math.Round(ad, MidpointRounding.AwayFromZero);
                 }
 
-                double x = ((phaseFactor.GetPhaseUI(i) + data[channel].DelayUI) * pixelPerUI) % columns;
+                // Eye: サンプルは画面幅に掃引される / Fast Coherent Eye: 位相(UI)から1UI内の列を求める
+                double x = data.FastCoherentEyeMode ? ((phaseFactor.GetPhaseUI(i) + data[channel].DelayUI) * pixelPerUI) % columns : i * columns / length;
                 yield return new ShortPoint(x < 0 ? x + columns : x, value);
             }
         }
