@@ -1,0 +1,69 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.CompilerServices;
+using System.Threading;
+using ApplicationWaveForm;
+using Xunit;
+
+namespace ApplicationWaveForm.Tests
+{
+	/// <summary>
+	/// The sampling pipeline as the instrument runs it: the example host binds a channel, the measurement is started
+	/// and the board stand-in's NRZ samples (signed ADC codes) go through the conversion into the eye's pixel DB.
+	/// </summary>
+	[Collection("ScopeBoardPorts")]
+	public class PipelineTests
+	{
+		private static string ExampleHostPath([CallerFilePath] string testFile = "")
+		{
+			return Path.GetFullPath(Path.Combine(Path.GetDirectoryName(testFile), "..", "..", "stubs", "ExampleHost", "bin", "Debug", "net48", "ExampleHost.exe"));
+		}
+
+		/// <summary>
+		/// The raw remote number of a command (its index in the plug-in's remote command table).
+		/// </summary>
+		private static int RawNumber(string command)
+		{
+			var remoteCommands = typeof(Scope).Assembly.GetType("ApplicationWaveForm.RemoteCommands");
+			var table = (Array)remoteCommands.GetField("RemoteCommandTable", BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).GetValue(null);
+			return Array.FindIndex(table.Cast<object>().ToArray(), entry => entry.GetType().GetProperty("CommandNumber").GetValue(entry).ToString() == command);
+		}
+
+		[Fact]
+		public void SamplesFromTheBoardAreCountedInTheEye()
+		{
+			var info = new ProcessStartInfo("mono", "\"" + ExampleHostPath() + "\"")
+			{
+				UseShellExecute = false,
+				RedirectStandardInput = true,
+				RedirectStandardOutput = true,
+				WorkingDirectory = Path.GetDirectoryName(ExampleHostPath()),
+			};
+			info.EnvironmentVariables.Remove("AMNG_RUN_DIR");
+			string output;
+			using (new BoardStandIn("--ports 63802,63803 --signal nrz"))
+			using (var host = Process.Start(info))
+			{
+				var read = host.StandardOutput.ReadToEndAsync();
+				host.StandardInput.WriteLine("use 30004 1");
+				Thread.Sleep(20000);
+				host.StandardInput.WriteLine("remote " + RawNumber("FETChTOTalSAMPlesQry"));
+				host.StandardInput.WriteLine("quit");
+				if (!host.WaitForExit(180 * 1000))
+				{
+					host.Kill();
+					Assert.Fail("the example host did not end within 180 s; it printed:\n" + read.Result);
+				}
+				output = read.Result;
+			}
+
+			// every sampling pass threw IndexOutOfRange in AddPointsToPixelDB before the samples were made pixel points
+			var answer = output.Split('\n').Single(line => line.StartsWith("RemoteControl:"));
+			Assert.StartsWith("RemoteControl: 0 response ", answer);
+			Assert.True(long.Parse(answer.Substring("RemoteControl: 0 response ".Length)) > 0, output);
+		}
+	}
+}
