@@ -51,6 +51,7 @@ namespace ApplicationWaveForm.Tests
 				host.StandardInput.WriteLine("use 30004 1");
 				Thread.Sleep(20000);
 				host.StandardInput.WriteLine("remote " + RawNumber("FETChTOTalSAMPlesQry"));
+				host.StandardInput.WriteLine("remote " + RawNumber("FETChAMPLitudeMEASurementChannelQry"));
 				host.StandardInput.WriteLine("quit");
 				if (!host.WaitForExit(180 * 1000))
 				{
@@ -61,9 +62,12 @@ namespace ApplicationWaveForm.Tests
 			}
 
 			// every sampling pass threw IndexOutOfRange in AddPointsToPixelDB before the samples were made pixel points
-			var answer = output.Split('\n').Single(line => line.StartsWith("RemoteControl:"));
-			Assert.StartsWith("RemoteControl: 0 response ", answer);
-			Assert.True(long.Parse(answer.Substring("RemoteControl: 0 response ".Length)) > 0, output);
+			var answers = output.Split('\n').Where(line => line.StartsWith("RemoteControl:")).ToArray();
+			Assert.StartsWith("RemoteControl: 0 response ", answers[0]);
+			Assert.True(long.Parse(answers[0].Substring("RemoteControl: 0 response ".Length)) > 0, output);
+
+			// the NRZ Amplitude/Time items were not the ones updated (N/A): the '1' level is the stand-in's outer level, 187.5 mV
+			Assert.InRange(double.Parse(answers[1].Substring("RemoteControl: 0 response ".Length).Split(',')[0], System.Globalization.CultureInfo.InvariantCulture), 180.0, 195.0);
 		}
 	}
 }

@@ -299,27 +299,7 @@ namespace ApplicationWaveForm
         /// NRZ-AmplitudeTimeタブの測定項目
         /// </summary>
         public readonly Scope.MeasurementItemType[] NRZAmplitudeTimeItems =
-            new Scope.MeasurementItemType[] {
-                Scope.MeasurementItemType.Frequency,
-                Scope.MeasurementItemType.Amplitude,
-                Scope.MeasurementItemType.AmplitudeSpecified,
-                Scope.MeasurementItemType.OverShootLevelTop,
-                Scope.MeasurementItemType.OverShootLevelBase,
-                Scope.MeasurementItemType.ExtinctionRatio,
-                Scope.MeasurementItemType.BER,
-                Scope.MeasurementItemType.BERCounter,
-                Scope.MeasurementItemType.BitCounter,
-
-                Scope.MeasurementItemType.psFrequency,
-                Scope.MeasurementItemType.psAmplitude,
-                Scope.MeasurementItemType.psAmplitude_Specified,
-                Scope.MeasurementItemType.psOverShoot_LevelTop,
-                Scope.MeasurementItemType.psOverShoot_LevelBase,
-                Scope.MeasurementItemType.psExtinctionRatio,
-                Scope.MeasurementItemType.psBER1,
-                Scope.MeasurementItemType.psBERCounter1,
-                Scope.MeasurementItemType.psBitCounter1,
-            };
+            Scope.NRZAmplitudeItemsForMeasure.Concat(Scope.NRZTimeItems).ToArray();
 
         /// <summary>
         /// アドバンスドジッター時においてビットマップ保持有効状況を更新

@@ -294,7 +294,7 @@ namespace ApplicationWaveForm
             }
 
             int bitScale = Data.BitScale;
-            double siClk = Data.Firmware.ClockFrequency * 10 * Data.Firmware.ClockFrequencyMultiplier;
+            double siClk = Data.Firmware.ClockFrequency * 10d * Data.Firmware.ClockFrequencyMultiplier;
             double psClk = siClk / 1E+12;
             double psScale = bitScale / psClk;
             double psDiv = psScale / 10;
