@@ -116,6 +116,17 @@ namespace GraphLib
 
         private static void DrawXAxis(Graphics g, Rectangle area, AxisX axis)
         {
+            if (axis.CustomTicksEnabled)
+            {
+                foreach (var tick in axis.CustomTicks.Where(t => t.Visible && !string.IsNullOrEmpty(t.LabelText)))
+                {
+                    if (axis.Label != null && axis.Label.Visible)
+                    {
+                        DrawText(g, tick.LabelText, axis.Label.Font, axis.Label.Color, new PointF((float)axis.ToPixel(tick.AxisValue, area), area.Bottom + 8), true);
+                    }
+                }
+                return;
+            }
             int count = Math.Max(1, axis.MajorDivCount);
             for (int i = 0; i <= count; i++)
             {

@@ -58,7 +58,10 @@ R_CALIBRATION_TEMPERATURE, R_CALIBRATION_DATE_MSB, R_CALIBRATION_DATE_LSB = 0x13
 
 TYPE_BIT16, TYPE_INT16, TYPE_INT32 = 0x02, 0x12, 0x14
 STRUCT = {0x01: 'B', 0x02: 'H', 0x04: 'I', 0x08: 'Q', 0x11: 'b', 0x12: 'h', 0x14: 'i', 0x18: 'q'}
-LINEARITY, GET_CALIBRATION = 0x00, 0x23
+LINEARITY, GET_CALIBRATION = 18, 0x70       # ScopeBoardInterface.CorrectionID.Sampler_Linearity, GetCalibration
+SCOPE_IDS = {5, 6, 24}                      # CorrectionID -> board (ScopeBoardInterface.ToBoardType)
+OE_IDS = set(range(19, 24)) | {25, 26, 45, 46, 47} | set(range(54, 60))
+CRU_IDS = set(range(27, 36)) | {40, 41}
 INFO_TO_BOARD = {1: 2, 2: 1, 3: 4}     # BoardCommonInterface.WriteCorrectionInfo: CVU=1, MEMORY_CHRCS=2, EXTERNAL_CHRCS=3
 SIGNAL_AMPLITUDE = 12000             # ADC codes from 0 V to the outer level (187.5 mV)
 CODES_PER_MV = 64
@@ -188,7 +191,7 @@ class Board:
 
     @staticmethod
     def board_of(cid):
-        return {0x00: 1, 0x40: 2, 0x80: 0}.get(cid & 0xC0, 4)
+        return 0 if cid in SCOPE_IDS else 2 if cid in OE_IDS else 4 if cid in CRU_IDS else 1
 
     def matches(self, key, board, channel):
         cid, args = key

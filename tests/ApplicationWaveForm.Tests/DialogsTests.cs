@@ -24,11 +24,7 @@ namespace ApplicationWaveForm.Tests
 		/// </summary>
 		private static void WithPresenter(Action<ScopePresenter> test)
 		{
-			string run = Path.Combine(Path.GetTempPath(), "DialogsTests" + Guid.NewGuid().ToString("N"));
-			Directory.CreateDirectory(run);
-			File.WriteAllText(Path.Combine(run, "SysFile\\ModuleAddress_Simulation.txt"),
-				"// simulation\n127.0.0.1 // scope\n127.0.0.1 // CRU\n");
-			Environment.SetEnvironmentVariable("AMNG_RUN_DIR", run);
+			TestRunFolder.Use();
 			var channel = new IntPtr(1);
 
 			Exception error = null;

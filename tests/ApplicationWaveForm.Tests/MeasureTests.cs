@@ -63,6 +63,64 @@ namespace ApplicationWaveForm.Tests
 			return eye;
 		}
 
+		/// <summary>
+		/// A PAM4 eye [x, y] of 1 mV rows from yTop down: symbols on the given levels (mV), uiPixels columns a UI, bitScale UI across,
+		/// transitions of 1/4 UI centred on the UI boundaries, and Gaussian noise of sigma mV.
+		/// </summary>
+		public static int[,] MakeGaussianEye(double[] levels, double yTop, int ySize, int uiPixels, int bitScale, double sigma, int symbols, int seed)
+		{
+			var random = new Random(seed);
+			var eye = new int[bitScale * uiPixels, ySize];
+			double[] symbol = new double[symbols + 2];
+			for (int i = 0; i < symbol.Length; i++)
+			{
+				symbol[i] = levels[random.Next(levels.Length)];
+			}
+			for (int k = 1; k <= symbols; k++)
+			{
+				for (int p = 0; p < uiPixels; p++)
+				{
+					double frac = p / (double)uiPixels;
+					double level = symbol[k];
+					if (frac < 0.125)
+					{
+						level = symbol[k - 1] + (symbol[k] - symbol[k - 1]) * (0.5 - 0.5 * Math.Cos(Math.PI * (frac + 0.125) / 0.25));
+					}
+					else if (frac >= 0.875)
+					{
+						level = symbol[k] + (symbol[k + 1] - symbol[k]) * (0.5 - 0.5 * Math.Cos(Math.PI * (frac - 0.875) / 0.25));
+					}
+					double gauss = Math.Sqrt(-2 * Math.Log(1 - random.NextDouble())) * Math.Cos(2 * Math.PI * random.NextDouble());
+					int y = (int)Math.Round(yTop - level - sigma * gauss);
+					eye[(k % bitScale) * uiPixels + p, Math.Max(0, Math.Min(ySize - 1, y))]++;
+				}
+			}
+			return eye;
+		}
+
+		[Fact]
+		public void TapSearchTdecqOfAnEyeIsThePenaltyOfItsGaussianNoise()
+		{
+			// the equalized eye the reference equalizer's tap search rates: OMA 375 mV, 12 mV rms noise, no ISI, no scope noise
+			var model = new ScopeModel(IntPtr.Zero, null, null);
+			model.Data.BitScale = 2;
+			var parent = new TDECQTapBackgroundData(model);
+			var data = new TDECQTapBackgroundChannelData(model[Scope.Channel.A], parent);
+			data.YTop = 250;
+			data.YRange = 500;
+			data.ScopeNoise = 0;
+			double oma = 375, sigma = 12;
+			int[,] eye = MakeGaussianEye(new[] { 187.5, 62.5, -62.5, -187.5 }, 250, 500, 100, parent.BitOnScreen, sigma, 20000, 5);
+
+			double[] eyeHeight, levelAdjustRatio;
+			var result = MeasurementFunctions.CalculateTDECQTap(data, eye, 1.0, 0.0, oma, false, out eyeHeight, out levelAdjustRatio);
+
+			// the ideal eye meets the target SER with noise OMA / 6 / Q; this eye leaves room for sqrt(ideal^2 - sigma^2)
+			double ideal = oma / 6 / parent.TargetSERQValue;
+			double expected = -5 * Math.Log10(1 - sigma * sigma / (ideal * ideal));
+			Assert.InRange(result.Item1, expected - 0.1, expected + 0.1);
+		}
+
 		[Fact]
 		public void Pam4LevelsAndEyeHeightAreFoundInTheEye()
 		{
@@ -173,6 +231,57 @@ namespace ApplicationWaveForm.Tests
 			PAM4OMACalculater_Ver2.CalculateP0_P3(data, 8, out p0, out p3);
 			Assert.InRange(p0, 0.09, 0.11);
 			Assert.InRange(p3, 0.69, 0.71);
+		}
+
+		[Theory]
+		[InlineData(381, 120)]
+		[InlineData(401, 40)]
+		public void PatternSearchFindsWhereTheCapturedBitsStandInThePattern(int dataLength, int shift)
+		{
+			// PRBS7 captured from its bit 'shift' on; CalcTIEData takes the shift by cross correlation when the data holds
+			// whole patterns, else by direct comparison, and uses it modulo the pattern length
+			int length = 127;
+			long[] bits = new long[length];
+			int register = 0x7f;
+			for (int i = 0; i < length; i++)
+			{
+				int bit = ((register >> 6) ^ (register >> 5)) & 1;
+				register = ((register << 1) | bit) & 0x7f;
+				bits[i] = bit;
+			}
+			long[] pattern = new long[dataLength];
+			long[] captured = new long[dataLength];
+			for (int i = 0; i < dataLength; i++)
+			{
+				pattern[i] = bits[i % length];
+				captured[i] = bits[(i + shift) % length];
+			}
+
+			long found = dataLength % length == 0
+				? ScopePresenter.CalcCrossCorrelation(pattern, captured, dataLength)
+				: ScopePresenter.CalcIndexShiftDirect(pattern, captured, length, dataLength);
+
+			Assert.Equal(shift, found % length);
+		}
+
+		[Fact]
+		public void PeriodicJitterFrequencyIsFoundFromItsPeaksAtTheSixSamplingRates()
+		{
+			// a PJ of 1.234567 MHz seen at six sampling rates: each peak lies at its distance from the nearest odd multiple
+			// of half that sampling rate, the pairing CalcPJComponentFreq undoes
+			double pj = 1234567;
+			double[] rates = new double[6];
+			double[] peaks = new double[6];
+			for (int i = 0; i < rates.Length; i++)
+			{
+				rates[i] = 1e6 / (1 + 0.13 * i);
+				peaks[i] = Math.Abs(pj - (Math.Round(pj / rates[i] - 0.5) + 0.5) * rates[i]);
+			}
+
+			Assert.Equal(pj, ScopePresenter.CalcPJComponentFreq(peaks, rates), 3);
+
+			// the same peak at every rate: that peak is the PJ frequency
+			Assert.Equal(250000, ScopePresenter.CalcPJComponentFreq(new double[] { 250000, 250010, 250020, 250000, 250000, 250000 }, rates));
 		}
 	}
 }

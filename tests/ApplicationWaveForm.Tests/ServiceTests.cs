@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Runtime.Serialization;
 using ApplicationWaveForm;
@@ -81,7 +82,7 @@ namespace ApplicationWaveForm.Tests
 					// the "_forLoad" file written beside it restores the RAM
 					model.SetRAMValue(id, args, "5");
 					string forLoad = Path.Combine(folder, "FirmCorrections_forLoad.txt");
-					Assert.Contains("4,0,2,1,0,1234", File.ReadAllLines(forLoad));
+					Assert.Contains("3,0,2,1,0,1234", File.ReadAllLines(forLoad));   // SRDI = 3 (the dialog's type list)
 					Assert.Equal(AdjustmentDialogBase.StatusType.Success, model.FileOpenTxt(forLoad, false, Scope.Channel.A).Status);
 					string text;
 					model.GetRAMValue(id, args, out text);
@@ -107,6 +108,38 @@ namespace ApplicationWaveForm.Tests
 				Assert.Null(model.CreateReadWriteRAMRemoteArgList(id, "#1,No Filter,High"));
 				// a text that is no number is refused before anything is written
 				Assert.Equal(AdjustmentDialogBase.StatusType.Failure, model.SetRAMValue(id, new[] { 0, 0 }, "12a").Status);
+			}
+		}
+
+		/// <summary>
+		/// The standard dialog lists each correction type under its board with the firmware's correction number: every
+		/// type can be chosen (its number is in the dialog's enable table) and the number belongs to the board it is listed under.
+		/// </summary>
+		[Fact]
+		public void EveryCorrectionTypeTheDialogListsBelongsToItsBoard()
+		{
+			using (var board = new BoardStandIn())
+			{
+				var model = CreateCorrectionModel(board);
+				var firmware = new ScopeBoardInterface();
+				var boards = new Dictionary<string, ScopeBoardInterface.BoardType>
+				{
+					{ "Scope", ScopeBoardInterface.BoardType.Scope },
+					{ "Sampler", ScopeBoardInterface.BoardType.Sampler },
+					{ "O/E", ScopeBoardInterface.BoardType.OE },
+					{ "CRU", ScopeBoardInterface.BoardType.CRU },
+				};
+				for (int b = 0; b < model.Board.Items.Length; b++)
+				{
+					model.Board.Index = b;
+					Assert.NotEmpty(model.Type_Current.Items);
+					for (int t = 0; t < model.Type_Current.Items.Length; t++)
+					{
+						model.Type_Current.Index = t;
+						var id = (ScopeBoardInterface.CorrectionID)model.Type_Current.SelectedItem.ID;
+						Assert.Equal(boards[model.Board.SelectedItem.Text], firmware.ToBoardType(id));
+					}
+				}
 			}
 		}
 	}

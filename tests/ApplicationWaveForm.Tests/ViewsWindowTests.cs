@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Runtime.ExceptionServices;
 using System.Runtime.InteropServices;
 using System.Threading;
@@ -58,10 +59,52 @@ namespace ApplicationWaveForm.Tests
 		}
 
 		/// <summary>
+		/// An amplitude/time item added as the Measure dialog adds it brings the amplitude/time panel into the result area,
+		/// and with sampling run the panel's row shows the level measured from the board stand-in's eye (outer level 187.5 mV).
+		/// </summary>
+		[Fact]
+		public void ResultPanelShowsTheMeasuredOneLevel()
+		{
+			TestRunFolder.Use();
+			var channel = new IntPtr(1);
+
+			using (new BoardStandIn("--ports 63802,63803"))
+			{
+				RunAsHost(area =>
+				{
+					var module = new CApplicationWaveForm();
+					try
+					{
+						Assert.Equal(0u, module.BindModule(area.Handle, 1, new[] { channel }));
+						var view = (WaveFormResult)Control.FromHandle(Marshal.ReadIntPtr(module.GetWindowInfo(channel)));
+
+						view.Presenter.UpdateAddMeasureItem(Scope.ChannelType.CHA, Scope.MeasurementItemType.OneLevel, Scope.ReferenceEqualizer.Off, true);
+						Assert.Same(view.myMeasurementAmplitudeTime, view.CurrentResultControl);
+						Assert.Equal("One Level", view.myMeasurementAmplitudeTime.labelMeas1.Text);
+
+						Assert.Equal(0, module.UseFunction(channel, 30004, 1));   // Sampling Run
+						Label current = view.myMeasurementAmplitudeTime.GetCurrent(0);
+						double level = double.NaN;
+						for (var until = DateTime.Now.AddSeconds(40); DateTime.Now < until && !(level > 0); Thread.Sleep(100))
+						{
+							Application.DoEvents();
+							double.TryParse(current.Text, NumberStyles.Float, CultureInfo.InvariantCulture, out level);
+						}
+						Assert.InRange(level, 180.0, 195.0);
+					}
+					finally
+					{
+						module.Shutdown();
+					}
+				}, 90);
+			}
+		}
+
+		/// <summary>
 		/// Runs the host's calls in the Shown event of a host window on a window thread of its own, failing instead of
 		/// hanging when they do not return in time.
 		/// </summary>
-		private static void RunAsHost(Action<Form> action, int seconds)
+		internal static void RunAsHost(Action<Form> action, int seconds)
 		{
 			Exception error = null;
 			var thread = new Thread(() =>

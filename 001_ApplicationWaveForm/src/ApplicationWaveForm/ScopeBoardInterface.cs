@@ -53,48 +53,77 @@ namespace ApplicationWaveForm
         }
 
         /// <summary>
-        /// 補正ID．上位ビットで補正値を持つボードを表します (0x00:Sampler, 0x40:OE, 0x80:Scope, 0xC0:CRU)．
+        /// 補正ID．標準の Adjustment ダイアログの補正種別の番号 (AdjustmentDialogForm.CorrectionModel の一覧) と
+        /// CorrectionUIEnabledTable の並び (0～47, 64, 65) のとおりです．
+        /// 60G 専用の補正 (LeakGain～, OE_VCC～) の番号は一覧にないため空いている 48～59 に置いています．
         /// 版によって綴りの異なる名前は同じ値の別名です．
         /// </summary>
         public enum CorrectionID : int
         {
-            Sampler_Linearity = 0x00,
-            Sampler_DCOffset = 0x01,
-            Sampler_SRDV = 0x02,
-            Sampler_SRDVTemperatureGain = 0x03,
-            Sampler_SRDI = 0x04,
-            Sampler_SRDITemperatureGain = 0x05,
-            Sampler_DAC = 0x06,
-            Sampler_DACOffset = 0x07,
-            Sampler_DACTemperatureGain = 0x08,
-            Sampler_FilterExR = 0x09,
-            Sampler_FilterPower = 0x0A,
-            Sampler_IFGain = 0x0B,
-            Sampler_LeakPhaseShifter = 0x0C,
-            Sampler_LeakDelay = 0x0D,
-            Sampler_LeakFIR = 0x0E,
-            Sampler_StrobeOffset = 0x0F,
-            Sampler_StrobePeriod = 0x10,
-            Sampler_StrobeTiming = 0x11,
-            Sampler_StrobeDelay = 0x12,
-            Sampler_FilterGain = 0x13,
-            Sampler_FilterPhase = 0x14,
-            Sampler_LeakGain = 0x15,
-            Sampler_NLTL = 0x16,
-            Sampler_FilterExR_Correction = 0x17,
-            Sampler_FilterPhase_Correction = 0x18,
-            Sampler_SamplingRate_DependencyGain = 0x19,
-            Sampler_SamplingRate_DependencyPhase = 0x1A,
-            Sampler_Leak_Phase_Shifter_a1 = 0x1B,
-            Sampler_Leak_Phase_Shifter_a2 = 0x1C,
-            Sampler_FilterTaps33GHz = 0x1D,
-            Sampler_FilterTaps40GHz = 0x1E,
-            Sampler_FilterTaps43GHz = 0x1F,
-            Sampler_FilterTaps50 = 0x20,
-            Sampler_FilterTaps75 = 0x21,
-            Sampler_LeakTimeShifter = 0x22,
-            /// <summary>振幅校正の生データ (ゼロスロット)</summary>
-            GetCalibration = 0x23,
+            Sampler_DAC = 0,
+            Sampler_DACOffset = 1,
+            Sampler_DACTemperatureGain = 2,
+            Sampler_SRDI = 3,
+            Sampler_SRDITemperatureGain = 4,
+            Sampler_SRDV = 5,
+            Sampler_SRDVTemperatureGain = 6,
+            Sampler_FilterExR = 7,
+            Sampler_FilterPower = 8,
+            Sampler_IFGain = 9,
+            Sampler_DCOffset = 10,
+            Sampler_LeakPhaseShifter = 11,
+            Sampler_LeakDelay = 12,
+            Sampler_LeakFIR = 13,
+            Sampler_StrobeOffset = 14,
+            Sampler_StrobePeriod = 15,
+            Sampler_StrobeTiming = 16,
+            Sampler_StrobeDelay = 17,
+            Sampler_Linearity = 18,
+            OE_ConversionGain = 19,
+            OE_Responsivity = 20,
+            OE_Slope = 21,
+            OE_InterceptVoltage = 22,
+            OE_InterceptCurrent = 23,
+            Scope_SlewRate = 24,
+            OE_InterceptVoltageFixed = 25,
+            OE_InterceptCurrentFixed = 26,
+            CRU_RefVoltage_VREF = 27,
+            CRU_InputAmpVoltage_VAC = 28,
+            CRU_RefVoltage_VREF_NRZ = 29,
+            CRU_InputAmpVoltage_VAC_NRZ = 30,
+            CRU_LockDetect100ppm = 31,
+            CRU_LockDetect1ppm = 32,
+            CRU_VcoThresholdHigh_1 = 33,
+            CRU_VcoThresholdLow = 34,
+            CRU_VcoUnlockCount = 35,
+            Sampler_FilterGain = 36,
+            Sampler_FilterPhase = 37,
+            Sampler_FilterTaps50 = 38,
+            Sampler_FilterTaps75 = 39,
+            CRU_VcoThresholdHigh_2 = 40,
+            CRU_VcoThresholdHigh_3 = 41,
+            Sampler_FilterTaps33GHz = 42,
+            Sampler_FilterTaps40GHz = 43,
+            Sampler_FilterTaps43GHz = 44,
+            OE_CwPowerSourceDiff = 45,
+            OE_AdcTransientCorr = 46,
+            OE_OutRangeSlope2 = 47,
+            Sampler_LeakGain = 48,
+            Sampler_NLTL = 49,
+            Sampler_FilterExR_Correction = 50,
+            Sampler_FilterPhase_Correction = 51,
+            Sampler_SamplingRate_DependencyGain = 52,
+            Sampler_SamplingRate_DependencyPhase = 53,
+            OE_VCC = 54,
+            OE_VEE1 = 55,
+            OE_VEE2 = 56,
+            OE_VB = 57,
+            OE_Inputpower_DependencyGain = 58,
+            OE_Inputpower_DependencyPhase = 59,
+            Sampler_Leak_Phase_Shifter_a1 = 64,
+            Sampler_Leak_Phase_Shifter_a2 = 65,
+            /// <summary>振幅校正の生データ (ゼロスロット)．一覧にない番号です</summary>
+            GetCalibration = 0x70,
 
             CorrectData = Sampler_Linearity,
             Sampler_AmpDCOffset = Sampler_DCOffset,
@@ -111,23 +140,8 @@ namespace ApplicationWaveForm
             Sampler_FilterTapsFor43GHz = Sampler_FilterTaps43GHz,
             Filter_FilterTapsFor40GHz = Sampler_FilterTaps40GHz,
             Filter_FilterGain = Sampler_FilterGain,
-
-            OE_ConversionGain = 0x40,
-            OE_Responsivity = 0x41,
-            OE_Slope = 0x42,
-            OE_InterceptVoltage = 0x43,
-            OE_InterceptCurrent = 0x44,
-            OE_InterceptVoltageFixed = 0x45,
-            OE_InterceptCurrentFixed = 0x46,
-            OE_CwPowerSourceDiff = 0x47,
-            OE_AdcTransientCorr = 0x48,
-            OE_OutRangeSlope2 = 0x49,
-            OE_VCC = 0x4A,
-            OE_VEE1 = 0x4B,
-            OE_VEE2 = 0x4C,
-            OE_VB = 0x4D,
-            OE_Inputpower_DependencyGain = 0x4E,
-            OE_Inputpower_DependencyPhase = 0x4F,
+            /// <summary>60G の一覧の "Leak Time Shifter" (標準の "Leak Phase Shifter" の位置．60G の補正ファイルは Sampler_LeakPhaseShifter で書く)</summary>
+            Sampler_LeakTimeShifter = Sampler_LeakPhaseShifter,
 
             OE_VoltageSlopeIntercept = OE_Slope,
             OE_CWPowerSourceDifference = OE_CwPowerSourceDiff,
@@ -138,22 +152,10 @@ namespace ApplicationWaveForm
             OE_Vee2DACValue = OE_VEE2,
             OE_VbDACValue = OE_VB,
 
-            Scope_SlewRate = 0x80,
-            Scope_SRDV = 0x81,
-            Scope_SRDV_TempGain = 0x82,
+            /// <summary>本体 (Scope) の SRDV: 補正ファイルは Sampler_SRDV の名前で [Scope] に書く</summary>
+            Scope_SRDV = Sampler_SRDV,
+            Scope_SRDV_TempGain = Sampler_SRDVTemperatureGain,
             Scope_High_LowSlewRate = Scope_SlewRate,
-
-            CRU_InputAmpVoltage_VAC = 0xC0,
-            CRU_InputAmpVoltage_VAC_NRZ = 0xC1,
-            CRU_RefVoltage_VREF = 0xC2,
-            CRU_RefVoltage_VREF_NRZ = 0xC3,
-            CRU_VcoThresholdLow = 0xC4,
-            CRU_VcoThresholdHigh_1 = 0xC5,
-            CRU_VcoThresholdHigh_2 = 0xC6,
-            CRU_VcoThresholdHigh_3 = 0xC7,
-            CRU_VcoUnlockCount = 0xC8,
-            CRU_LockDetect1ppm = 0xC9,
-            CRU_LockDetect100ppm = 0xCA,
 
             Cru_VAC = CRU_InputAmpVoltage_VAC,
             Cru_VAC_NRZ = CRU_InputAmpVoltage_VAC_NRZ,
@@ -972,14 +974,48 @@ namespace ApplicationWaveForm
             }
         }
 
+        /// <summary>
+        /// 補正値を持つボード (補正ファイルの [Scope]/[Sampler]/[O/E]/[CRU] の分け方)
+        /// </summary>
         public BoardType ToBoardType(CorrectionID id)
         {
-            switch ((int)id & 0xC0)
+            switch (id)
             {
-                case 0x00: return BoardType.Sampler;
-                case 0x40: return BoardType.OE;
-                case 0x80: return BoardType.Scope;
-                default: return BoardType.CRU;
+                case CorrectionID.Sampler_SRDV:
+                case CorrectionID.Sampler_SRDVTemperatureGain:
+                case CorrectionID.Scope_SlewRate:
+                    return BoardType.Scope;
+                case CorrectionID.OE_ConversionGain:
+                case CorrectionID.OE_Responsivity:
+                case CorrectionID.OE_Slope:
+                case CorrectionID.OE_InterceptVoltage:
+                case CorrectionID.OE_InterceptCurrent:
+                case CorrectionID.OE_InterceptVoltageFixed:
+                case CorrectionID.OE_InterceptCurrentFixed:
+                case CorrectionID.OE_CwPowerSourceDiff:
+                case CorrectionID.OE_AdcTransientCorr:
+                case CorrectionID.OE_OutRangeSlope2:
+                case CorrectionID.OE_VCC:
+                case CorrectionID.OE_VEE1:
+                case CorrectionID.OE_VEE2:
+                case CorrectionID.OE_VB:
+                case CorrectionID.OE_Inputpower_DependencyGain:
+                case CorrectionID.OE_Inputpower_DependencyPhase:
+                    return BoardType.OE;
+                case CorrectionID.CRU_RefVoltage_VREF:
+                case CorrectionID.CRU_InputAmpVoltage_VAC:
+                case CorrectionID.CRU_RefVoltage_VREF_NRZ:
+                case CorrectionID.CRU_InputAmpVoltage_VAC_NRZ:
+                case CorrectionID.CRU_LockDetect100ppm:
+                case CorrectionID.CRU_LockDetect1ppm:
+                case CorrectionID.CRU_VcoThresholdHigh_1:
+                case CorrectionID.CRU_VcoThresholdLow:
+                case CorrectionID.CRU_VcoUnlockCount:
+                case CorrectionID.CRU_VcoThresholdHigh_2:
+                case CorrectionID.CRU_VcoThresholdHigh_3:
+                    return BoardType.CRU;
+                default:
+                    return BoardType.Sampler;
             }
         }
         #endregion

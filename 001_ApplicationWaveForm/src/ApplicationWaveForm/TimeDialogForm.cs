@@ -13,6 +13,7 @@ namespace ApplicationWaveForm
         {
             Text = "Time";
             ExternalCRUControl = new ExternalCRUControl { Dock = DockStyle.Fill, Presenter = presenter, ParentDialog = this };
+            ClientSize = ExternalCRUControl.Size;
             Controls.Add(ExternalCRUControl);
         }
 

@@ -855,6 +855,7 @@ namespace ApplicationWaveForm
             }
             Presenter.LayoutPresenter.UpdateQuickMenuSize();
             quickMenu.Show(this);
+            Toolkit.SetWindowOnTop(quickMenu.Handle);
         }
         #endregion
         private void buttonMarkerDisplay_Click(object sender, EventArgs e)

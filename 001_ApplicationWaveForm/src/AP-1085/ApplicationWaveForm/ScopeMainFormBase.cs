@@ -20,6 +20,7 @@ namespace ApplicationWaveForm
                 cp.Style |= 0x44000000; // WS_CHILD | WS_CLIPSIBLINGS
                 cp.Style |= 0x44;
                 cp.ExStyle &= ~0x00010000;
+                cp.ExStyle &= ~0x00000001; // WS_EX_DLGMODALFRAME: Mono は ShowIcon = false で枠なしのフォームにも付け、クライアント領域が 3 ピクセルずつ狭まる
                 return cp;
             }
         }

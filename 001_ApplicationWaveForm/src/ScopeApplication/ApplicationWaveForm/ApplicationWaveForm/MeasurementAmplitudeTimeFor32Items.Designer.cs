@@ -49,6 +49,7 @@ namespace ApplicationWaveForm
             this.buttonResultChange.UseVisualStyleBackColor = false;
             this.buttonResultChange.Visible = false;
             this.Controls.Add(this.buttonResultChange);
+            this.buttonResultChange.BringToFront();
             // 
             // panelAmplitudeTimeResult (32 行)
             // 

@@ -11,7 +11,7 @@ using GraphLib.Figure;
 
 namespace ApplicationWaveForm
 {
-    public class GraphDdjVsBit : ScopeGraphControl
+    public partial class GraphDdjVsBit : ScopeGraphControl
     {
         // プレゼンタ
         internal ScopePresenter Presenter;

@@ -15,7 +15,7 @@ namespace ApplicationWaveForm {
     public void InitializeBaseParameter( ScopeModel model ) {
       this.ChannelMathEnabled = model.Data.ChannelMathEnabled;
       this.ChannelMathCalculationType = model.Data.ChannelMathCalculationType;
-      this.BitRate_Hz = model.Data.Firmware.ClockFrequency * 10 * model.Data.Firmware.ClockFrequencyMultiplier;
+      this.BitRate_Hz = model.Data.Firmware.ClockFrequency * 10d * model.Data.Firmware.ClockFrequencyMultiplier;
       this.BitOnScreen = model.Data.BitScale;
       this.TestPattern = model.Data.TestPattern;
       this.SamplingMode = model.Data.SamplingMode;

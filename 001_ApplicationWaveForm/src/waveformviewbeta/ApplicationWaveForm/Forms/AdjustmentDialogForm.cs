@@ -20,6 +20,22 @@ namespace ApplicationWaveForm
 		ScopePresenter Presenter { get; set; }
 
 		/// <summary>
+		/// メイン画面で押されているキーとマウスボタン (Ctrl+Shift+D を押したまま右クリックで表示する)
+		/// </summary>
+		public Keys CurrentInputKeys { private get; set; }
+		public MouseButtons CurrentInputMouseButtons { private get; set; }
+		public bool CanDisplay
+		{
+			get
+			{
+				return (CurrentInputKeys.HasFlag(Keys.Shift)
+						&& CurrentInputKeys.HasFlag(Keys.Control)
+						&& ((CurrentInputKeys & (Keys.F16 | Keys.F17)) == Keys.D)
+						&& CurrentInputMouseButtons.HasFlag(MouseButtons.Right));
+			}
+		}
+
+		/// <summary>
 		/// CRU バイアス (VREF High/Middle/Low, VAC) の補正種別 (0: PAM4, 1: NRZ)
 		/// </summary>
 		int CRUCorrectionType
@@ -201,6 +217,8 @@ namespace ApplicationWaveForm
 			{
 				e.Cancel = true;
 			}
+			this.CurrentInputKeys = Keys.None;
+			this.CurrentInputMouseButtons = MouseButtons.None;
 			this.Hide();
 		}
 
@@ -666,6 +684,16 @@ namespace ApplicationWaveForm
 
 			this.UpdateComboBoxCorrectionType();
 			this.UpdateComboBoxCorrectionChannel();
+
+			this.buttonGetRAMValue.Text = "Get";
+			this.buttonSetRAMValue.Text = "Set";
+			this.buttonClearRAMValue.Text = "Clear";
+			this.buttonTimestamp.Text = "Update";
+			this.buttonReadROM.Text = "Read";
+			this.buttonWriteROM.Text = "Write";
+			this.buttonInitialize.Text = "Initalize";
+			this.buttonFileOpen.Text = "Open";
+			this.buttonFileSave.Text = "Save";
 		}
 
 		private void InitializeMonitorADCArea()
@@ -676,6 +704,7 @@ namespace ApplicationWaveForm
 			}
 			this.comboBoxMonitorADCPort.SelectedIndex = this.ModelMonitorADC.Port.Index;
 			this.labelMonitorADCValue.Text = "0.000V";
+			this.buttonMonitorADC.Text = "Read";
 		}
 
 		private void InitializeCRUArea()

@@ -1667,6 +1667,7 @@ namespace ApplicationWaveForm
                     csp_oml3 = sryscoml3 - sryscoml0;
                     csp_oml0 = -10 * Math.Log10(Math.Abs((sryscoml0 / sryscoml3) - ERcorrection));
                     vuRinOma = double.NaN;
+                    outerFromOma = true;
                 }
                 else
                 {
