@@ -64,13 +64,13 @@ namespace ApplicationWaveForm.Tests
 		}
 
 		/// <summary>
-		/// A PAM4 eye [x, y] of 1 mV rows from yTop down: symbols on the given levels (mV), uiPixels columns a UI, bitScale UI across,
-		/// transitions of 1/4 UI centred on the UI boundaries, and Gaussian noise of sigma mV.
+		/// An eye [x, y] of rows of mVPerRow from yTop down: symbols on the given levels (mV), uiPixels columns a UI, bitScale UI across
+		/// (in xSize columns), transitions of 1/4 UI centred on the UI boundaries, and Gaussian noise of sigma mV.
 		/// </summary>
-		public static int[,] MakeGaussianEye(double[] levels, double yTop, int ySize, int uiPixels, int bitScale, double sigma, int symbols, int seed)
+		public static int[,] MakeGaussianEye(double[] levels, double yTop, double mVPerRow, int xSize, int ySize, int uiPixels, int bitScale, double sigma, int symbols, int seed)
 		{
 			var random = new Random(seed);
-			var eye = new int[bitScale * uiPixels, ySize];
+			var eye = new int[xSize, ySize];
 			double[] symbol = new double[symbols + 2];
 			for (int i = 0; i < symbol.Length; i++)
 			{
@@ -91,11 +91,37 @@ namespace ApplicationWaveForm.Tests
 						level = symbol[k] + (symbol[k + 1] - symbol[k]) * (0.5 - 0.5 * Math.Cos(Math.PI * (frac - 0.875) / 0.25));
 					}
 					double gauss = Math.Sqrt(-2 * Math.Log(1 - random.NextDouble())) * Math.Cos(2 * Math.PI * random.NextDouble());
-					int y = (int)Math.Round(yTop - level - sigma * gauss);
+					int y = (int)Math.Round((yTop - level - sigma * gauss) / mVPerRow);
 					eye[(k % bitScale) * uiPixels + p, Math.Max(0, Math.Min(ySize - 1, y))]++;
 				}
 			}
 			return eye;
+		}
+
+		[Fact]
+		public void Pam4LevelsAndOuterOmaAreMeasuredInTheSampledEye()
+		{
+			// channel A at 100 mV/div (the pixel DB spans +-500 mV), PAM4 levels +-187.5 and +-62.5 mV with 6 mV rms noise, Eye sampling mode
+			var model = new ScopeModel(IntPtr.Zero, null, null);
+			model.Data.BitScale = 2;
+			model.Data[Scope.Channel.A].SignalType = Scope.SignalType.PAM4;
+			model.Data[Scope.Channel.A].Scale = 100000;
+			model.Data[Scope.Channel.A].ScaleOffset = 0;
+			var result = model.Result[Scope.Channel.A][Scope.ReferenceEqualizer.Off];
+			int[,] pixels = result.SamplingPixelData;
+			int width = pixels.GetLength(0), height = pixels.GetLength(1);
+			Array.Copy(MakeGaussianEye(new[] { 187.5, 62.5, -62.5, -187.5 }, 500, 1000.0 / height, width, height, width / 2, 2, 6, 4000, 7), pixels, pixels.Length);
+
+			MeasurementFunctions.CalculateAmplitudeTime(model, Scope.Channel.A, Scope.ReferenceEqualizer.Off, new AmpTimeMeasurementBounds());
+
+			var items = result.Items;
+			Assert.InRange(items[Scope.MeasurementItemType.Level3].Current, 185.5, 189.5);
+			Assert.InRange(items[Scope.MeasurementItemType.Level2].Current, 60.5, 64.5);
+			Assert.InRange(items[Scope.MeasurementItemType.Level1].Current, -64.5, -60.5);
+			Assert.InRange(items[Scope.MeasurementItemType.Level0].Current, -189.5, -185.5);
+			// the outer OMA of the Eye mode is level 3 - level 0
+			Assert.Equal(items[Scope.MeasurementItemType.Level3].Current - items[Scope.MeasurementItemType.Level0].Current,
+				items[Scope.MeasurementItemType.OuterOMAuW].Current, 6);
 		}
 
 		[Fact]
@@ -110,7 +136,7 @@ namespace ApplicationWaveForm.Tests
 			data.YRange = 500;
 			data.ScopeNoise = 0;
 			double oma = 375, sigma = 12;
-			int[,] eye = MakeGaussianEye(new[] { 187.5, 62.5, -62.5, -187.5 }, 250, 500, 100, parent.BitOnScreen, sigma, 20000, 5);
+			int[,] eye = MakeGaussianEye(new[] { 187.5, 62.5, -62.5, -187.5 }, 250, 1, 2 * 100, 500, 100, 2, sigma, 20000, 5);
 
 			double[] eyeHeight, levelAdjustRatio;
 			var result = MeasurementFunctions.CalculateTDECQTap(data, eye, 1.0, 0.0, oma, false, out eyeHeight, out levelAdjustRatio);

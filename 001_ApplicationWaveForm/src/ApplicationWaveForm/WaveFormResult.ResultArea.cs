@@ -204,6 +204,7 @@ namespace ApplicationWaveForm
         private void WaveFormResult_Key(object sender, KeyEventArgs e)
         {
             ShiftKeyDown = e.Shift;
+            UpdateAdjustmentDialogInputKeys(e.KeyData);
         }
 
         /// <summary>
@@ -212,6 +213,7 @@ namespace ApplicationWaveForm
         private void WaveFormResult_MouseClick(object sender, MouseEventArgs e)
         {
             Focus();
+            ShowAdjustmentDialogByInput(e.Button);
         }
 
         /// <summary>

@@ -633,6 +633,7 @@ namespace ApplicationWaveForm
         private void pictureBoxWaveForm_MouseUp(object sender, MouseEventArgs e)
         {
             MarkerHistDragMode = MarkerHistDragModes.None;
+            ShowAdjustmentDialogByInput(e.Button);
         }
 
         private void buttonAutoscale_Click(object sender, EventArgs e)
