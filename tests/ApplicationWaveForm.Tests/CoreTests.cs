@@ -99,6 +99,24 @@ namespace ApplicationWaveForm.Tests
 		}
 
 		[Fact]
+		public void MeasureAreaMarkerTakesTheClickedRowsItemNumberCountedFromOne()
+		{
+			// the remote CONFigure:MEASure:AREa:ITEM n takes 1..32 and the view marks the row whose item Number is n
+			var model = CreateModelWithChannelA();
+			model.UpdateAddMeasureItem(Scope.ChannelType.CHA, Scope.MeasurementItemType.EyeHeight, Scope.ReferenceEqualizer.Off);
+			model.UpdateAddMeasureItem(Scope.ChannelType.CHA, Scope.MeasurementItemType.Crossing, Scope.ReferenceEqualizer.Off);
+
+			Assert.Equal(ScopeError.None, model.UpdateToggleMeasureAreaMarker(0));   // a click on the first row
+			Assert.Equal(1, model.Data.MeasureAreaDisplayItemNumber);
+			Assert.True(model.Data.MeasureAreaDisplayed);
+			Assert.Equal(ScopeError.None, model.UpdateToggleMeasureAreaMarker(1));
+			Assert.Equal(2, model.Data.MeasureAreaDisplayItemNumber);
+			Assert.Equal(ScopeError.None, model.UpdateToggleMeasureAreaMarker(1));   // the marked row again: marker off
+			Assert.False(model.Data.MeasureAreaDisplayed);
+			Assert.Equal(ScopeError.ArgumentOutOfRange, model.UpdateToggleMeasureAreaMarker(2));
+		}
+
+		[Fact]
 		public void ResultAreaSwitchesOnlyBetweenDisplayedResults()
 		{
 			var model = CreateModel();

@@ -1,5 +1,6 @@
 using System;
 using System.Globalization;
+using System.Reflection;
 using System.Runtime.ExceptionServices;
 using System.Runtime.InteropServices;
 using System.Threading;
@@ -81,6 +82,7 @@ namespace ApplicationWaveForm.Tests
 						view.Presenter.UpdateAddMeasureItem(Scope.ChannelType.CHA, Scope.MeasurementItemType.OneLevel, Scope.ReferenceEqualizer.Off, true);
 						Assert.Same(view.myMeasurementAmplitudeTime, view.CurrentResultControl);
 						Assert.Equal("One Level", view.myMeasurementAmplitudeTime.labelMeas1.Text);
+						Assert.InRange(view.CurrentResultControl.Bottom, 0, view.ClientSize.Height);   // the panel is not cut off by the window
 
 						Assert.Equal(0, module.UseFunction(channel, 30004, 1));   // Sampling Run
 						Label current = view.myMeasurementAmplitudeTime.GetCurrent(0);
@@ -91,6 +93,46 @@ namespace ApplicationWaveForm.Tests
 							double.TryParse(current.Text, NumberStyles.Float, CultureInfo.InvariantCulture, out level);
 						}
 						Assert.InRange(level, 180.0, 195.0);
+					}
+					finally
+					{
+						module.Shutdown();
+					}
+				}, 90);
+			}
+		}
+
+		/// <summary>
+		/// Auto Scale clicked while sampling runs: its single run ends (the click returns), channel A's scale fits the board
+		/// stand-in's eye (outer levels +-187.5 mV over 6 divisions: about 62.5 mV/div instead of 100 mV/div) and sampling goes on.
+		/// </summary>
+		[Fact]
+		public void AutoScaleReturnsWithTheScaleFittingTheEye()
+		{
+			TestRunFolder.Use();
+			var channel = new IntPtr(1);
+
+			using (new BoardStandIn("--ports 63802,63803"))
+			{
+				RunAsHost(area =>
+				{
+					var module = new CApplicationWaveForm();
+					try
+					{
+						Assert.Equal(0u, module.BindModule(area.Handle, 1, new[] { channel }));
+						var view = (WaveFormResult)Control.FromHandle(Marshal.ReadIntPtr(module.GetWindowInfo(channel)));
+						ScopeModel model = view.Presenter.Model;
+						Assert.Equal(0, module.UseFunction(channel, 30004, 1));   // Sampling Run
+						for (var until = DateTime.Now.AddSeconds(30); DateTime.Now < until && model.Result[Scope.Channel.A].TotalSampleCount == 0; Thread.Sleep(100))
+						{
+							Application.DoEvents();
+						}
+						Assert.Equal(100000u, model.Data[Scope.Channel.A].Scale);   // uV/div
+
+						typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(view.buttonAutoscale, new object[] { EventArgs.Empty });   // the button's click
+
+						Assert.InRange(model.Data[Scope.Channel.A].Scale, 55000u, 75000u);
+						Assert.True(model.Running);
 					}
 					finally
 					{

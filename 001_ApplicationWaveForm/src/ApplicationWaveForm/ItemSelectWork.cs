@@ -5,7 +5,7 @@ namespace ApplicationWaveForm
 {
     /// <summary>
     /// 振幅時間軸の測定項目の選択 (ScopeData.ItemSelector)。
-    /// 番号付きの枠(MeasurementItem)を最大 Scope.MaxNumberOfResultDispLarge 個持ち、空の枠は Measurement が None。
+    /// 1からの番号付きの枠(MeasurementItem)を最大 Scope.MaxNumberOfResultDispLarge 個持ち、空の枠は Measurement が None。
     /// </summary>
     internal class ItemSelectWork
     {
@@ -16,7 +16,7 @@ namespace ApplicationWaveForm
             this.workObjects = new MeasurementItem[Scope.MaxNumberOfResultDispLarge];
             for (int i = 0; i < this.workObjects.Length; i++)
             {
-                this.workObjects[i] = new MeasurementItem(i);
+                this.workObjects[i] = new MeasurementItem(i + 1);
                 this.workObjects[i].SetData(data);
             }
         }

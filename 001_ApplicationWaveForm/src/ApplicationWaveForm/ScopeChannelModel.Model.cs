@@ -91,7 +91,7 @@ namespace ApplicationWaveForm
 
         #region サンプリング
         /// <summary>
-        /// 1回実行モードを更新する。有効にするときは、その時点の測定条件を保持する。
+        /// 1回実行モードを更新する。有効にするときは、その時点の測定条件を保持し、数の制限と画素DBの大きさを既定に戻す。
         /// </summary>
         public ScopeError UpdateSamplingOnceExecutedMode(bool enabled)
         {
@@ -103,6 +103,7 @@ namespace ApplicationWaveForm
                 data.SamplingOnceAccumulationType = data.AccumulationType;
                 data.SamplingOnceAveragingEnabled = data.AveragingEnabled;
                 data.SamplingOnceLimitActualCount = 0;
+                data.SamplingOncePixelDBSize = Scope.SamplingDataSize;
             }
             if (data.SamplingOnceExecutedMode == enabled)
             {

@@ -190,7 +190,8 @@ namespace ApplicationWaveForm
         }
 
         /// <summary>
-        /// サンプリングが止まったか制限時間に達したら制限時間のタイマーを止める
+        /// サンプリングが止まったか制限(時間、1回実行の数・タイムアウト)に達したら制限時間のタイマーを止める。
+        /// 制限に達したときは停止を要求する。
         /// </summary>
         /// <returns>タイマーを止めたか</returns>
         public bool UpdateSamplingLimitTimerStop(MeasurementData data, Scope.RunningStateFlags runningState)
@@ -205,10 +206,18 @@ namespace ApplicationWaveForm
             bool timeLimit = channelData.AccumulationType == Scope.AccumulationType.Limited &&
                              channelData.SamplingLimitType == Scope.SamplingLimitType.Time &&
                              data[Channel].LimitElapsed >= channelData.SamplingLimitTime;
-            bool onceTimeout = channelData.SamplingOnceExecutedMode && data[Channel].LimitElapsed >= channelData.SamplingOnceLimitTime;
-            if (stopped || timeLimit || onceTimeout)
+            bool onceTimeout = channelData.SamplingOnceExecutedMode && channelData.SamplingOnceLimitTime > 0 && data[Channel].LimitElapsed >= channelData.SamplingOnceLimitTime;
+            bool onceCount = channelData.SamplingOnceExecutedMode && data[Channel].TotalActualWaveformCount > 0 &&
+                             data[Channel].TotalActualSampleCount >= channelData.SamplingOnceLimitActualCount;
+            if (stopped || timeLimit || onceTimeout || onceCount)
             {
                 timer.Stop();
+                if (!stopped)
+                {
+                    // 制限に達したので停止を要求する (CheckMeasurementStateRequest の HoldRequest で止まる)
+                    data[Channel].IsLimitStopped = true;
+                    channelData.MeasurementStateRequest |= Scope.MeasurementStateRequest.HoldRequest;
+                }
                 return true;
             }
             return false;
@@ -235,10 +244,10 @@ namespace ApplicationWaveForm
                 IsEnabledValue(ScopeParameterID.AveragingSamplePerUI, (int)value));
         }
 
-        /// <summary>1回実行のサンプリングの波形データがあるか</summary>
+        /// <summary>1回実行のサンプリングの波形データがあるか (停止時に結果へ写したサンプル数で見る。Exists は描画が決めるが、1回実行のチャンネルは描画しない)</summary>
         public bool IsExistsSamplingOnceWaveformData
         {
-            get { return Result[Channel].Exists; }
+            get { return Result[Channel].TotalSampleCount > 0; }
         }
 
         /// <summary>処理待ちのサンプリングデータが残っているか</summary>

@@ -65,6 +65,11 @@ namespace ApplicationWaveForm
             }
             this.Data.InitializeScopeParameterSettings();
 
+            // MP2100A.ini's tuning (ScopeIniFileSettings): the auto scale fits the eye into PAM4AutoScaleAmplitudeBaseCell * 2
+            // divisions (3 when the key is missing: the 6 divisions the fast coherent auto scale divides by)
+            var iniSettings = new ScopeIniFileSettings(ScopeData.SystemFilePath + "MP2100A.ini");
+            this.Data.PAM4AutoScaleAmplitudeBaseCell = iniSettings.PAM4AutoScaleAmplitudeBaseCell.Valid ? iniSettings.PAM4AutoScaleAmplitudeBaseCell.Value : 3.0;
+
             // the O/E corrections and the noise/offset functions that read them, then every setting to its default:
             // the presenter's request receiver builds its MeasurementData from this model as soon as it starts
             this.LoadOECorrection();
@@ -526,17 +531,18 @@ namespace ApplicationWaveForm
         /// </summary>
         public ScopeError UpdateToggleMeasureAreaMarker(int index)
         {
-            if (index < 0 || Data.ItemSelector.CurrentItemsCount <= index)
+            var items = Data.ItemSelector.GetCurrentItemList(Data.DisplayType, Active.Channel);
+            if (index < 0 || items.Count <= index)
             {
                 return ScopeError.ArgumentOutOfRange;
             }
-            if (Data.MeasureAreaDisplayed && Data.MeasureAreaDisplayItemNumber == index)
+            if (Data.MeasureAreaDisplayed && Data.MeasureAreaDisplayItemNumber == items[index].Number)
             {
                 Data.MeasureAreaDisplayed = false;
             }
             else
             {
-                Data.MeasureAreaDisplayItemNumber = index;
+                Data.MeasureAreaDisplayItemNumber = items[index].Number;
                 Data.MeasureAreaDisplayed = true;
             }
             return ScopeError.None;

@@ -1,3 +1,5 @@
+using System;
+using System.Drawing;
 using System.Windows.Forms;
 
 namespace ApplicationWaveForm
@@ -20,6 +22,28 @@ namespace ApplicationWaveForm
                 cp.ExStyle &= ~0x00010000;
 
                 return cp;
+            }
+        }
+
+        /// <summary>デザイナが設定したクライアント領域の大きさ</summary>
+        private Size designedClientSize;
+
+        protected override void SetClientSizeCore(int x, int y)
+        {
+            designedClientSize = new Size(x, y);
+            base.SetClientSizeCore(x, y);
+        }
+
+        /// <summary>
+        /// Mono は FormBorderStyle を変えても外形の大きさを保つ (.NET はクライアント領域を保つ) ため、
+        /// 枠なしの基底の後で枠を付けるクイックメニューの下側が欠ける: ハンドル作成時にクライアント領域を戻す
+        /// </summary>
+        protected override void OnHandleCreated(EventArgs e)
+        {
+            base.OnHandleCreated(e);
+            if (!designedClientSize.IsEmpty && ClientSize != designedClientSize)
+            {
+                ClientSize = designedClientSize;
             }
         }
     }
