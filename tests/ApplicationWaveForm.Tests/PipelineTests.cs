@@ -48,6 +48,8 @@ namespace ApplicationWaveForm.Tests
 			using (var host = Process.Start(info))
 			{
 				var read = host.StandardOutput.ReadToEndAsync();
+				host.StandardInput.WriteLine("remote " + RawNumber("SENSeACCUmulationTYPeCmd") + " 2");      // Limited
+				host.StandardInput.WriteLine("remote " + RawNumber("SENSeACCUmulationLIMitCmd") + " 1 1");   // by Sample: 1 M samples
 				host.StandardInput.WriteLine("use 30004 1");
 				Thread.Sleep(20000);
 				host.StandardInput.WriteLine("remote " + RawNumber("FETChTOTalSAMPlesQry"));
@@ -63,11 +65,12 @@ namespace ApplicationWaveForm.Tests
 
 			// every sampling pass threw IndexOutOfRange in AddPointsToPixelDB before the samples were made pixel points
 			var answers = output.Split('\n').Where(line => line.StartsWith("RemoteControl:")).ToArray();
-			Assert.StartsWith("RemoteControl: 0 response ", answers[0]);
-			Assert.True(long.Parse(answers[0].Substring("RemoteControl: 0 response ".Length)) > 0, output);
+			Assert.StartsWith("RemoteControl: 0 response ", answers[2]);
+			// a limited accumulation stops at its limit (one more board read at most): only the time limit did before
+			Assert.InRange(long.Parse(answers[2].Substring("RemoteControl: 0 response ".Length)), 1000000L, 1100000L);
 
 			// the NRZ Amplitude/Time items were not the ones updated (N/A): the '1' level is the stand-in's outer level, 187.5 mV
-			Assert.InRange(double.Parse(answers[1].Substring("RemoteControl: 0 response ".Length).Split(',')[0], System.Globalization.CultureInfo.InvariantCulture), 180.0, 195.0);
+			Assert.InRange(double.Parse(answers[3].Substring("RemoteControl: 0 response ".Length).Split(',')[0], System.Globalization.CultureInfo.InvariantCulture), 180.0, 195.0);
 		}
 	}
 }

@@ -119,7 +119,7 @@ namespace ApplicationWaveForm
         }
 
         /// <summary>
-        /// 制限の種類と、その種類の制限値(Time は秒、他は数)を更新する
+        /// 制限の種類と、その種類の制限値(Time は秒、Sample は百万サンプル、他は数)を更新する
         /// </summary>
         public ScopeError UpdateSamplingLimitTypeAndValue(Scope.SamplingLimitType limitType, int limit)
         {
@@ -137,7 +137,7 @@ namespace ApplicationWaveForm
                         IsValidValue(ScopeParameterID.SamplingLimitTime, limit));
                     break;
                 case Scope.SamplingLimitType.Sample:
-                    valueResult = UpdateValue((long)limit, data.SamplingLimitSample, v => data.SamplingLimitSample = v,
+                    valueResult = UpdateValue(limit, data.SamplingLimitSampleBase, v => data.SamplingLimitSampleBase = v,
                         data.GetParameter(ScopeParameterID.SamplingLimitSample).IsValidValue(limit));
                     break;
                 case Scope.SamplingLimitType.Waveform:
@@ -190,7 +190,7 @@ namespace ApplicationWaveForm
         }
 
         /// <summary>
-        /// サンプリングが止まったか制限(時間、1回実行の数・タイムアウト)に達したら制限時間のタイマーを止める。
+        /// サンプリングが止まったか制限(Limited の時間・サンプル数・波形数・パターン数、1回実行の数・タイムアウト)に達したら制限時間のタイマーを止める。
         /// 制限に達したときは停止を要求する。
         /// </summary>
         /// <returns>タイマーを止めたか</returns>
@@ -203,13 +203,21 @@ namespace ApplicationWaveForm
             }
             ScopeChannelData channelData = Data[Channel];
             bool stopped = (runningState & Scope.RunningStateFlags.SamplingRunning) == 0;
-            bool timeLimit = channelData.AccumulationType == Scope.AccumulationType.Limited &&
-                             channelData.SamplingLimitType == Scope.SamplingLimitType.Time &&
-                             data[Channel].LimitElapsed >= channelData.SamplingLimitTime;
+            bool limitReached = false;
+            if (channelData.AccumulationType == Scope.AccumulationType.Limited)
+            {
+                switch (channelData.SamplingLimitType)
+                {
+                    case Scope.SamplingLimitType.Time: limitReached = data[Channel].LimitElapsed >= channelData.SamplingLimitTime; break;
+                    case Scope.SamplingLimitType.Sample: limitReached = data[Channel].TotalSampleCount >= channelData.SamplingLimitSample; break;
+                    case Scope.SamplingLimitType.Waveform: limitReached = data[Channel].TotalWaveformCount >= channelData.SamplingLimitWaveform; break;
+                    case Scope.SamplingLimitType.Pattern: limitReached = data[Channel].TotalPatternCount >= channelData.SamplingLimitPattern; break;
+                }
+            }
             bool onceTimeout = channelData.SamplingOnceExecutedMode && channelData.SamplingOnceLimitTime > 0 && data[Channel].LimitElapsed >= channelData.SamplingOnceLimitTime;
             bool onceCount = channelData.SamplingOnceExecutedMode && data[Channel].TotalActualWaveformCount > 0 &&
                              data[Channel].TotalActualSampleCount >= channelData.SamplingOnceLimitActualCount;
-            if (stopped || timeLimit || onceTimeout || onceCount)
+            if (stopped || limitReached || onceTimeout || onceCount)
             {
                 timer.Stop();
                 if (!stopped)
