@@ -58,7 +58,7 @@ namespace ApplicationWaveForm.Tests
 
 	public partial class BoardTests
 	{
-		private static ScopeBoardInterface Connect(BoardStandIn board)
+		internal static ScopeBoardInterface Connect(BoardStandIn board)
 		{
 			var firmware = new ScopeBoardInterface();
 			firmware.Connect(board.EndPoint);

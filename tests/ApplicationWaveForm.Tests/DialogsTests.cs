@@ -1,10 +1,7 @@
 using System;
 using System.IO;
 using System.Reflection;
-using System.Runtime.ExceptionServices;
-using System.Runtime.InteropServices;
 using System.Text.RegularExpressions;
-using System.Threading;
 using System.Windows.Forms;
 using ApplicationWaveForm;
 using Xunit;
@@ -19,59 +16,11 @@ namespace ApplicationWaveForm.Tests
 	public class DialogsTests
 	{
 		/// <summary>
-		/// Binds one channel as the application manager does (on a window thread of its own, the board stand-in on the
-		/// loopback ports) and gives its presenter to the test; fails instead of hanging when it does not return in time.
+		/// Binds one channel as the application manager does and gives its presenter to the test.
 		/// </summary>
 		private static void WithPresenter(Action<ScopePresenter> test)
 		{
-			TestRunFolder.Use();
-			var channel = new IntPtr(1);
-
-			Exception error = null;
-			using (new BoardStandIn("--ports 63802,63803"))
-			{
-				var thread = new Thread(() =>
-				{
-					using (var area = new Form())
-					{
-						area.Shown += (sender, e) =>
-						{
-							var module = new CApplicationWaveForm();
-							try
-							{
-								Assert.Equal(0u, module.BindModule(area.Handle, 1, new[] { channel }));
-								var view = (WaveFormResult)System.Windows.Forms.Control.FromHandle(Marshal.ReadIntPtr(module.GetWindowInfo(channel)));
-								test(view.Presenter);
-							}
-							catch (Exception exception)
-							{
-								error = exception;
-							}
-							finally
-							{
-								try
-								{
-									module.Shutdown();
-								}
-								catch (Exception exception)
-								{
-									error = error ?? exception;
-								}
-							}
-							area.Close();
-						};
-						Application.Run(area);
-					}
-				});
-				thread.IsBackground = true;
-				thread.SetApartmentState(ApartmentState.STA);
-				thread.Start();
-				Assert.True(thread.Join(TimeSpan.FromSeconds(60)), "the host's calls did not return within 60 s");
-			}
-			if (error != null)
-			{
-				ExceptionDispatchInfo.Capture(error).Throw();
-			}
+			TestRunFolder.BindModule((module, view) => test(view.Presenter));
 		}
 
 		/// <summary>

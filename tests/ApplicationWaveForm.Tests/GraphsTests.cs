@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.Linq;
 using System.Reflection;
-using System.Runtime.InteropServices;
 using System.Runtime.Serialization;
 using System.Threading;
 using System.Windows.Forms;
@@ -122,47 +121,31 @@ namespace ApplicationWaveForm.Tests
 		[Fact]
 		public void TileDisplayShowsEachChannelsEyeInTheGraphArea()
 		{
-			TestRunFolder.Use();
-			var channel = new IntPtr(1);
-
-			using (new BoardStandIn("--ports 63802,63803"))
+			TestRunFolder.BindModule((module, view) =>
 			{
-				ViewsWindowTests.RunAsHost(area =>
+				ScopePresenter presenter = view.Presenter;
+				view.Show();   // as the host shows the module window in its area
+
+				// as the Tile button does
+				Assert.Equal(ScopeError.None, presenter.UpdateDisplayType(Scope.DisplayType.Tile, false));
+				var active = presenter.Model.Data.JitterGraphManager.ActiveGraphs.ToArray();
+				for (var until = DateTime.Now.AddSeconds(20); DateTime.Now < until && !active.All(g => g.GraphAreaView.Visible); Thread.Sleep(100))
 				{
-					var module = new CApplicationWaveForm();
-					try
-					{
-						Assert.Equal(0u, module.BindModule(area.Handle, 1, new[] { channel }));
-						var view = (WaveFormResult)Control.FromHandle(Marshal.ReadIntPtr(module.GetWindowInfo(channel)));
-						ScopePresenter presenter = view.Presenter;
-						view.Show();   // as the host shows the module window in its area
+					Application.DoEvents();
+				}
 
-						// as the Tile button does
-						Assert.Equal(ScopeError.None, presenter.UpdateDisplayType(Scope.DisplayType.Tile, false));
-						var active = presenter.Model.Data.JitterGraphManager.ActiveGraphs.ToArray();
-						for (var until = DateTime.Now.AddSeconds(20); DateTime.Now < until && !active.All(g => g.GraphAreaView.Visible); Thread.Sleep(100))
-						{
-							Application.DoEvents();
-						}
-
-						Assert.Equal(new[] { 16, 17, 18, 19 }, active.Select(g => g.GraphKind));
-						for (int i = 0; i < 4; i++)
-						{
-							var graph = Assert.IsType<GraphEyePatternChannel>(active[i].GraphControl);
-							Assert.Equal(Scope.ChannelArray[i], graph.Channel.ToChannel());
-							Assert.True(active[i].GraphAreaView.Visible);
-							Assert.Equal(graph.s_DrawRectLargeNormal[i], active[i].GraphAreaView.Bounds);
-							Assert.NotNull(active[i].GraphAreaView.BackgroundImage);
-						}
-						Assert.False(presenter.Model.Data.IsSettingSamplingModeJitter());
-						Assert.Null(presenter.Model.Data.JitterGraphTbl[9].GraphControl.Worker);
-					}
-					finally
-					{
-						module.Shutdown();
-					}
-				}, 60);
-			}
+				Assert.Equal(new[] { 16, 17, 18, 19 }, active.Select(g => g.GraphKind));
+				for (int i = 0; i < 4; i++)
+				{
+					var graph = Assert.IsType<GraphEyePatternChannel>(active[i].GraphControl);
+					Assert.Equal(Scope.ChannelArray[i], graph.Channel.ToChannel());
+					Assert.True(active[i].GraphAreaView.Visible);
+					Assert.Equal(graph.s_DrawRectLargeNormal[i], active[i].GraphAreaView.Bounds);
+					Assert.NotNull(active[i].GraphAreaView.BackgroundImage);
+				}
+				Assert.False(presenter.Model.Data.IsSettingSamplingModeJitter());
+				Assert.Null(presenter.Model.Data.JitterGraphTbl[9].GraphControl.Worker);
+			});
 		}
 	}
 }

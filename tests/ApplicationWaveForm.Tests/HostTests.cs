@@ -1,7 +1,4 @@
 using System;
-using System.Diagnostics;
-using System.IO;
-using System.Runtime.CompilerServices;
 using ApplicationWaveForm;
 using Xunit;
 
@@ -17,44 +14,10 @@ namespace ApplicationWaveForm.Tests
 	{
 		private const string PID_WF_DATARATE_TRACKING = "327681";
 
-		private static string ExampleHostPath([CallerFilePath] string testFile = "")
-		{
-			return Path.GetFullPath(Path.Combine(Path.GetDirectoryName(testFile), "..", "..", "stubs", "ExampleHost", "bin", "Debug", "net48", "ExampleHost.exe"));
-		}
-
-		/// <summary>
-		/// Runs the example host with the given host calls and returns what it printed; fails if it does not end in time.
-		/// </summary>
-		private static string RunExampleHost(int seconds, params string[] commands)
-		{
-			var info = new ProcessStartInfo("mono", "\"" + ExampleHostPath() + "\" \"" + string.Join("\" \"", commands) + "\"")
-			{
-				UseShellExecute = false,
-				RedirectStandardOutput = true,
-				WorkingDirectory = Path.GetDirectoryName(ExampleHostPath()),
-			};
-			// the example host's own folder is its run folder (in-process tests point AMNG_RUN_DIR elsewhere)
-			info.EnvironmentVariables.Remove("AMNG_RUN_DIR");
-			using (var host = Process.Start(info))
-			{
-				var output = host.StandardOutput.ReadToEndAsync();
-				if (!host.WaitForExit(seconds * 1000))
-				{
-					host.Kill();
-					Assert.True(false, "the example host did not end within " + seconds + " s; it printed:\n" + output.Result);
-				}
-				return output.Result;
-			}
-		}
-
 		[Fact]
 		public void BindModuleBuildsThePresenterAndItsModelAndAnswersTheHost()
 		{
-			string output;
-			using (new BoardStandIn("--ports 63802,63803"))
-			{
-				output = RunExampleHost(180, "get " + PID_WF_DATARATE_TRACKING, "get 12345", "quit");
-			}
+			string output = ExampleHost.Run("get " + PID_WF_DATARATE_TRACKING, "get 12345");
 
 			Assert.Contains("BindModule: 0\n", output);
 			// the host's parameter request goes through the presenter to the model's data; an unknown one is refused (3)

@@ -61,22 +61,20 @@ namespace ApplicationWaveForm.Tests
 			Assert.NotEmpty(failed);
 		}
 
-		private static string WriteTouchstone(string name, params string[] dataLines)
+		/// <summary>
+		/// Writes a Touchstone file of a channel with a 6 dB flat loss at the given frequencies (GHz), in their order.
+		/// </summary>
+		private static string WriteTouchstone(string name, params int[] frequencies)
 		{
 			string path = Path.Combine(Path.GetTempPath(), name);
-			File.WriteAllLines(path, new[] { "! channel, 6 dB flat loss", "# GHz S DB R 50" }.Concat(dataLines));
+			File.WriteAllLines(path, new[] { "! channel, 6 dB flat loss", "# GHz S DB R 50" }.Concat(frequencies.Select(f => f + " -30 0 -6 0 -6 0 -30 0")));
 			return path;
 		}
 
 		[Fact]
 		public void TouchstoneFileIsLoadedForDeEmbedding()
 		{
-			string path = WriteTouchstone("measure_flat.s2p",
-				"1 -30 0 -6 0 -6 0 -30 0",
-				"2 -30 0 -6 0 -6 0 -30 0",
-				"3 -30 0 -6 0 -6 0 -30 0",
-				"4 -30 0 -6 0 -6 0 -30 0",
-				"5 -30 0 -6 0 -6 0 -30 0");
+			string path = WriteTouchstone("measure_flat.s2p", 1, 2, 3, 4, 5);
 
 			DeEmbedding.SParameter s21 = DeEmbedding.FileReader.LoadS2P(path, false);
 
@@ -88,12 +86,7 @@ namespace ApplicationWaveForm.Tests
 		[Fact]
 		public void DeEmbeddingTapsOfAFlatChannelAreAnImpulse()
 		{
-			string path = WriteTouchstone("measure_flat_taps.s2p",
-				"1 -30 0 -6 0 -6 0 -30 0",
-				"2 -30 0 -6 0 -6 0 -30 0",
-				"3 -30 0 -6 0 -6 0 -30 0",
-				"4 -30 0 -6 0 -6 0 -30 0",
-				"5 -30 0 -6 0 -6 0 -30 0");
+			string path = WriteTouchstone("measure_flat_taps.s2p", 1, 2, 3, 4, 5);
 			var deEmbedding = new DeEmbedding();
 			deEmbedding.Transmission = DeEmbedding.FileReader.LoadS2P(path, false);
 
@@ -108,12 +101,7 @@ namespace ApplicationWaveForm.Tests
 		[Fact]
 		public void TouchstoneFileWithFrequenciesOutOfOrderIsRefused()
 		{
-			string path = WriteTouchstone("measure_unordered.s2p",
-				"1 -30 0 -6 0 -6 0 -30 0",
-				"3 -30 0 -6 0 -6 0 -30 0",
-				"2 -30 0 -6 0 -6 0 -30 0",
-				"4 -30 0 -6 0 -6 0 -30 0",
-				"5 -30 0 -6 0 -6 0 -30 0");
+			string path = WriteTouchstone("measure_unordered.s2p", 1, 3, 2, 4, 5);
 
 			var deEmbedding = new DeEmbedding();
 			deEmbedding.Transmission = DeEmbedding.FileReader.LoadS2P(path, false);

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using ApplicationWaveForm;
 using Xunit;
 
@@ -33,34 +34,8 @@ namespace ApplicationWaveForm.Tests
 		/// </summary>
 		public static int[,] MakeEye(int[] levelRows, int uiPixels, int ySize, int symbols, int noiseRows, int seed)
 		{
-			var random = new Random(seed);
-			var eye = new int[2 * uiPixels, ySize];
-			int[] symbol = new int[symbols + 2];
-			for (int i = 0; i < symbol.Length; i++)
-			{
-				symbol[i] = levelRows[random.Next(levelRows.Length)];
-			}
-			for (int k = 1; k <= symbols; k++)
-			{
-				for (int p = 0; p < uiPixels; p++)
-				{
-					double frac = p / (double)uiPixels;
-					double row = symbol[k];
-					if (frac < 0.125)
-					{
-						double u = (frac + 0.125) / 0.25;
-						row = symbol[k - 1] + (symbol[k] - symbol[k - 1]) * (0.5 - 0.5 * Math.Cos(Math.PI * u));
-					}
-					else if (frac >= 0.875)
-					{
-						double u = (frac - 0.875) / 0.25;
-						row = symbol[k] + (symbol[k + 1] - symbol[k]) * (0.5 - 0.5 * Math.Cos(Math.PI * u));
-					}
-					int y = (int)Math.Round(row) + random.Next(-noiseRows, noiseRows + 1);
-					eye[(k % 2) * uiPixels + p, Math.Max(0, Math.Min(ySize - 1, y))]++;
-				}
-			}
-			return eye;
+			return MakeEye(levelRows.Select(row => (double)row).ToArray(), 2 * uiPixels, ySize, uiPixels, 2, symbols, seed,
+				(random, row) => (int)Math.Round(row) + random.Next(-noiseRows, noiseRows + 1));
 		}
 
 		/// <summary>
@@ -68,6 +43,19 @@ namespace ApplicationWaveForm.Tests
 		/// (in xSize columns), transitions of 1/4 UI centred on the UI boundaries, and Gaussian noise of sigma mV.
 		/// </summary>
 		public static int[,] MakeGaussianEye(double[] levels, double yTop, double mVPerRow, int xSize, int ySize, int uiPixels, int bitScale, double sigma, int symbols, int seed)
+		{
+			return MakeEye(levels, xSize, ySize, uiPixels, bitScale, symbols, seed, (random, level) =>
+			{
+				double gauss = Math.Sqrt(-2 * Math.Log(1 - random.NextDouble())) * Math.Cos(2 * Math.PI * random.NextDouble());
+				return (int)Math.Round((yTop - level - sigma * gauss) / mVPerRow);
+			});
+		}
+
+		/// <summary>
+		/// An eye [x, y] of random symbols on the given levels, uiPixels columns a UI, bitScale UI across (in xSize columns),
+		/// transitions of 1/4 UI centred on the UI boundaries; row gives the noisy row of a level.
+		/// </summary>
+		private static int[,] MakeEye(double[] levels, int xSize, int ySize, int uiPixels, int bitScale, int symbols, int seed, Func<Random, double, int> row)
 		{
 			var random = new Random(seed);
 			var eye = new int[xSize, ySize];
@@ -84,14 +72,15 @@ namespace ApplicationWaveForm.Tests
 					double level = symbol[k];
 					if (frac < 0.125)
 					{
-						level = symbol[k - 1] + (symbol[k] - symbol[k - 1]) * (0.5 - 0.5 * Math.Cos(Math.PI * (frac + 0.125) / 0.25));
+						double u = (frac + 0.125) / 0.25;
+						level = symbol[k - 1] + (symbol[k] - symbol[k - 1]) * (0.5 - 0.5 * Math.Cos(Math.PI * u));
 					}
 					else if (frac >= 0.875)
 					{
-						level = symbol[k] + (symbol[k + 1] - symbol[k]) * (0.5 - 0.5 * Math.Cos(Math.PI * (frac - 0.875) / 0.25));
+						double u = (frac - 0.875) / 0.25;
+						level = symbol[k] + (symbol[k + 1] - symbol[k]) * (0.5 - 0.5 * Math.Cos(Math.PI * u));
 					}
-					double gauss = Math.Sqrt(-2 * Math.Log(1 - random.NextDouble())) * Math.Cos(2 * Math.PI * random.NextDouble());
-					int y = (int)Math.Round((yTop - level - sigma * gauss) / mVPerRow);
+					int y = row(random, level);
 					eye[(k % bitScale) * uiPixels + p, Math.Max(0, Math.Min(ySize - 1, y))]++;
 				}
 			}

@@ -1,9 +1,6 @@
 using System;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Reflection;
-using System.Runtime.CompilerServices;
 using ApplicationWaveForm;
 using Xunit;
 
@@ -20,61 +17,14 @@ namespace ApplicationWaveForm.Tests
 	{
 		private const long CurrentVersion = 81L;
 
-		private static string ExampleHostPath([CallerFilePath] string testFile = "")
-		{
-			return Path.GetFullPath(Path.Combine(Path.GetDirectoryName(testFile), "..", "..", "stubs", "ExampleHost", "bin", "Debug", "net48", "ExampleHost.exe"));
-		}
-
-		/// <summary>
-		/// Runs the example host with the given host calls and returns what it printed; fails if it does not end in time.
-		/// </summary>
-		private static string RunExampleHost(params string[] commands)
-		{
-			var info = new ProcessStartInfo("mono", "\"" + ExampleHostPath() + "\" \"" + string.Join("\" \"", commands) + "\" \"quit\"")
-			{
-				UseShellExecute = false,
-				RedirectStandardOutput = true,
-			};
-			using (new BoardStandIn("--ports 63802,63803"))
-			using (var host = Process.Start(info))
-			{
-				var output = host.StandardOutput.ReadToEndAsync();
-				if (!host.WaitForExit(180 * 1000))
-				{
-					host.Kill();
-					Assert.Fail("the example host did not end within 180 s; it printed:\n" + output.Result);
-				}
-				return output.Result;
-			}
-		}
-
-		/// <summary>
-		/// The remote command number (index in the remote command table) of a command for channel A.
-		/// </summary>
-		private static int RemoteNumberChannelA(string command)
-		{
-			var flags = BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
-			var table = (Array)typeof(Scope).Assembly.GetType("ApplicationWaveForm.RemoteCommands").GetField("RemoteCommandTable", flags).GetValue(null);
-			for (int i = 0; i < table.Length; i++)
-			{
-				object entry = table.GetValue(i);
-				Func<string, object> get = name => entry.GetType().GetProperty(name).GetValue(entry);
-				if (get("CommandNumber").ToString() == command && (Scope.ChannelType)(int)get("OmitOpe") == Scope.ChannelType.CHA)
-				{
-					return i;
-				}
-			}
-			throw new ArgumentException(command);
-		}
-
 		private static string SetAccumulationType(Scope.AccumulationType type)
 		{
-			return "remote " + RemoteNumberChannelA("SENSeACCUmulationTYPeChannelCmd") + " " + (int)type;
+			return "remote " + ExampleHost.RawNumber("SENSeACCUmulationTYPeChannelCmd", Scope.ChannelType.CHA) + " " + (int)type;
 		}
 
 		private static string QueryAccumulationType()
 		{
-			return "remote " + RemoteNumberChannelA("SENSeACCUmulationTYPeChannelQry");
+			return "remote " + ExampleHost.RawNumber("SENSeACCUmulationTYPeChannelQry", Scope.ChannelType.CHA);
 		}
 
 		private static ScopeSaveSetting ReadFile(string path)
@@ -114,7 +64,7 @@ namespace ApplicationWaveForm.Tests
 		{
 			string file = Path.Combine(TempFolder(), "settings.dat");
 
-			string output = RunExampleHost(
+			string output = ExampleHost.Run(
 				SetAccumulationType(Scope.AccumulationType.Persistency),
 				"save " + file,
 				SetAccumulationType(Scope.AccumulationType.Limited),
@@ -134,7 +84,7 @@ namespace ApplicationWaveForm.Tests
 			string saved = Path.Combine(folder, "saved.dat");
 			string old = Path.Combine(folder, "version64.dat");
 			string again = Path.Combine(folder, "again.dat");
-			Assert.Contains("FileSave: 0\n", RunExampleHost("save " + saved));
+			Assert.Contains("FileSave: 0\n", ExampleHost.Run("save " + saved));
 
 			// version 64 kept one noise coefficient for all channels; version 65 made it one a channel
 			ScopeSaveSetting setting = ReadFile(saved);
@@ -145,7 +95,7 @@ namespace ApplicationWaveForm.Tests
 			}
 			WriteFile(old, 64L, setting);
 
-			string output = RunExampleHost("open " + old, "save " + again);
+			string output = ExampleHost.Run("open " + old, "save " + again);
 
 			Assert.Contains("FileOpen: 0\nFileSave: 0\n", output);
 			ScopeSaveSetting migrated = ReadFile(again);
@@ -160,7 +110,7 @@ namespace ApplicationWaveForm.Tests
 		{
 			string folder = TempFolder();
 			string saved = Path.Combine(folder, "saved.dat");
-			Assert.Contains("FileSave: 0\n", RunExampleHost(SetAccumulationType(Scope.AccumulationType.Limited), "save " + saved));
+			Assert.Contains("FileSave: 0\n", ExampleHost.Run(SetAccumulationType(Scope.AccumulationType.Limited), "save " + saved));
 
 			ScopeSaveSetting setting = ReadFile(saved);
 			setting.Setup.General.AccumulationStting[Scope.Channel.A].AccumulationType = Scope.AccumulationType.Persistency;
@@ -171,7 +121,7 @@ namespace ApplicationWaveForm.Tests
 			WriteFile(older, 19L, setting);
 			WriteFile(current, CurrentVersion, setting);
 
-			string output = RunExampleHost(
+			string output = ExampleHost.Run(
 				SetAccumulationType(Scope.AccumulationType.Limited),
 				"open " + newer,
 				"open " + older,

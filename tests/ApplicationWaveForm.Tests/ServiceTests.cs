@@ -18,10 +18,7 @@ namespace ApplicationWaveForm.Tests
 		private static AdjustmentDialogForm.CorrectionModel CreateCorrectionModel(BoardStandIn board)
 		{
 			var model = new ScopeModel(IntPtr.Zero, null, null);
-			var firmware = new ScopeBoardInterface();
-			firmware.Connect(board.EndPoint);
-			Assert.True(firmware.Connected);
-			model.Data.Firmware = firmware;
+			model.Data.Firmware = BoardTests.Connect(board);
 			var presenter = (ScopePresenter)FormatterServices.GetUninitializedObject(typeof(ScopePresenter));
 			typeof(ScopePresenter).GetProperty("Model").SetValue(presenter, model);
 			return new AdjustmentDialogForm.CorrectionModel(presenter);

@@ -1,6 +1,5 @@
 using System;
 using System.Reflection;
-using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using ApplicationWaveForm;
 using Xunit;
@@ -22,44 +21,29 @@ namespace ApplicationWaveForm.Tests
 		[InlineData("A51")]
 		public void AdjustmentDialogOpensOnCtrlShiftDAndRightClick(string mainBoard)
 		{
-			TestRunFolder.Use();
-			var channel = new IntPtr(1);
-			using (new BoardStandIn("--ports 63802,63803 --board " + mainBoard))
+			TestRunFolder.BindModule((module, view) =>
 			{
-				ViewsWindowTests.RunAsHost(area =>
-				{
-					var module = new CApplicationWaveForm();
-					try
-					{
-						Assert.Equal(0u, module.BindModule(area.Handle, 1, new[] { channel }));
-						var view = (WaveFormResult)Control.FromHandle(Marshal.ReadIntPtr(module.GetWindowInfo(channel)));
-						Form dialog = (mainBoard == "A51") ? (Form)view.Presenter.AdjustmentDialog60G : view.Presenter.AdjustmentDialog;
-						Assert.NotNull(dialog);
-						Action<string, EventArgs> raise = (handler, args) => typeof(WaveFormResult)
-							.GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(view, new object[] { view, args });
-						Func<MouseButtons, MouseEventArgs> click = button => new MouseEventArgs(button, 1, 100, 100, 0);
+				Form dialog = (mainBoard == "A51") ? (Form)view.Presenter.AdjustmentDialog60G : view.Presenter.AdjustmentDialog;
+				Assert.NotNull(dialog);
+				Action<string, EventArgs> raise = (handler, args) => typeof(WaveFormResult)
+					.GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(view, new object[] { view, args });
+				Func<MouseButtons, MouseEventArgs> click = button => new MouseEventArgs(button, 1, 100, 100, 0);
 
-						raise("WaveFormResult_Key", new KeyEventArgs(Keys.D | Keys.Control | Keys.Shift));
-						raise("pictureBoxWaveForm_MouseUp", click(MouseButtons.Left));
-						Assert.False(dialog.Visible);
-						raise("pictureBoxWaveForm_MouseUp", click(MouseButtons.Right));
-						Assert.True(dialog.Visible);
+				raise("WaveFormResult_Key", new KeyEventArgs(Keys.D | Keys.Control | Keys.Shift));
+				raise("pictureBoxWaveForm_MouseUp", click(MouseButtons.Left));
+				Assert.False(dialog.Visible);
+				raise("pictureBoxWaveForm_MouseUp", click(MouseButtons.Right));
+				Assert.True(dialog.Visible);
 
-						dialog.Close();
-						Assert.False(dialog.Visible);
-						Assert.False(dialog.IsDisposed);
-						raise("pictureBoxWaveForm_MouseUp", click(MouseButtons.Right));
-						Assert.False(dialog.Visible);
-						raise("WaveFormResult_Key", new KeyEventArgs(Keys.ShiftKey | Keys.Control | Keys.Shift));
-						raise("WaveFormResult_MouseClick", click(MouseButtons.Right));
-						Assert.False(dialog.Visible);
-					}
-					finally
-					{
-						module.Shutdown();
-					}
-				}, 60);
-			}
+				dialog.Close();
+				Assert.False(dialog.Visible);
+				Assert.False(dialog.IsDisposed);
+				raise("pictureBoxWaveForm_MouseUp", click(MouseButtons.Right));
+				Assert.False(dialog.Visible);
+				raise("WaveFormResult_Key", new KeyEventArgs(Keys.ShiftKey | Keys.Control | Keys.Shift));
+				raise("WaveFormResult_MouseClick", click(MouseButtons.Right));
+				Assert.False(dialog.Visible);
+			}, boardOptions: "--board " + mainBoard);
 		}
 	}
 }

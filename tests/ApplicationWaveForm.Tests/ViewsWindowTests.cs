@@ -1,8 +1,6 @@
 using System;
 using System.Globalization;
 using System.Reflection;
-using System.Runtime.ExceptionServices;
-using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
 using ApplicationWaveForm;
@@ -23,40 +21,23 @@ namespace ApplicationWaveForm.Tests
 		[Fact]
 		public void MainWindowShowsTheResultPanelTheLayoutChooses()
 		{
-			TestRunFolder.Use();
-			var channel = new IntPtr(1);
-
-			// BindModule reaches a loopback scope board at port 63802 + channel index and the CRU at 63803
-			using (new BoardStandIn("--ports 63802,63803"))
+			TestRunFolder.BindModule((module, view) =>
 			{
-				RunAsHost(area =>
-				{
-					var module = new CApplicationWaveForm();
-					try
-					{
-						Assert.Equal(0u, module.BindModule(area.Handle, 1, new[] { channel }));
-						var view = (WaveFormResult)Control.FromHandle(Marshal.ReadIntPtr(module.GetWindowInfo(channel)));
-						ScopePresenter presenter = view.Presenter;
+				ScopePresenter presenter = view.Presenter;
 
-						presenter.LayoutPresenter.UpdateCurrentResultType(() => Scope.MeasurementType.Histogram);
-						Assert.Same(view.myMeasurementHistogram, view.CurrentResultControl);
-						Assert.Same(view.myMeasurementHistogram, presenter.LayoutPresenter.CurrentMainResultControl);
+				presenter.LayoutPresenter.UpdateCurrentResultType(() => Scope.MeasurementType.Histogram);
+				Assert.Same(view.myMeasurementHistogram, view.CurrentResultControl);
+				Assert.Same(view.myMeasurementHistogram, presenter.LayoutPresenter.CurrentMainResultControl);
 
-						// no measurement yet: the update writes "N/A" into the histogram labels of the shown panel
-						view.myMeasurementHistogram.Mean.Text = "-";
-						MeasurementFunctions.DoMeasurementUpdateView(presenter);
-						Assert.Equal("N/A", view.myMeasurementHistogram.Mean.Text);
+				// no measurement yet: the update writes "N/A" into the histogram labels of the shown panel
+				view.myMeasurementHistogram.Mean.Text = "-";
+				MeasurementFunctions.DoMeasurementUpdateView(presenter);
+				Assert.Equal("N/A", view.myMeasurementHistogram.Mean.Text);
 
-						presenter.LayoutPresenter.UpdateCurrentResultType(() => Scope.MeasurementType.Marker);
-						Assert.Same(view.myMeasurementMarker, view.CurrentResultControl);
-						Assert.False(view.myMeasurementHistogram.Visible);
-					}
-					finally
-					{
-						module.Shutdown();
-					}
-				}, 60);
-			}
+				presenter.LayoutPresenter.UpdateCurrentResultType(() => Scope.MeasurementType.Marker);
+				Assert.Same(view.myMeasurementMarker, view.CurrentResultControl);
+				Assert.False(view.myMeasurementHistogram.Visible);
+			});
 		}
 
 		/// <summary>
@@ -66,40 +47,23 @@ namespace ApplicationWaveForm.Tests
 		[Fact]
 		public void ResultPanelShowsTheMeasuredOneLevel()
 		{
-			TestRunFolder.Use();
-			var channel = new IntPtr(1);
-
-			using (new BoardStandIn("--ports 63802,63803"))
+			TestRunFolder.BindModule((module, view) =>
 			{
-				RunAsHost(area =>
+				view.Presenter.UpdateAddMeasureItem(Scope.ChannelType.CHA, Scope.MeasurementItemType.OneLevel, Scope.ReferenceEqualizer.Off, true);
+				Assert.Same(view.myMeasurementAmplitudeTime, view.CurrentResultControl);
+				Assert.Equal("One Level", view.myMeasurementAmplitudeTime.labelMeas1.Text);
+				Assert.InRange(view.CurrentResultControl.Bottom, 0, view.ClientSize.Height);   // the panel is not cut off by the window
+
+				Assert.Equal(0, module.UseFunction(TestRunFolder.Channel, 30004, 1));   // Sampling Run
+				Label current = view.myMeasurementAmplitudeTime.GetCurrent(0);
+				double level = double.NaN;
+				for (var until = DateTime.Now.AddSeconds(40); DateTime.Now < until && !(level > 0); Thread.Sleep(100))
 				{
-					var module = new CApplicationWaveForm();
-					try
-					{
-						Assert.Equal(0u, module.BindModule(area.Handle, 1, new[] { channel }));
-						var view = (WaveFormResult)Control.FromHandle(Marshal.ReadIntPtr(module.GetWindowInfo(channel)));
-
-						view.Presenter.UpdateAddMeasureItem(Scope.ChannelType.CHA, Scope.MeasurementItemType.OneLevel, Scope.ReferenceEqualizer.Off, true);
-						Assert.Same(view.myMeasurementAmplitudeTime, view.CurrentResultControl);
-						Assert.Equal("One Level", view.myMeasurementAmplitudeTime.labelMeas1.Text);
-						Assert.InRange(view.CurrentResultControl.Bottom, 0, view.ClientSize.Height);   // the panel is not cut off by the window
-
-						Assert.Equal(0, module.UseFunction(channel, 30004, 1));   // Sampling Run
-						Label current = view.myMeasurementAmplitudeTime.GetCurrent(0);
-						double level = double.NaN;
-						for (var until = DateTime.Now.AddSeconds(40); DateTime.Now < until && !(level > 0); Thread.Sleep(100))
-						{
-							Application.DoEvents();
-							double.TryParse(current.Text, NumberStyles.Float, CultureInfo.InvariantCulture, out level);
-						}
-						Assert.InRange(level, 180.0, 195.0);
-					}
-					finally
-					{
-						module.Shutdown();
-					}
-				}, 90);
-			}
+					Application.DoEvents();
+					double.TryParse(current.Text, NumberStyles.Float, CultureInfo.InvariantCulture, out level);
+				}
+				Assert.InRange(level, 180.0, 195.0);
+			}, 90);
 		}
 
 		/// <summary>
@@ -109,73 +73,21 @@ namespace ApplicationWaveForm.Tests
 		[Fact]
 		public void AutoScaleReturnsWithTheScaleFittingTheEye()
 		{
-			TestRunFolder.Use();
-			var channel = new IntPtr(1);
-
-			using (new BoardStandIn("--ports 63802,63803"))
+			TestRunFolder.BindModule((module, view) =>
 			{
-				RunAsHost(area =>
+				ScopeModel model = view.Presenter.Model;
+				Assert.Equal(0, module.UseFunction(TestRunFolder.Channel, 30004, 1));   // Sampling Run
+				for (var until = DateTime.Now.AddSeconds(30); DateTime.Now < until && model.Result[Scope.Channel.A].TotalSampleCount == 0; Thread.Sleep(100))
 				{
-					var module = new CApplicationWaveForm();
-					try
-					{
-						Assert.Equal(0u, module.BindModule(area.Handle, 1, new[] { channel }));
-						var view = (WaveFormResult)Control.FromHandle(Marshal.ReadIntPtr(module.GetWindowInfo(channel)));
-						ScopeModel model = view.Presenter.Model;
-						Assert.Equal(0, module.UseFunction(channel, 30004, 1));   // Sampling Run
-						for (var until = DateTime.Now.AddSeconds(30); DateTime.Now < until && model.Result[Scope.Channel.A].TotalSampleCount == 0; Thread.Sleep(100))
-						{
-							Application.DoEvents();
-						}
-						Assert.Equal(100000u, model.Data[Scope.Channel.A].Scale);   // uV/div
-
-						typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(view.buttonAutoscale, new object[] { EventArgs.Empty });   // the button's click
-
-						Assert.InRange(model.Data[Scope.Channel.A].Scale, 55000u, 75000u);
-						Assert.True(model.Running);
-					}
-					finally
-					{
-						module.Shutdown();
-					}
-				}, 90);
-			}
-		}
-
-		/// <summary>
-		/// Runs the host's calls in the Shown event of a host window on a window thread of its own, failing instead of
-		/// hanging when they do not return in time.
-		/// </summary>
-		internal static void RunAsHost(Action<Form> action, int seconds)
-		{
-			Exception error = null;
-			var thread = new Thread(() =>
-			{
-				using (var area = new Form())
-				{
-					area.Shown += (sender, e) =>
-					{
-						try
-						{
-							action(area);
-						}
-						catch (Exception exception)
-						{
-							error = exception;
-						}
-						area.Close();
-					};
-					Application.Run(area);
+					Application.DoEvents();
 				}
-			});
-			thread.IsBackground = true;
-			thread.SetApartmentState(ApartmentState.STA);
-			thread.Start();
-			Assert.True(thread.Join(TimeSpan.FromSeconds(seconds)), "the host's calls did not return within " + seconds + " s");
-			if (error != null)
-			{
-				ExceptionDispatchInfo.Capture(error).Throw();
-			}
+				Assert.Equal(100000u, model.Data[Scope.Channel.A].Scale);   // uV/div
+
+				typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(view.buttonAutoscale, new object[] { EventArgs.Empty });   // the button's click
+
+				Assert.InRange(model.Data[Scope.Channel.A].Scale, 55000u, 75000u);
+				Assert.True(model.Running);
+			}, 90);
 		}
 	}
 }
