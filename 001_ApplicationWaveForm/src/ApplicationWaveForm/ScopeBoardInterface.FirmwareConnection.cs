@@ -304,12 +304,7 @@ namespace ApplicationWaveForm
                 {
                     return cache[id];
                 }
-                byte[] data = null;
-                RetryIfActionFailedWithLock(() =>
-                {
-                    Write(new byte[] { (byte)FirmwareDefine.FirmwareCommandID.GET_PARAMETER, (byte)(id >> 8), (byte)id });
-                    data = ReadExactly(2);
-                }, 5);
+                byte[] data = Query(2, (byte)FirmwareDefine.FirmwareCommandID.GET_PARAMETER, (byte)(id >> 8), (byte)id);
                 cache[id] = (ushort)((data[0] << 8) | data[1]);
                 return cache[id];
             }
@@ -331,15 +326,7 @@ namespace ApplicationWaveForm
             public void SetParameter(int id, ushort value)
             {
                 cache[id] = value;
-                if (!CanCommunicate)
-                {
-                    return;
-                }
-                RetryIfActionFailedWithLock(() =>
-                {
-                    Write(new byte[] { (byte)FirmwareDefine.FirmwareCommandID.SET_PARAMETER, (byte)(id >> 8), (byte)id, (byte)(value >> 8), (byte)value });
-                    ReadByte();
-                }, 5);
+                ExecuteCommand((byte)FirmwareDefine.FirmwareCommandID.SET_PARAMETER, (byte)(id >> 8), (byte)id, (byte)(value >> 8), (byte)value);
             }
 
             public ushort GetCachedParameter(FirmwareDefine.FirmwareParameterID id)
@@ -361,15 +348,11 @@ namespace ApplicationWaveForm
                 {
                     return;
                 }
-                RetryIfActionFailedWithLock(() =>
+                byte[] data = Query(cache.Length * 2, (byte)FirmwareDefine.FirmwareCommandID.GET_PARAMETER_BLOCK);
+                for (int i = 0; i < cache.Length; i++)
                 {
-                    WriteCommand(FirmwareDefine.FirmwareCommandID.GET_PARAMETER_BLOCK);
-                    byte[] data = ReadExactly(cache.Length * 2);
-                    for (int i = 0; i < cache.Length; i++)
-                    {
-                        cache[i] = (ushort)((data[2 * i] << 8) | data[2 * i + 1]);
-                    }
-                }, 5);
+                    cache[i] = (ushort)((data[2 * i] << 8) | data[2 * i + 1]);
+                }
             }
 
             /// <summary>
@@ -377,17 +360,21 @@ namespace ApplicationWaveForm
             /// </summary>
             public int ExecuteCommand(params byte[] message)
             {
-                int result = 0;
-                if (!CanCommunicate)
-                {
-                    return result;
-                }
+                return CanCommunicate ? Query(1, message)[0] : 0;
+            }
+
+            /// <summary>
+            /// コマンドを送り，ちょうど size バイトの応答を読み出します
+            /// </summary>
+            public byte[] Query(int size, params byte[] message)
+            {
+                byte[] data = null;
                 RetryIfActionFailedWithLock(() =>
                 {
                     Write(message);
-                    result = ReadByte();
+                    data = ReadExactly(size);
                 }, 5);
-                return result;
+                return data;
             }
             #endregion
         }

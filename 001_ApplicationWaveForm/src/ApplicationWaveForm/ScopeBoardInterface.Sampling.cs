@@ -49,13 +49,8 @@ namespace ApplicationWaveForm
             {
                 return SamplingData.Empty;
             }
-            byte[] raw = null;
-            Connection.RetryIfActionFailedWithLock(() =>
-            {
-                Connection.Write(new byte[] { (byte)ToReadCommand(bufferType, sampler),
-                    (byte)(numberOfSamples >> 24), (byte)(numberOfSamples >> 16), (byte)(numberOfSamples >> 8), (byte)numberOfSamples });
-                raw = Connection.ReadExactly(numberOfSamples * 4);
-            }, 5);
+            byte[] raw = Connection.Query(numberOfSamples * 4, (byte)ToReadCommand(bufferType, sampler),
+                (byte)(numberOfSamples >> 24), (byte)(numberOfSamples >> 16), (byte)(numberOfSamples >> 8), (byte)numberOfSamples);
             var data = new int[numberOfSamples];
             for (int i = 0; i < numberOfSamples; i++)
             {

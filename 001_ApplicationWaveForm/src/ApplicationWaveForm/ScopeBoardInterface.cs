@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Net;
-using System.Threading;
 using FD = ApplicationWaveForm.ScopeBoardInterface.FirmwareDefine;
 
 namespace ApplicationWaveForm
@@ -299,12 +298,7 @@ namespace ApplicationWaveForm
             {
                 return 0;
             }
-            byte[] data = null;
-            Connection.RetryIfActionFailedWithLock(() =>
-            {
-                Connection.Write(new byte[] { (byte)FD.FirmwareCommandID.GET_BOARD_VERSION, (byte)board, (byte)channel });
-                data = Connection.ReadExactly(2);
-            }, 5);
+            byte[] data = Connection.Query(2, (byte)FD.FirmwareCommandID.GET_BOARD_VERSION, (byte)board, (byte)channel);
             return (data[0] << 8) | data[1];
         }
 
@@ -780,12 +774,7 @@ namespace ApplicationWaveForm
             {
                 return 0;
             }
-            byte[] data = null;
-            Connection.RetryIfActionFailedWithLock(() =>
-            {
-                Connection.WriteCommand(FD.FirmwareCommandID.COUNT_CLOCK_FREQUENCY);
-                data = Connection.ReadExactly(4);
-            }, 5);
+            byte[] data = Connection.Query(4, (byte)FD.FirmwareCommandID.COUNT_CLOCK_FREQUENCY);
             return (uint)((data[0] << 24) | (data[1] << 16) | (data[2] << 8) | data[3]);
         }
 
@@ -855,12 +844,7 @@ namespace ApplicationWaveForm
             {
                 return 0.0;
             }
-            byte[] data = null;
-            Connection.RetryIfActionFailedWithLock(() =>
-            {
-                Connection.Write(new byte[] { (byte)FD.FirmwareCommandID.READ_MONITOR_ADC, (byte)port });
-                data = Connection.ReadExactly(2);
-            }, 5);
+            byte[] data = Connection.Query(2, (byte)FD.FirmwareCommandID.READ_MONITOR_ADC, (byte)port);
             return (short)((data[0] << 8) | data[1]);
         }
 
@@ -949,12 +933,7 @@ namespace ApplicationWaveForm
             {
                 return null;
             }
-            byte[] data = null;
-            Connection.RetryIfActionFailedWithLock(() =>
-            {
-                Connection.Write(new byte[] { (byte)FD.FirmwareCommandID.GET_CORRECTION_INFO, (byte)boardType, (byte)channelNumber, (byte)type });
-                data = Connection.ReadExactly(17);
-            }, 5);
+            byte[] data = Connection.Query(17, (byte)FD.FirmwareCommandID.GET_CORRECTION_INFO, (byte)boardType, (byte)channelNumber, (byte)type);
             if (data[0] == 0)
             {
                 return null;
@@ -967,11 +946,7 @@ namespace ApplicationWaveForm
         /// </summary>
         public bool ForceInitialize(int boardType, int channelNumber)
         {
-            byte command = (byte)CommonInterface.CommandIDList.ForceInitializeCorrection;
-            lock (Connection.SocketLockObject)
-            {
-                return LongCommand(command, (byte)boardType, (byte)channelNumber) != 0;
-            }
+            return LongCommand((byte)CommonInterface.CommandIDList.ForceInitializeCorrection, (byte)boardType, (byte)channelNumber) != 0;
         }
 
         /// <summary>
@@ -1057,12 +1032,7 @@ namespace ApplicationWaveForm
             {
                 return 0;
             }
-            byte[] data = null;
-            Connection.RetryIfActionFailedWithLock(() =>
-            {
-                Connection.Write(new byte[] { (byte)FD.FirmwareCommandID.GET_SHARED_RAM_DIRECT, (byte)(index >> 8), (byte)index });
-                data = Connection.ReadExactly(2);
-            }, 5);
+            byte[] data = Connection.Query(2, (byte)FD.FirmwareCommandID.GET_SHARED_RAM_DIRECT, (byte)(index >> 8), (byte)index);
             return (data[0] << 8) | data[1];
         }
 
