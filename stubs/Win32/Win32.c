@@ -2,7 +2,7 @@
  * Stand-in for the Windows system libraries the plug-in P/Invokes (user32.dll, kernel32.dll, gdi32.dll) when it runs
  * under Mono on Linux, where they do not exist. Mapped by ApplicationWaveForm.dll.config (dllmap). Only the entry
  * points the program calls (Win32APIWrapper, LocalWindowsHook):
- *   kernel32: GetPrivateProfileStringA/GetPrivateProfileString (reads the INI file for real),
+ *   kernel32: GetPrivateProfileString (reads the INI file for real),
  *             Wow64DisableWow64FsRedirection / Wow64RevertWow64FsRedirection (no WOW64 here: FALSE),
  *   user32:   window handles are Mono's X11 window ids, so the window functions work on the X server:
  *             SetParent, GetWindow (GW_CHILD / GW_OWNER / GW_HWNDNEXT / GW_HWNDPREV), GetWindowRect, MoveWindow,
@@ -44,7 +44,7 @@ static uint32_t copy_out(const char *value, char *out, int size)
 }
 
 /* Value of key in [section] of an INI file (names compare without case); the default when there is none. */
-uint32_t GetPrivateProfileStringA(const char *section, const char *key, const char *def, char *out, int size, const char *file)
+uint32_t GetPrivateProfileString(const char *section, const char *key, const char *def, char *out, int size, const char *file)
 {
 	char line[4096];
 	int in_section = 0;
@@ -74,11 +74,6 @@ uint32_t GetPrivateProfileStringA(const char *section, const char *key, const ch
 		fclose(fp);
 	}
 	return copy_out(def != NULL ? def : "", out, size);
-}
-
-uint32_t GetPrivateProfileString(const char *section, const char *key, const char *def, char *out, int size, const char *file)
-{
-	return GetPrivateProfileStringA(section, key, def, out, size, file);
 }
 
 int Wow64DisableWow64FsRedirection(void **old)
@@ -229,21 +224,11 @@ void *SendMessage(void *hwnd, uint32_t msg, void *wparam, void *lparam)
 	return NULL;
 }
 
-void *SendMessageA(void *hwnd, uint32_t msg, void *wparam, void *lparam)
-{
-	return SendMessage(hwnd, msg, wparam, lparam);
-}
-
 static uintptr_t hook_count;
 
 void *SetWindowsHookEx(int code, void *proc, void *instance, int thread)
 {
 	return (void *)(uintptr_t)(0x10000 + ++hook_count);
-}
-
-void *SetWindowsHookExA(int code, void *proc, void *instance, int thread)
-{
-	return SetWindowsHookEx(code, proc, instance, thread);
 }
 
 int UnhookWindowsHookEx(void *hook)

@@ -34,13 +34,31 @@ namespace ApplicationWaveForm
         {
             return (float)((YTop - amplitude) / YRange * Scope.SamplingDataSize.Height);
         }
+
+        /// <summary>Y座標(ピクセル) → 振幅(YTopと同じ単位)</summary>
+        private double ToAmplitude(int pixelY)
+        {
+            return YTop - (double)pixelY / Scope.SamplingDataSize.Height * YRange;
+        }
         #endregion
 
         #region 振幅の値
+        /// <summary>マーカーY1の振幅値</summary>
+        public double MarkerY1
+        {
+            get { return ToAmplitude(Data.MarkerY1Pixel); }
+        }
+
+        /// <summary>マーカーY2の振幅値</summary>
+        public double MarkerY2
+        {
+            get { return ToAmplitude(Data.MarkerY2Pixel); }
+        }
+
         /// <summary>マスク位置合わせマーカーY1の振幅値</summary>
         public double MaskAlignmentMarkerY1
         {
-            get { return YTop - (double)Data.MaskAlignmentMarkerY1Pixel / Scope.SamplingDataSize.Height * YRange; }
+            get { return ToAmplitude(Data.MaskAlignmentMarkerY1Pixel); }
         }
 
         /// <summary>マスク位置合わせマーカーの振幅の幅</summary>

@@ -216,23 +216,8 @@ namespace ApplicationWaveForm
         /// </summary>
         public ScopeError UpdateFilter(Scope.Filter filter)
         {
-            if (!Data[Channel].Exist)
-            {
-                return ScopeError.NotExists;
-            }
-            if (!Data[Channel].GetParameter(ScopeParameterID.FilterSelection).IsEnabledValue((int)filter))
-            {
-                return ScopeError.ArgumentOutOfRange;
-            }
-            if (filter == Data[Channel].Filter)
-            {
-                return ScopeError.NoChange;
-            }
-            ScopeUtility.ExecuteActionWithLock(Data.MeasurementLock, () =>
-            {
-                Data[Channel].Filter = filter;
-            });
-            return ScopeError.None;
+            return UpdateValue(filter, Data[Channel].Filter, v => Data[Channel].Filter = v,
+                IsEnabledValue(ScopeParameterID.FilterSelection, (int)filter));
         }
 
         /// <summary>
@@ -240,23 +225,8 @@ namespace ApplicationWaveForm
         /// </summary>
         public ScopeError UpdateBandwidth(double bandwidth)
         {
-            if (!Data[Channel].Exist)
-            {
-                return ScopeError.NotExists;
-            }
-            if (bandwidth < Data[Channel].MinBandwidth || Data[Channel].MaxBandwidth < bandwidth)
-            {
-                return ScopeError.ArgumentOutOfRange;
-            }
-            if (bandwidth == Data[Channel].Bandwidth)
-            {
-                return ScopeError.NoChange;
-            }
-            ScopeUtility.ExecuteActionWithLock(Data.MeasurementLock, () =>
-            {
-                Data[Channel].Bandwidth = bandwidth;
-            });
-            return ScopeError.None;
+            return UpdateValue(bandwidth, Data[Channel].Bandwidth, v => Data[Channel].Bandwidth = v,
+                !(bandwidth < Data[Channel].MinBandwidth || Data[Channel].MaxBandwidth < bandwidth));
         }
         #endregion
     }

@@ -12,7 +12,7 @@ namespace ApplicationWaveForm
         /// <summary>
         /// 設定を更新する: チャンネルがない → NotExists、範囲外 → ArgumentOutOfRange、同じ値 → NoChange
         /// </summary>
-        private ScopeError UpdateValue<T>(T value, T current, Action<T> set, bool isValid = true)
+        internal ScopeError UpdateValue<T>(T value, T current, Action<T> set, bool isValid = true)
         {
             if (!Data[Channel].Exist)
             {
@@ -316,13 +316,13 @@ namespace ApplicationWaveForm
         public ScopeError UpdateNumberOfPrecursors(int value)
         {
             return UpdateValue(value, Data[Channel].NumberOfPrecursors, v => Data[Channel].NumberOfPrecursors = v,
-                Data[Channel].GetParameter(ScopeParameterID.NumberOfPrecursors).IsEnabledValue(value));
+                IsEnabledValue(ScopeParameterID.NumberOfPrecursors, value));
         }
 
         public ScopeError UpdateEqualizerTapCount(int value)
         {
             return UpdateValue(value, Data[Channel].EqualizerTapCount, v => Data[Channel].EqualizerTapCount = v,
-                Data[Channel].GetParameter(ScopeParameterID.EqualizerTapCount).IsEnabledValue(value));
+                IsEnabledValue(ScopeParameterID.EqualizerTapCount, value));
         }
 
         public ScopeError UpdateEqualizerTap(Scope.TapIndex tapIndex, double value)
@@ -489,18 +489,6 @@ namespace ApplicationWaveForm
             CurrentWaveformColor.ColorID = color;
             ColorCalculater[waveformType].BaseColor = CurrentWaveformColor.GetBaseColor();
             return ScopeError.None;
-        }
-
-        /// <summary>マーカーY1の振幅値</summary>
-        public double MarkerY1
-        {
-            get { return YTop - (double)Data.MarkerY1Pixel / Scope.SamplingDataSize.Height * YRange; }
-        }
-
-        /// <summary>マーカーY2の振幅値</summary>
-        public double MarkerY2
-        {
-            get { return YTop - (double)Data.MarkerY2Pixel / Scope.SamplingDataSize.Height * YRange; }
         }
 
         /// <summary>ヒストグラムの結果を表示しているか</summary>

@@ -578,23 +578,8 @@ namespace ApplicationWaveForm
         /// </summary>
         public ScopeError UpdateScale(Scope.Channel channel, uint scale)
         {
-            if (!Data[channel].Exist)
-            {
-                return ScopeError.NotExists;
-            }
-            if (scale < Data[channel].ScaleMin * 1000 || Data[channel].ScaleMax * 1000 < scale)
-            {
-                return ScopeError.ArgumentOutOfRange;
-            }
-            if (scale == Data[channel].Scale)
-            {
-                return ScopeError.NoChange;
-            }
-            ScopeUtility.ExecuteActionWithLock(Data.MeasurementLock, () =>
-            {
-                Data[channel].Scale = scale;
-            });
-            return ScopeError.None;
+            return this[channel].UpdateValue(scale, Data[channel].Scale, v => Data[channel].Scale = v,
+                !(scale < Data[channel].ScaleMin * 1000 || Data[channel].ScaleMax * 1000 < scale));
         }
 
         /// <summary>
@@ -602,23 +587,8 @@ namespace ApplicationWaveForm
         /// </summary>
         public ScopeError UpdateScaleOffset(Scope.Channel channel, int offset)
         {
-            if (!Data[channel].Exist)
-            {
-                return ScopeError.NotExists;
-            }
-            if (offset < Data[channel].ScaleOffsetMin || Data[channel].ScaleOffsetMax < offset)
-            {
-                return ScopeError.ArgumentOutOfRange;
-            }
-            if (offset == Data[channel].ScaleOffset)
-            {
-                return ScopeError.NoChange;
-            }
-            ScopeUtility.ExecuteActionWithLock(Data.MeasurementLock, () =>
-            {
-                Data[channel].ScaleOffset = offset;
-            });
-            return ScopeError.None;
+            return this[channel].UpdateValue(offset, Data[channel].ScaleOffset, v => Data[channel].ScaleOffset = v,
+                !(offset < Data[channel].ScaleOffsetMin || Data[channel].ScaleOffsetMax < offset));
         }
 
         /// <summary>
@@ -626,19 +596,7 @@ namespace ApplicationWaveForm
         /// </summary>
         public ScopeError UpdateExternalAttenuation(Scope.Channel channel, double value)
         {
-            if (!Data[channel].Exist)
-            {
-                return ScopeError.NotExists;
-            }
-            if (value == Data[channel].ExternalAttenuation)
-            {
-                return ScopeError.NoChange;
-            }
-            ScopeUtility.ExecuteActionWithLock(Data.MeasurementLock, () =>
-            {
-                Data[channel].ExternalAttenuation = value;
-            });
-            return ScopeError.None;
+            return this[channel].UpdateValue(value, Data[channel].ExternalAttenuation, v => Data[channel].ExternalAttenuation = v);
         }
 
         /// <summary>

@@ -1988,7 +1988,7 @@ namespace ApplicationWaveForm
         }
 
         public enum ButtonState : int { Off = 0, On = 1 }       // parameter on/off values (graphs' MaskPatternBitStreamView)
-        public enum WindowState : int { Hide = 0, Show = 1 }    // ScopeGraphControl.ShowWindow 'show' argument
+        public enum WindowState : int { Hide = Scope.Hide, Show = Scope.Show }    // ScopeGraphControl.ShowWindow 'show' argument
 
         public enum EqualizerType : int
         {
@@ -2417,23 +2417,6 @@ namespace ApplicationWaveForm
             CorrectLevel3 = 187,
             TuningOER = 188,
             EndOfOriginalType = 189,
-            Frequency = 200,
-            Amplitude = 201,
-            AmplitudeSpecified = 202,
-            OverShootLevelTop = 203,
-            OverShootLevelBase = 204,
-            BER = 205,
-            BERCounter = 206,
-            BitCounter = 207,
-            psFrequency = 208,
-            psAmplitude = 209,
-            psAmplitude_Specified = 210,
-            psOverShoot_LevelTop = 211,
-            psOverShoot_LevelBase = 212,
-            psExtinctionRatio = 213,
-            psBER1 = 214,
-            psBERCounter1 = 215,
-            psBitCounter1 = 216,
             twDDJ = 220,
             twRJ = 221,
             twTJ = 222,
