@@ -94,11 +94,11 @@ namespace GraphLib
                 }
                 foreach (var axis in XAxes.Where(a => a.Visible))
                 {
-                    DrawXAxis(g, area, axis);
+                    DrawAxis(g, area, axis, axis.Title, true);
                 }
                 foreach (var axis in YAxes.Where(a => a.Visible))
                 {
-                    DrawYAxis(g, area, axis);
+                    DrawAxis(g, area, axis, axis.Title, false);
                 }
                 g.SetClip(area);
                 foreach (var figure in Figures.Where(f => f.Visible))
@@ -114,15 +114,19 @@ namespace GraphLib
             return bitmap;
         }
 
-        private static void DrawXAxis(Graphics g, Rectangle area, AxisX axis)
+        /// <summary>Draws an axis' grid, labels and title: X under the graph, Y left of it.</summary>
+        private static void DrawAxis(Graphics g, Rectangle area, AxisBase axis, AxisTitleStyle title, bool isX)
         {
+            Func<double, PointF> labelAt = value => isX
+                ? new PointF((float)axis.ToPixel(value, area), area.Bottom + 8)
+                : new PointF(area.Left - 20, (float)axis.ToPixel(value, area));
             if (axis.CustomTicksEnabled)
             {
                 foreach (var tick in axis.CustomTicks.Where(t => t.Visible && !string.IsNullOrEmpty(t.LabelText)))
                 {
                     if (axis.Label != null && axis.Label.Visible)
                     {
-                        DrawText(g, tick.LabelText, axis.Label.Font, axis.Label.Color, new PointF((float)axis.ToPixel(tick.AxisValue, area), area.Bottom + 8), true);
+                        DrawText(g, tick.LabelText, axis.Label.Font, axis.Label.Color, labelAt(tick.AxisValue), true);
                     }
                 }
                 return;
@@ -131,58 +135,32 @@ namespace GraphLib
             for (int i = 0; i <= count; i++)
             {
                 double value = axis.ValueAt((double)i / count);
-                float x = (float)axis.ToPixel(value, area);
+                float at = (float)axis.ToPixel(value, area);
                 if (axis.MajorGrid != null && axis.MajorGrid.Visible)
                 {
                     using (var pen = new Pen(axis.MajorGrid.Color))
                     {
-                        g.DrawLine(pen, x, area.Top, x, area.Bottom);
+                        if (isX)
+                        {
+                            g.DrawLine(pen, at, area.Top, at, area.Bottom);
+                        }
+                        else
+                        {
+                            g.DrawLine(pen, area.Left, at, area.Right, at);
+                        }
                     }
                 }
                 if (axis.Label != null && axis.Label.Visible)
                 {
-                    DrawText(g, axis.FormatValue(value), axis.Label.Font, axis.Label.Color, new PointF(x, area.Bottom + 8), true);
+                    DrawText(g, axis.FormatValue(value), axis.Label.Font, axis.Label.Color, labelAt(value), true);
                 }
             }
-            if (axis.Title != null && axis.Title.Visible && !string.IsNullOrEmpty(axis.Title.Text))
+            if (title != null && title.Visible && !string.IsNullOrEmpty(title.Text))
             {
-                DrawText(g, axis.Title.Text, axis.Title.Font, axis.Title.Color, new PointF(area.Left + area.Width / 2f, area.Bottom + axis.Title.DistanceToAxis), true);
-            }
-        }
-
-        private static void DrawYAxis(Graphics g, Rectangle area, AxisY axis)
-        {
-            if (axis.CustomTicksEnabled)
-            {
-                foreach (var tick in axis.CustomTicks.Where(t => t.Visible && !string.IsNullOrEmpty(t.LabelText)))
-                {
-                    if (axis.Label != null && axis.Label.Visible)
-                    {
-                        DrawText(g, tick.LabelText, axis.Label.Font, axis.Label.Color, new PointF(area.Left - 20, (float)axis.ToPixel(tick.AxisValue, area)), true);
-                    }
-                }
-                return;
-            }
-            int count = Math.Max(1, axis.MajorDivCount);
-            for (int i = 0; i <= count; i++)
-            {
-                double value = axis.ValueAt((double)i / count);
-                float y = (float)axis.ToPixel(value, area);
-                if (axis.MajorGrid != null && axis.MajorGrid.Visible)
-                {
-                    using (var pen = new Pen(axis.MajorGrid.Color))
-                    {
-                        g.DrawLine(pen, area.Left, y, area.Right, y);
-                    }
-                }
-                if (axis.Label != null && axis.Label.Visible)
-                {
-                    DrawText(g, axis.FormatValue(value), axis.Label.Font, axis.Label.Color, new PointF(area.Left - 20, y), true);
-                }
-            }
-            if (axis.Title != null && axis.Title.Visible && !string.IsNullOrEmpty(axis.Title.Text))
-            {
-                DrawText(g, axis.Title.Text, axis.Title.Font, axis.Title.Color, new PointF(area.Left - axis.Title.DistanceToAxis, area.Top + area.Height / 2f), true);
+                var titleAt = isX
+                    ? new PointF(area.Left + area.Width / 2f, area.Bottom + title.DistanceToAxis)
+                    : new PointF(area.Left - title.DistanceToAxis, area.Top + area.Height / 2f);
+                DrawText(g, title.Text, title.Font, title.Color, titleAt, true);
             }
         }
 

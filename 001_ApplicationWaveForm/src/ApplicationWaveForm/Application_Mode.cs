@@ -7,9 +7,9 @@ namespace ApplicationWaveForm
     internal static class Application_Mode
     {
         /// <summary>初期状態 (ロックなし)</summary>
-        public const int Initialize = 0;
+        public const int Initialize = Scope.IntegratedLockStateFalse;
 
         /// <summary>オートスケール中 (ロック)</summary>
-        public const int AutoScale = 1;
+        public const int AutoScale = Scope.IntegratedLockStateTrue;
     }
 }

@@ -10,8 +10,8 @@ namespace ApplicationWaveForm
 		/// </summary>
 		internal enum DDJEdge : int
 		{
-			Rise = 1,
-			Fall = 2,
+			Rise = (int)Scope.MeasureEdgeType.Rising,
+			Fall = (int)Scope.MeasureEdgeType.Falling,
 		}
 	}
 }

@@ -107,19 +107,7 @@ namespace ApplicationWaveForm
         /// <param name="control">表示する結果コントロール</param>
         internal void UpdateResultControl(MeasurementViewBase control)
         {
-            if (CurrentResultControl == control)
-            {
-                return;
-            }
-            if (CurrentResultControl != null)
-            {
-                CurrentResultControl.Hide();
-            }
-            CurrentResultControl = control;
-            if (control != null)
-            {
-                control.Show();
-            }
+            CurrentResultControl = ShowInsteadOf(CurrentResultControl, control);
         }
 
         /// <summary>
@@ -128,19 +116,29 @@ namespace ApplicationWaveForm
         /// <param name="control">表示する結果コントロール、または null</param>
         internal void UpdateLeftResultControl(MeasurementViewBase control)
         {
-            if (CurrentLeftResultControl == control)
+            CurrentLeftResultControl = ShowInsteadOf(CurrentLeftResultControl, control);
+        }
+
+        /// <summary>
+        /// 表示中の結果コントロールを隠し、新しいコントロールを表示します (同じならそのまま)。
+        /// </summary>
+        /// <param name="current">表示中のコントロール、または null</param>
+        /// <param name="control">表示するコントロール、または null</param>
+        /// <returns>表示中になったコントロール</returns>
+        private static MeasurementViewBase ShowInsteadOf(MeasurementViewBase current, MeasurementViewBase control)
+        {
+            if (current != control)
             {
-                return;
+                if (current != null)
+                {
+                    current.Hide();
+                }
+                if (control != null)
+                {
+                    control.Show();
+                }
             }
-            if (CurrentLeftResultControl != null)
-            {
-                CurrentLeftResultControl.Hide();
-            }
-            CurrentLeftResultControl = control;
-            if (control != null)
-            {
-                control.Show();
-            }
+            return control;
         }
 
         /// <summary>

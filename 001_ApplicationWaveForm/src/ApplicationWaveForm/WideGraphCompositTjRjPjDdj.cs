@@ -6,13 +6,13 @@ namespace ApplicationWaveForm
 	internal static class WideGraphCompositTjRjPjDdj
 	{
 		/// <summary>
-		/// 系列 (GetNumofSample の選択)
+		/// 系列 (GetNumofSample の選択、CompositeHistogramCtl と同じ番号)
 		/// </summary>
 		internal enum CompositRySeriesIndex : int
 		{
-			TotalJitter = 0,
-			RJPJ = 1,
-			DDJ = 2,
+			TotalJitter = (int)CompositeHistogramCtl.TJ,
+			RJPJ = (int)CompositeHistogramCtl.RJPJ,
+			DDJ = (int)CompositeHistogramCtl.DDJ,
 		}
 	}
 }

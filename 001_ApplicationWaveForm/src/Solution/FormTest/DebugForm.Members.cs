@@ -26,6 +26,16 @@ namespace ApplicationWaveForm
         // files picked with the regression tab's correction buttons (kept for the re-analysis engine, which is not in the tree)
         private string regressionCorrectionPath, regressionFilterPath, regressionFilterDefinePath, regressionDelayCorrectionPath;
 
+        /// <summary>
+        /// 設定ファイル読込時にチャンネル構成を比較しない(デバッグ設定)
+        /// </summary>
+        internal static bool IsNotConsiderChannelStructure { get; set; }
+
+        /// <summary>
+        /// 設定ファイル読込時に60GHzスコープのオプション判定を使う(デバッグ設定)
+        /// </summary>
+        internal static bool IsJudge60GHzScopeOption { get; set; }
+
         protected override void Dispose(bool disposing)
         {
             if (disposing && components != null) components.Dispose();

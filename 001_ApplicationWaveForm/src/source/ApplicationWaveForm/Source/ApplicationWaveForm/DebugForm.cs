@@ -14,16 +14,6 @@ namespace ApplicationWaveForm
 {
     internal partial class DebugForm : Form
     {
-        /// <summary>
-        /// 設定ファイル読込時にチャンネル構成を比較しない(デバッグ設定)
-        /// </summary>
-        internal static bool IsNotConsiderChannelStructure { get; set; }
-
-        /// <summary>
-        /// 設定ファイル読込時に60GHzスコープのオプション判定を使う(デバッグ設定)
-        /// </summary>
-        internal static bool IsJudge60GHzScopeOption { get; set; }
-
         private void buttonFilterConvertToXml_Click(object sender, EventArgs e)
         {
             using (var sfd = new OpenFileDialog())

@@ -354,6 +354,18 @@ namespace ApplicationWaveForm
         }
 
         /// <summary>
+        /// Give a change to the presenter unless the UI is disabled, then show the model again.
+        /// </summary>
+        private void UpdateUnlessDisabled(Action update)
+        {
+            if (!Presenter.Model.Data.UIDisabled)
+            {
+                update();
+            }
+            UpdateView();
+        }
+
+        /// <summary>
         /// Show the equalizer setting panel of the selected equalizer (No.1 De-embedding, No.2 CTLE, No.3 TDECQ).
         /// </summary>
         private void UpdateEqualizerPanels()
@@ -472,11 +484,7 @@ namespace ApplicationWaveForm
         #region Mask test
         private void buttonToggleMaskChannel_Click(object sender, EventArgs e)
         {
-            if (!Presenter.Model.Data.UIDisabled)
-            {
-                Presenter.UpdateMaskTestEnabled(Scope.ChannelType.ACTIVE, !Presenter.Model.Data.Active.MaskTestEnabled);
-            }
-            UpdateView();
+            UpdateUnlessDisabled(() => Presenter.UpdateMaskTestEnabled(Scope.ChannelType.ACTIVE, !Presenter.Model.Data.Active.MaskTestEnabled));
         }
 
         private void buttonEyeMaskSelect_Click(object sender, EventArgs e)
@@ -495,22 +503,14 @@ namespace ApplicationWaveForm
 
         private void buttonMaskTestMethod_Click(object sender, EventArgs e)
         {
-            if (!Presenter.Model.Data.UIDisabled)
-            {
-                Presenter.UpdateMaskMarginTestType(Presenter.Model.Data.MaskMarginTestType == Scope.MaskMarginTestType.OneShot
-                    ? Scope.MaskMarginTestType.Continuous : Scope.MaskMarginTestType.OneShot);
-            }
-            UpdateView();
+            UpdateUnlessDisabled(() => Presenter.UpdateMaskMarginTestType(Presenter.Model.Data.MaskMarginTestType == Scope.MaskMarginTestType.OneShot
+                ? Scope.MaskMarginTestType.Continuous : Scope.MaskMarginTestType.OneShot));
         }
 
         private void buttonMaskMarginTestType_Click(object sender, EventArgs e)
         {
-            if (!Presenter.Model.Data.UIDisabled)
-            {
-                Presenter.UpdateMaskMarginType(Presenter.Model.Data.MaskMarginType == Scope.MarginType.HitCount
-                    ? Scope.MarginType.HitRatio : Scope.MarginType.HitCount);
-            }
-            UpdateView();
+            UpdateUnlessDisabled(() => Presenter.UpdateMaskMarginType(Presenter.Model.Data.MaskMarginType == Scope.MarginType.HitCount
+                ? Scope.MarginType.HitRatio : Scope.MarginType.HitCount));
         }
 
         private void buttonMaskMarginTest_Click(object sender, EventArgs e)
@@ -532,12 +532,8 @@ namespace ApplicationWaveForm
 
         private void buttonMaskAlignMethod_Click(object sender, EventArgs e)
         {
-            if (!Presenter.Model.Data.UIDisabled)
-            {
-                Presenter.UpdateMaskAlignmentType(Presenter.Model.Data.MaskAlignmentType == Scope.MaskAlignmentType.ZeroOneCrossing
-                    ? Scope.MaskAlignmentType.UserDefined : Scope.MaskAlignmentType.ZeroOneCrossing);
-            }
-            UpdateView();
+            UpdateUnlessDisabled(() => Presenter.UpdateMaskAlignmentType(Presenter.Model.Data.MaskAlignmentType == Scope.MaskAlignmentType.ZeroOneCrossing
+                ? Scope.MaskAlignmentType.UserDefined : Scope.MaskAlignmentType.ZeroOneCrossing));
         }
 
         private void buttonMaskAlignMarkersOnOff_Click(object sender, EventArgs e)
@@ -562,11 +558,7 @@ namespace ApplicationWaveForm
 
         private void buttonMaskAreaRestriction_Click(object sender, EventArgs e)
         {
-            if (!Presenter.Model.Data.UIDisabled)
-            {
-                Presenter.UpdateMaskAreaRestrictionEnabled(!Presenter.Model.Data.MaskAreaRestrictionEnabled);
-            }
-            UpdateView();
+            UpdateUnlessDisabled(() => Presenter.UpdateMaskAreaRestrictionEnabled(!Presenter.Model.Data.MaskAreaRestrictionEnabled));
         }
 
         private void buttonHitRatio_Click(object sender, EventArgs e)
@@ -718,48 +710,28 @@ namespace ApplicationWaveForm
 
         private void buttonReferenceEqualizerEnabled_Click(object sender, EventArgs e)
         {
-            if (!Presenter.Model.Data.UIDisabled)
-            {
-                Presenter.UpdateReferenceEqualizer(Scope.ChannelType.ACTIVE, !Presenter.Model.Data.Active.ReferenceEqualizer);
-            }
-            UpdateView();
+            UpdateUnlessDisabled(() => Presenter.UpdateReferenceEqualizer(Scope.ChannelType.ACTIVE, !Presenter.Model.Data.Active.ReferenceEqualizer));
         }
 
         private void buttonCTLEEnabled_Click(object sender, EventArgs e)
         {
-            if (!Presenter.Model.Data.UIDisabled)
-            {
-                Presenter.UpdateCTLEEnabled(Scope.ChannelType.ACTIVE, !Presenter.Model.Data.Active.CTLEEnabled);
-            }
-            UpdateView();
+            UpdateUnlessDisabled(() => Presenter.UpdateCTLEEnabled(Scope.ChannelType.ACTIVE, !Presenter.Model.Data.Active.CTLEEnabled));
         }
 
         private void buttonDeEmbeddingEnabled_Click(object sender, EventArgs e)
         {
-            if (!Presenter.Model.Data.UIDisabled)
-            {
-                Presenter.UpdateDeEmbeddingEnabled(Scope.ChannelType.ACTIVE, !Presenter.Model.Data.Active.DeEmbeddingEnabled);
-            }
-            UpdateView();
+            UpdateUnlessDisabled(() => Presenter.UpdateDeEmbeddingEnabled(Scope.ChannelType.ACTIVE, !Presenter.Model.Data.Active.DeEmbeddingEnabled));
         }
 
         private void buttonEqualizerType_Click(object sender, EventArgs e)
         {
-            if (!Presenter.Model.Data.UIDisabled)
-            {
-                Presenter.UpdateEqualizerType(Scope.ChannelType.ACTIVE, Presenter.Model.Data.Active.EqualizerType == Scope.EqualizerType.TDECQ
-                    ? Scope.EqualizerType.Linear : Scope.EqualizerType.TDECQ);
-            }
-            UpdateView();
+            UpdateUnlessDisabled(() => Presenter.UpdateEqualizerType(Scope.ChannelType.ACTIVE, Presenter.Model.Data.Active.EqualizerType == Scope.EqualizerType.TDECQ
+                ? Scope.EqualizerType.Linear : Scope.EqualizerType.TDECQ));
         }
 
         private void buttonToggleDisplayEqualizedWaveform_Click(object sender, EventArgs e)
         {
-            if (!Presenter.Model.Data.UIDisabled)
-            {
-                Presenter.UpdateDisplayEqualizedWaveform(Scope.ChannelType.ACTIVE, !Presenter.Model.Data.Active.DisplayEqualizedWaveform);
-            }
-            UpdateView();
+            UpdateUnlessDisabled(() => Presenter.UpdateDisplayEqualizedWaveform(Scope.ChannelType.ACTIVE, !Presenter.Model.Data.Active.DisplayEqualizedWaveform));
         }
 
         private void buttonLoadCTLEFile_Click(object sender, EventArgs e)
@@ -792,49 +764,29 @@ namespace ApplicationWaveForm
 
         private void buttonDeEmbeddingMode_Click(object sender, EventArgs e)
         {
-            if (!Presenter.Model.Data.UIDisabled)
-            {
-                Presenter.UpdateDeEmbeddingMode(Presenter.Model.Data[deEmbeddingNumber].DeEmbeddingMode == Scope.DeEmbeddingMode.DeEmbedding
-                    ? Scope.DeEmbeddingMode.Embedding : Scope.DeEmbeddingMode.DeEmbedding, deEmbeddingNumber);
-            }
-            UpdateView();
+            UpdateUnlessDisabled(() => Presenter.UpdateDeEmbeddingMode(Presenter.Model.Data[deEmbeddingNumber].DeEmbeddingMode == Scope.DeEmbeddingMode.DeEmbedding
+                ? Scope.DeEmbeddingMode.Embedding : Scope.DeEmbeddingMode.DeEmbedding, deEmbeddingNumber));
         }
 
         private void buttonFlipSParameter_Click(object sender, EventArgs e)
         {
-            if (!Presenter.Model.Data.UIDisabled)
-            {
-                Presenter.UpdateFlipSParameter(!Presenter.Model.Data[deEmbeddingNumber].FlipSParameter, deEmbeddingNumber);
-            }
-            UpdateView();
+            UpdateUnlessDisabled(() => Presenter.UpdateFlipSParameter(!Presenter.Model.Data[deEmbeddingNumber].FlipSParameter, deEmbeddingNumber));
         }
 
         private void buttonPortNumbering_Click(object sender, EventArgs e)
         {
-            if (!Presenter.Model.Data.UIDisabled)
-            {
-                Presenter.UpdatePortNumbering(Presenter.Model.Data[deEmbeddingNumber].PortNumbering == DeEmbedding.PortNumbering.OneToTwo
-                    ? DeEmbedding.PortNumbering.OneToThree : DeEmbedding.PortNumbering.OneToTwo, deEmbeddingNumber);
-            }
-            UpdateView();
+            UpdateUnlessDisabled(() => Presenter.UpdatePortNumbering(Presenter.Model.Data[deEmbeddingNumber].PortNumbering == DeEmbedding.PortNumbering.OneToTwo
+                ? DeEmbedding.PortNumbering.OneToThree : DeEmbedding.PortNumbering.OneToTwo, deEmbeddingNumber));
         }
 
         private void buttonAntialiasingFilter_Click(object sender, EventArgs e)
         {
-            if (!Presenter.Model.Data.UIDisabled)
-            {
-                Presenter.UpdateAntialiasingFilter(!Presenter.Model.Data.AntialiasingFilter);
-            }
-            UpdateView();
+            UpdateUnlessDisabled(() => Presenter.UpdateAntialiasingFilter(!Presenter.Model.Data.AntialiasingFilter));
         }
 
         private void buttonFiberEmulation_Click(object sender, EventArgs e)
         {
-            if (!Presenter.Model.Data.UIDisabled)
-            {
-                Presenter.UpdateFiberEmulationFilterEnable(Scope.ChannelType.ACTIVE, !Presenter.Model.Data.Active.FiberEmulationFilterEnable);
-            }
-            UpdateView();
+            UpdateUnlessDisabled(() => Presenter.UpdateFiberEmulationFilterEnable(Scope.ChannelType.ACTIVE, !Presenter.Model.Data.Active.FiberEmulationFilterEnable));
         }
 
         private void textBoxFiberEmulationFilter_Click(object sender, EventArgs e)
@@ -865,12 +817,8 @@ namespace ApplicationWaveForm
 
         private void buttonEqualizerTapCalculateSetting_Click(object sender, EventArgs e)
         {
-            if (!Presenter.Model.Data.UIDisabled)
-            {
-                Presenter.UpdateTapCalculateSetting(Scope.ChannelType.ACTIVE, Presenter.Model.Data.Active.TapCalculateSetting == Scope.TapCalculateSetting.Auto
-                    ? Scope.TapCalculateSetting.Fast : Scope.TapCalculateSetting.Auto);
-            }
-            UpdateView();
+            UpdateUnlessDisabled(() => Presenter.UpdateTapCalculateSetting(Scope.ChannelType.ACTIVE, Presenter.Model.Data.Active.TapCalculateSetting == Scope.TapCalculateSetting.Auto
+                ? Scope.TapCalculateSetting.Fast : Scope.TapCalculateSetting.Auto));
         }
 
         private void buttonEqualizerTapCalculate_Click(object sender, EventArgs e)
@@ -925,11 +873,7 @@ namespace ApplicationWaveForm
         #region Amplitude/Time item selection
         private void buttonToggleAmpTimeDisplayResult_Click(object sender, EventArgs e)
         {
-            if (!Presenter.Model.Data.UIDisabled)
-            {
-                Presenter.UpdateAmplitudeTimeDisplayResult(!Presenter.Model.Data.AmplitudeTimeDisplayResult);
-            }
-            UpdateView();
+            UpdateUnlessDisabled(() => Presenter.UpdateAmplitudeTimeDisplayResult(!Presenter.Model.Data.AmplitudeTimeDisplayResult));
         }
 
         private void buttonSetupAmpTimeNRZ_Click(object sender, EventArgs e)
