@@ -42,7 +42,7 @@ namespace ApplicationWaveForm.Tests
 					string eyeMask = Application.StartupPath + @"\ModuleAppDll\eyeMask.txt";
 					if (!File.Exists(eyeMask))
 					{
-						File.Copy(Path.Combine(exampleHost, "ModuleAppDll", "eyeMask.txt"), eyeMask);
+						File.Copy(Path.Combine(exampleHost, "..", "..", "001_ApplicationWaveForm", "ModuleAppDll", "eyeMask.txt"), eyeMask);
 					}
 				}
 				Environment.SetEnvironmentVariable("AMNG_RUN_DIR", folder);
