@@ -1,13 +1,13 @@
 /*
  * Stand-in for the Windows system libraries the plug-in P/Invokes (user32.dll, kernel32.dll, gdi32.dll) when it runs
  * under Mono on Linux, where they do not exist. Mapped by ApplicationWaveForm.dll.config (dllmap). Only the entry
- * points the program calls (Win32APIWrapper, LocalWindowsHook):
+ * points the program calls (Win32APIWrapper):
  *   kernel32: GetPrivateProfileString (reads the INI file for real),
  *             Wow64DisableWow64FsRedirection / Wow64RevertWow64FsRedirection (no WOW64 here: FALSE),
  *   user32:   window handles are Mono's X11 window ids, so the window functions work on the X server:
  *             SetParent, GetWindow (GW_CHILD / GW_OWNER / GW_HWNDNEXT / GW_HWNDPREV), GetWindowRect, MoveWindow,
- *             SetFocus, GetFocus, SendMessage (WM_SYSCOMMAND SC_RESTORE maps the window), keyboard hooks (no
- *             Windows hook chain exists: SetWindowsHookEx hands out a handle, CallNextHookEx returns 0),
+ *             SetFocus, SendMessage (WM_SYSCOMMAND SC_RESTORE maps the window), CallNextHookEx (no Windows hook
+ *             chain exists: LocalWindowsHook takes the keys from the Windows Forms message loop; returns 0),
  *   gdi32:    DeleteObject (GDI handles do not exist here: FALSE).
  * Build: gcc -shared -fPIC -o libWin32.so Win32.c -lX11
  */
@@ -222,18 +222,6 @@ void *SendMessage(void *hwnd, uint32_t msg, void *wparam, void *lparam)
 		XFlush(d);
 	}
 	return NULL;
-}
-
-static uintptr_t hook_count;
-
-void *SetWindowsHookEx(int code, void *proc, void *instance, int thread)
-{
-	return (void *)(uintptr_t)(0x10000 + ++hook_count);
-}
-
-int UnhookWindowsHookEx(void *hook)
-{
-	return hook != NULL;
 }
 
 int CallNextHookEx(void *hook, int code, void *wparam, void *lparam)

@@ -89,5 +89,46 @@ namespace ApplicationWaveForm.Tests
 				Assert.True(model.Running);
 			}, 90);
 		}
+
+		/// <summary>
+		/// Quick Menu, Amplitude Scale, then the keys as the message loop hands them to the main window's keyboard hook: Tab
+		/// turns Ch A's scale a step down and Shift+Tab a step up (the twiddle's wheel directions, -+10 %), the popup's value
+		/// follows, and a wheel turn over the quick menu turns it as well; with nothing selected Tab moves the focus.
+		/// </summary>
+		[Fact]
+		public void KeyboardHookTurnsTheSelectedQuickMenuValue()
+		{
+			TestRunFolder.BindModule((module, view) =>
+			{
+				ScopePresenter presenter = view.Presenter;
+				view.Show();   // as the host shows it in its module area
+				var flags = BindingFlags.Instance | BindingFlags.NonPublic;
+				typeof(WaveFormResult).GetMethod("buttonScaleOffset_Click", flags).Invoke(view, new object[] { null, EventArgs.Empty });   // Quick Menu
+				Action amplitudeScale = () => typeof(Control).GetMethod("OnClick", flags).Invoke(presenter.ScaleOffsetDialog.buttonAmplitudeScale, new object[] { EventArgs.Empty });
+				amplitudeScale();
+				Func<int, Keys, bool> key = (msg, keys) =>
+				{
+					Message m = Message.Create(IntPtr.Zero, msg, (IntPtr)keys, IntPtr.Zero);
+					return Application.FilterMessage(ref m);
+				};
+
+				Assert.True(key(0x100, Keys.Tab));   // WM_KEYDOWN: the hook takes it
+				Assert.Equal(90000u, presenter.Model.Data[Scope.Channel.A].Scale);   // uV/div
+				Assert.Equal("90.0 mV", presenter.TwiddlePopupDialog.labelValue.Text);
+				key(0x100, Keys.ShiftKey);
+				key(0x100, Keys.Tab);
+				key(0x101, Keys.ShiftKey);   // WM_KEYUP
+				Assert.Equal(99000u, presenter.Model.Data[Scope.Channel.A].Scale);
+
+				typeof(Control).GetMethod("OnMouseWheel", flags).Invoke(presenter.ScaleOffsetDialog, new object[] { new MouseEventArgs(MouseButtons.None, 0, 0, 0, 120) });
+				Assert.Equal(108900u, presenter.Model.Data[Scope.Channel.A].Scale);
+
+				amplitudeScale();   // nothing selected: Tab moves the focus on
+				IntPtr focus = Win32APIWrapper.GetFocus();
+				Assert.True(key(0x100, Keys.Tab));
+				Assert.NotEqual(focus, Win32APIWrapper.GetFocus());
+				Assert.Equal(108900u, presenter.Model.Data[Scope.Channel.A].Scale);
+			});
+		}
 	}
 }

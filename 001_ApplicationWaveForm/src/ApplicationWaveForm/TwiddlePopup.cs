@@ -60,5 +60,19 @@ namespace ApplicationWaveForm
         /// Color buttons by color.
         /// </summary>
         public Dictionary<Scope.ColorID, Button> ColorButtons { get; private set; }
+
+        /// <summary>
+        /// The focus that showing the popup gives it goes back to the control that had it (the quick menu's button), so
+        /// that the main window's keyboard hook still finds it there.
+        /// </summary>
+        protected override void WndProc(ref Message m)
+        {
+            base.WndProc(ref m);
+            Control previous = m.Msg == 0x0007 ? Control.FromHandle(m.WParam) : null;   // WM_SETFOCUS (wParam: the window that lost it)
+            if (previous != null)
+            {
+                previous.Focus();
+            }
+        }
     }
 }

@@ -1,6 +1,8 @@
 using System;
+using System.Linq;
 using System.Runtime.InteropServices;
 using System.Text;
+using System.Windows.Forms;
 
 namespace ApplicationWaveForm
 {
@@ -93,8 +95,18 @@ namespace ApplicationWaveForm
         [DllImport("user32.dll")]
         public static extern IntPtr SetFocus(IntPtr hWnd);
 
-        [DllImport("user32.dll")]
-        public static extern IntPtr GetFocus();
+        /// <summary>
+        /// キーボードフォーカスを持つコントロールのハンドル (開いているフォームの中から探します。無ければ 0)
+        /// </summary>
+        public static IntPtr GetFocus()
+        {
+            Control control = Application.OpenForms.Cast<Form>().FirstOrDefault(form => form.ContainsFocus);
+            while (control != null && !control.Focused)
+            {
+                control = control.Controls.Cast<Control>().FirstOrDefault(child => child.ContainsFocus);
+            }
+            return control == null ? IntPtr.Zero : control.Handle;
+        }
 
         [DllImport("user32.dll")]
         public static extern IntPtr SendMessage(IntPtr hWnd, WindowsMessage Msg, IntPtr wParam, IntPtr lParam);

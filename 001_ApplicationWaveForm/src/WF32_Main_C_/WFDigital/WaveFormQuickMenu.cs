@@ -169,6 +169,8 @@ namespace ApplicationWaveForm
 
             //メニューフォームが開いている際の子フォーム終了を抑制する - Suppress end of child form when menu form is open
             this.FormClosing += new FormClosingEventHandler(FormClosingEvent);
+            //マウスホイールを親フォームへ回す (設定ダイアログと同じ) - Forward mouse wheel events to the parent form as the setting dialogs do
+            this.MouseWheel += (sender, e) => Toolkit.FireEvent(this.myParent, "MouseWheel", e);
             //拡大/縮小設定メニューの取得中波形サイズの初期化
             VisibleChanged += InitializeHeightType;
         }
