@@ -61,6 +61,41 @@ namespace ApplicationWaveForm.Tests
 			Assert.NotEmpty(failed);
 		}
 
+		[Fact]
+		public void MaskLiesBetweenTheMeasuredCrossingsOrOnTheAlignmentMarkers()
+		{
+			// an NRZ eye of +-187.5 mV (6 mV rms noise) at 100 mV/div, 2 UI across, crossings at 0, 1 and 2 UI; the tracked 10GbE mask
+			var model = new ScopeModel(IntPtr.Zero, null, null);
+			model.Data.BitScale = 2;
+			model.Data.Firmware.ClockFrequency = 2578125;
+			model.Data.Firmware.ClockFrequencyMultiplier = 1;
+			model.Data[Scope.Channel.A].Scale = 100000;
+			model.Data.EyeMask.ReadUserMask(Path.Combine(TestRunFolder.ExampleHostFolder(), "..", "..", "001_ApplicationWaveForm", "ModuleAppDll", "eyeMask.txt"));
+			int[,] pixels = model.Result[Scope.Channel.A][Scope.ReferenceEqualizer.Off].SamplingPixelData;
+			int width = pixels.GetLength(0), height = pixels.GetLength(1);
+			Array.Copy(MeasureTests.MakeGaussianEye(new[] { 187.5, -187.5 }, 500, 1000.0 / height, width, height, width / 2, 2, 6, 4000, 3), pixels, pixels.Length);
+			MeasurementFunctions.CalculateAmplitudeTime(model, Scope.Channel.A, Scope.ReferenceEqualizer.Off, new AmpTimeMeasurementBounds());
+
+			model[Scope.Channel.A].CreateMaskPoints(true);
+
+			// the hexagon's points 0 and 3 (0.25 and 0.75 UI at 0.5) lie about the middle of an eye, on its middle row; no sample is in the mask
+			var calcs = model.Result[Scope.Channel.A].MaskTestCalcs;
+			Point[] hexagon = calcs[Scope.PAM4EyePosition.Middle].MarginPoints;
+			Assert.InRange((hexagon[0].X + hexagon[3].X) / 2 % (width / 2), width / 4 - 3, width / 4 + 3);
+			Assert.InRange(hexagon[0].Y, height / 2 - 3, height / 2 + 3);
+			var regions = new[] { hexagon, calcs[Scope.OverShootPosition.Top].MarginPoints, calcs[Scope.OverShootPosition.Bottom].MarginPoints };
+			Assert.All(regions, region => Assert.Equal(0, MeasurementFunctions.CalculateMaskFailedSamples(pixels, region, new List<Point>(), false)));
+
+			// User Defined: the mask's 0..1 lie on the alignment markers X1..X1+dX and Y1+dY..Y1 (pixels)
+			model.Data.MaskAlignmentType = Scope.MaskAlignmentType.UserDefined;
+			model.Data.MaskAlignmentMarkerX1Pixel = 100;
+			model.Data.MaskAlignmentMarkerXDeltaPixel = 400;
+			model.Data.MaskAlignmentMarkerY1Pixel = 200;
+			model.Data.MaskAlignmentMarkerYDeltaPixel = 100;
+			model[Scope.Channel.A].CreateMaskPoints(true);
+			Assert.Equal(new Point(100 + 100, 250), calcs[Scope.PAM4EyePosition.Middle].MarginPoints[0]);
+		}
+
 		/// <summary>
 		/// Writes a Touchstone file of a channel with a 6 dB flat loss at the given frequencies (GHz), in their order.
 		/// </summary>

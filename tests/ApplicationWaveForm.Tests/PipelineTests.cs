@@ -34,5 +34,31 @@ namespace ApplicationWaveForm.Tests
 			// the NRZ Amplitude/Time items were not the ones updated (N/A): the '1' level is the stand-in's outer level, 187.5 mV
 			Assert.InRange(double.Parse(answers[3].Substring("RemoteControl: 0 response ".Length).Split(',')[0], System.Globalization.CultureInfo.InvariantCulture), 180.0, 195.0);
 		}
+
+		/// <summary>
+		/// The mask margin search (MEAS:MASK:MARG?) on the stand-in's eye with the given noise, after 10 s of mask test.
+		/// </summary>
+		private static double MaskMarginSearch(string noise)
+		{
+			string output = ExampleHost.Run("--noise " + noise, input =>
+				{
+					Thread.Sleep(10000);
+					input.WriteLine("remote " + ExampleHost.RawNumber("MEASureMASKMARGinChannelQry", Scope.ChannelType.CHA));
+				},
+				"use 30004 1",
+				"remote " + ExampleHost.RawNumber("CONFigureMEASureTYPeCmd", Scope.ChannelType.NOUSE) + " 2",   // Mask Test
+				"remote " + ExampleHost.RawNumber("CONFigureMASKChannelCmd", Scope.ChannelType.CHA) + " 1");
+			string answer = output.Split('\n').Last(line => line.StartsWith("RemoteControl:"));
+			return double.Parse(answer.Substring("RemoteControl: 0 response ".Length), System.Globalization.CultureInfo.InvariantCulture);
+		}
+
+		[Fact]
+		public void MaskMarginSearchEndsInsideTheRangeAndFallsAsTheNoiseRises()
+		{
+			// the margin masks of eyeMask.txt were the standard mask: every margin failed alike and the search ended at -100
+			double open = MaskMarginSearch("0.03");
+			Assert.InRange(open, 1.0, 99.0);
+			Assert.True(MaskMarginSearch("0.12") < open - 20, "no lower margin on the noisier eye");
+		}
 	}
 }

@@ -573,7 +573,8 @@ namespace ApplicationWaveForm
         /// </summary>
         /// <remarks>
         /// マスク定義(Data.EyeMask)の標準マスクと最大/最小マージンのマスクの間をマージンで補間し、
-        /// X は画面中央の1UI(0～1)、Y は 0 レベル(0)～1 レベル(1)で画面の座標にする。レベルがまだなければ作らない。
+        /// X は測ったクロスから1UI(0～1)、Y は 0 レベル(0)～1 レベル(1)で画面の座標にする
+        /// (UserDefined では位置合わせマーカーの X1～X1+ΔX と Y1-ΔY～Y1)。レベルがまだなければ作らない。
         /// </remarks>
         public void CreateMaskPoints(bool force)
         {
@@ -592,6 +593,15 @@ namespace ApplicationWaveForm
             var items = Result[Channel][DisplayEqualizerWaveform].Items;
             double oneLevel = items[Scope.MeasurementItemType.OneLevel].Current;
             double zeroLevel = items[Scope.MeasurementItemType.ZeroLevel].Current;
+            float eyeStart = ToPixelX(Data.BitOffset + Data.ConvertToUI(items[Scope.MeasurementItemType.CrossingTime].Current));
+            float eyeWidth = (float)Scope.SamplingDataSize.Width / Data.BitScale;
+            if (Data.MaskAlignmentType == Scope.MaskAlignmentType.UserDefined)
+            {
+                eyeStart = Data.MaskAlignmentMarkerX1Pixel;
+                eyeWidth = Data.MaskAlignmentMarkerXDeltaPixel;
+                oneLevel = MaskAlignmentMarkerY1;
+                zeroLevel = MaskAlignmentMarkerY1 - MaskAlignmentMarkerYDelta;
+            }
             if (double.IsNaN(oneLevel) || double.IsNaN(zeroLevel))
             {
                 return;
@@ -600,7 +610,6 @@ namespace ApplicationWaveForm
             double margin = Data[Channel].MaskMargin / 100.0;
             EyeMask.MaskPoints standard = eyeMask.StandardMask(Data.MaskIndex);
             EyeMask.MaskPoints limit = margin >= 0 ? eyeMask.MaxMarginMask(Data.MaskIndex) : eyeMask.MinMarginMask(Data.MaskIndex);
-            double eyeStart = Data.BitOffset + Data.BitScale / 2.0 - 0.5;
             Func<PointF[], PointF[], Point[]> toPixel = (points, limitPoints) =>
             {
                 var result = new Point[points.Length];
@@ -611,7 +620,7 @@ namespace ApplicationWaveForm
                     {
                         p = new PointF(p.X + (float)(Math.Abs(margin) * (limitPoints[i].X - p.X)), p.Y + (float)(Math.Abs(margin) * (limitPoints[i].Y - p.Y)));
                     }
-                    result[i] = new Point((int)Math.Round(ToPixelX(eyeStart + p.X)), (int)Math.Round(ToPixelY(zeroLevel + p.Y * (oneLevel - zeroLevel))));
+                    result[i] = new Point((int)Math.Round(eyeStart + p.X * eyeWidth), (int)Math.Round(ToPixelY(zeroLevel + p.Y * (oneLevel - zeroLevel))));
                 }
                 return result;
             };

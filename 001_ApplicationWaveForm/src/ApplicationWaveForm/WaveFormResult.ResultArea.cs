@@ -22,7 +22,7 @@ namespace ApplicationWaveForm
 
         /// <summary>波形エリアの横・縦の目盛り (division) の数</summary>
         private const int GridDivisionX = 10;
-        private const int GridDivisionY = 8;
+        private const int GridDivisionY = 10;
 
         /// <summary>
         /// 波形エリアの背景 (黒) と目盛りの格子を描きます (波形を描く前のテンプレート)。
