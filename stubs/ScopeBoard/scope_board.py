@@ -47,6 +47,7 @@ ARGS = {0x09: 1, 0x15: 1, 0x21: 1, 0x97: 1, 0xFC: 2}
 R_INPUT_FREQUENCY_LSB, R_INPUT_FREQUENCY_MSB, R_INPUT_FREQUENCY_MULTIPLIER = 0x00, 0x01, 0x02
 R_SAMPLE_TYPE, R_TIME_SCALE, R_TIME_OFFSET_FRACTIONAL, R_TIME_OFFSET_WHOLE_LSB = 0x04, 0x08, 0x09, 0x0A
 R_MAX_NUMBER_OF_SAMPLES, R_NUM_UNIQUE_SAMPLES, R_TIME_OFFSET_WHOLE_MSB = 0x16, 0x1D, 0x1F
+R_INPUT_PATTERN_LENGTH_LSB, R_INPUT_PATTERN_LENGTH_MSB, R_TOTAL_DIVIDER_LSB, R_TOTAL_DIVIDER_MSB = 0x05, 0x1E, 0x19E, 0x19F
 R_MAIN_PORT_SAMPLER1 = 0x1CA
 R_AMPLITUDE_SCALE = [(0x15, 0x0D), (0x14, 0x0B), (0x28, 0x29), (0x2A, 0x2B)]   # (LSB, MSB) ChA..ChD
 R_CRU_MODE, R_CRU_RATE_LSB, R_CRU_RATE_MSB, R_CRU_UPDATE_PARAMETER = 0x23, 0x24, 0x25, 0x27
@@ -130,6 +131,11 @@ class Board:
         self.regs[R_NUM_UNIQUE_SAMPLES] = maximum if maximum else 1350
         self.regs[R_SAMPLE_RATE] = 6000 if self.regs[R_SAMPLING_RATE_TYPE] == 2 else 1500
         self.regs[R_FUNCTION_SET] = self.regs[R_FUNCTION_ENABLE]
+        # the sampler fires every TotalDivider bits: whole pattern lengths near the sampling rate, plus one bit in Coherent Eye
+        bit_rate = self.get_u32(R_INPUT_FREQUENCY_LSB, R_INPUT_FREQUENCY_MSB) * 10.0 * self.regs[R_INPUT_FREQUENCY_MULTIPLIER]
+        pattern = max(1, self.get_u32(R_INPUT_PATTERN_LENGTH_LSB, R_INPUT_PATTERN_LENGTH_MSB))
+        divider = max(1, round(bit_rate / (self.regs[R_SAMPLE_RATE] * 100.0 * pattern))) * pattern + (self.regs[R_SAMPLE_TYPE] == 2)
+        self.regs[R_TOTAL_DIVIDER_LSB], self.regs[R_TOTAL_DIVIDER_MSB] = divider & 0xFFFF, divider >> 16
         self.armed = [time.time(), time.time()]
 
     # ---------- sampling ----------
@@ -145,19 +151,21 @@ class Board:
 
     def samples(self, sampler, count):
         """One sampler's data: count 32-bit words (low 16 bits Port1, high 16 bits Port2, signed ADC codes, 0 = 0 V)
-        spread over TIME_SCALE bits after the time offset. The main port carries the signal, the other port
-        the reference clock (one sine period a bit) used by the precision trigger."""
+        spread over TIME_SCALE bits after the time offset; in Coherent Eye each sample also walks TotalDivider bits on through
+        the pattern. The main port carries the signal, the other port the reference clock (one sine period a bit) used by
+        the precision trigger."""
         bits = max(1, self.regs[R_TIME_SCALE])
         offset = self.get_u32(R_TIME_OFFSET_WHOLE_LSB, R_TIME_OFFSET_WHOLE_MSB) + self.regs[R_TIME_OFFSET_FRACTIONAL] / 256.0
         eye = self.regs[R_SAMPLE_TYPE] == 0                 # Eye: random pattern position; Pulse/CoherentEye: locked
         main_port = self.regs[R_MAIN_PORT_SAMPLER1 + sampler] & 1
+        walk = self.get_u32(R_TOTAL_DIVIDER_LSB, R_TOTAL_DIVIDER_MSB) if self.regs[R_SAMPLE_TYPE] == 2 else 0
         rise = 0.12                                         # UI
         out = bytearray()
         start = 0
         for i in range(count):
             if eye:
                 start = self.random.randrange(len(self.pattern))
-            t = offset + i * bits / count
+            t = offset + i * (walk + bits / self.regs[R_NUM_UNIQUE_SAMPLES])
             k = start + int(math.floor(t))
             frac = t - math.floor(t)
             if frac < 0.5:

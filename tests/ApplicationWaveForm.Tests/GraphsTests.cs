@@ -114,6 +114,63 @@ namespace ApplicationWaveForm.Tests
 		}
 
 		/// <summary>
+		/// Pattern search jitter from the start, behind the jitter analysis option (Opt.096, registered by this call: the host
+		/// stand-in reports none): pattern search on, pattern length 127 (the board stand-in's PRBS7), TJ/RJ/DJ and Eye Opening
+		/// for Ch A, sampling run. Ch A's TJ, RJ and DJ (mUI) stay finite over repeated acquisitions, and the bathtub and TJ
+		/// histogram of the graph table hold the same results; returns TJ and RJ.
+		/// </summary>
+		private static double[] PatternSearchJitter(string noise)
+		{
+			var result = new double[2];
+			ScopeOptionManager.Instance.AddOptionNumber((int)ScopeOptionManager.ScopeOption.JitterAnalysis);
+			try
+			{
+				TestRunFolder.BindModule((module, view) =>
+				{
+					ScopePresenter presenter = view.Presenter;
+					ScopeData data = presenter.Model.Data;
+					Assert.Equal(ScopeError.None, presenter.UpdateSamplingModeUI(Scope.SamplingModeUI.PatternSearch));
+					presenter.UpdatePatternLength(127);
+					foreach (var item in new[] { Scope.MeasurementItemType.psTJ, Scope.MeasurementItemType.psRJdd, Scope.MeasurementItemType.psDJdd, Scope.MeasurementItemType.psEyeOpening })
+					{
+						presenter.UpdateAddMeasureItem(Scope.ChannelType.CHA, item, Scope.ReferenceEqualizer.Off, true);
+					}
+					Assert.Equal(0, module.UseFunction(TestRunFolder.Channel, 30004, 1));   // Sampling Run
+					var items = presenter.Model.Result[Scope.Channel.A][Scope.ReferenceEqualizer.Off].Items;
+					var bathtub = new BathtubData[3];
+					foreach (long acquisitions in new[] { 10, 30 })
+					{
+						for (var until = DateTime.Now.AddSeconds(120); DateTime.Now < until && data.psMestimes < acquisitions; Thread.Sleep(100))
+						{
+							Application.DoEvents();
+						}
+						Assert.True(data.psMestimes >= acquisitions, data.TimerId + " " + data.psStoppedMeasurementInfo);
+						data.JitterGraphTbl[8].GraphControl.GetGraphData(bathtub);
+						result = new[] { items[Scope.MeasurementItemType.twTJ].Current, items[Scope.MeasurementItemType.twRJ].Current };
+						Assert.All(result.Concat(new[] { items[Scope.MeasurementItemType.twDDJ].Current }), value => Assert.False(double.IsNaN(value)));
+						Assert.Equal(bathtub[0].dRjdd * 1000, result[1], 1);
+						Assert.Equal(bathtub[0].dTjpp[13] * 1000, result[0], 1);
+						Assert.Equal(data.psTjmessamples[0], data.JitterGraphTbl[1].GraphControl.GetNumofSample());
+					}
+					module.UseFunction(TestRunFolder.Channel, 30005, 0);   // Sampling Stop
+				}, 300, "--noise " + noise);
+			}
+			finally
+			{
+				ScopeOptionManager.Instance.RemoveOptionNumber((int)ScopeOptionManager.ScopeOption.JitterAnalysis);
+				ScopeOptionManager.Instance.SetOptionCondition(false);
+			}
+			return result;
+		}
+
+		[Fact(Skip = "Shutdown hangs with Opt.096: StopJitterGraph calls the jitter graph thread's ApplicationContext.ExitThread from the window thread, which under Mono does not end that thread's loop, and Join waits")]
+		public void PatternSearchJitterGrowsWithTheBoardNoise()
+		{
+			double[] low = PatternSearchJitter("0.01"), high = PatternSearchJitter("0.08");
+			Assert.True(high[0] > low[0] && high[1] > low[1], string.Format("TJ {0} / {1}, RJ {2} / {3}", low[0], high[0], low[1], high[1]));
+		}
+
+		/// <summary>
 		/// The main window's Tile display brings the graph area up: the four active graphs of the jitter graph manager, each
 		/// in its quarter, with the per-channel eyes the presenter's InitialGraph chooses. Without the jitter analysis option
 		/// (Opt.096, not reported by the host stand-in) the jitter graphs get no chart.

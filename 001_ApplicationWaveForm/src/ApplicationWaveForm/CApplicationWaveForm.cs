@@ -224,6 +224,7 @@ namespace ApplicationWaveForm
                         ScopeOptionManager.Instance.AddOptionNumber(ayoTargetList[i]);
 					}
 				}
+				ScopeOptionManager.Instance.SetOptionCondition(AppMngWrapper.AmIfIsExistScope60GHzRequiredOption() != 0);
 
 				// Scope生成
                 ScopePresenter scopePresenter = new ScopePresenter(hParent, hChannel,

@@ -283,10 +283,10 @@ namespace ApplicationWaveForm
             return UpdateValue(value, Data[Channel].HistogramEstimatedRJPJHistogram, v => Data[Channel].HistogramEstimatedRJPJHistogram = v);
         }
 
-        /// <summary>ジッタヒストグラムを計算できるか (パターンサーチ中の NRZ)</summary>
+        /// <summary>ジッタヒストグラムを計算できるか (Jitter サンプリングモードの NRZ; パターンサーチは別の計算)</summary>
         public bool CanCalculateJitterHistogram
         {
-            get { return Data[Channel].Exist && Data.PatternSearchEnable && Data[Channel].SignalType == Scope.SignalType.NRZ; }
+            get { return Data[Channel].Exist && Data.SamplingModeUI == Scope.SamplingModeUI.Jitter && Data[Channel].SignalType == Scope.SignalType.NRZ; }
         }
         #endregion
 
