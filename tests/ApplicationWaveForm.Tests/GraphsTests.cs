@@ -163,7 +163,7 @@ namespace ApplicationWaveForm.Tests
 			return result;
 		}
 
-		[Fact(Skip = "Shutdown hangs with Opt.096: StopJitterGraph calls the jitter graph thread's ApplicationContext.ExitThread from the window thread, which under Mono does not end that thread's loop, and Join waits")]
+		[Fact(Skip = "Shutdown hangs with Opt.096: StopJitterGraph's ExitThread ends no loop under Mono, whose quit message goes to the thread that made its first window, not to the jitter graph thread (even when run on it), and Join waits")]
 		public void PatternSearchJitterGrowsWithTheBoardNoise()
 		{
 			double[] low = PatternSearchJitter("0.01"), high = PatternSearchJitter("0.08");
