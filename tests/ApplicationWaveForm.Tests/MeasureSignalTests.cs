@@ -70,7 +70,7 @@ namespace ApplicationWaveForm.Tests
 			model.Data.Firmware.ClockFrequency = 2578125;
 			model.Data.Firmware.ClockFrequencyMultiplier = 1;
 			model.Data[Scope.Channel.A].Scale = 100000;
-			model.Data.EyeMask.ReadUserMask(Path.Combine(TestRunFolder.ExampleHostFolder(), "..", "..", "001_ApplicationWaveForm", "ModuleAppDll", "eyeMask.txt"));
+			model.Data.EyeMask.ReadUserMask(TestRunFolder.TrackedEyeMask);
 			int[,] pixels = model.Result[Scope.Channel.A][Scope.ReferenceEqualizer.Off].SamplingPixelData;
 			int width = pixels.GetLength(0), height = pixels.GetLength(1);
 			Array.Copy(MeasureTests.MakeGaussianEye(new[] { 187.5, -187.5 }, 500, 1000.0 / height, width, height, width / 2, 2, 6, 4000, 3), pixels, pixels.Length);

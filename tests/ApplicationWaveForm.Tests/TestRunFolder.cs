@@ -42,11 +42,19 @@ namespace ApplicationWaveForm.Tests
 					string eyeMask = Application.StartupPath + @"\ModuleAppDll\eyeMask.txt";
 					if (!File.Exists(eyeMask))
 					{
-						File.Copy(Path.Combine(exampleHost, "..", "..", "001_ApplicationWaveForm", "ModuleAppDll", "eyeMask.txt"), eyeMask);
+						File.Copy(TrackedEyeMask, eyeMask);
 					}
 				}
 				Environment.SetEnvironmentVariable("AMNG_RUN_DIR", folder);
 			}
+		}
+
+		/// <summary>
+		/// The default eye mask as the repository holds it (the example host's build copies it beside the host).
+		/// </summary>
+		internal static string TrackedEyeMask
+		{
+			get { return Path.Combine(ExampleHostFolder(), "..", "..", "001_ApplicationWaveForm", "ModuleAppDll", "eyeMask.txt"); }
 		}
 
 		internal static string ExampleHostFolder([CallerFilePath] string testFile = "")
