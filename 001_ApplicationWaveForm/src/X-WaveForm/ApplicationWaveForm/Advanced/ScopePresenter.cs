@@ -21,6 +21,7 @@ namespace ApplicationWaveForm
         private CancellationTokenSource JitterGraphTokenSource { get; set; }
         private ApplicationContext JitterGraphThreadContext { get; set; }
         private Thread JitterGraphThread { get; set; }
+        private Form JitterGraphThreadForm { get; set; }
         private bool isFirstWaiting = false;
         private System.Threading.Tasks.Task updateStatusRegisterTask;
         #region JitterProc
@@ -47,7 +48,8 @@ namespace ApplicationWaveForm
 
                 if (JitterGraphThreadContext != null)
                 {
-                    JitterGraphThreadContext.ExitThread();
+                    // exit on the graph thread with its own form as main form: Mono posts the quit message to the main form's thread, else to its first window's
+                    JitterGraphThreadForm.BeginInvoke(new Action(() => { JitterGraphThreadContext.MainForm = JitterGraphThreadForm; JitterGraphThreadContext.ExitThread(); }));
                 }
 
                 if (JitterGraphThread.IsAlive)
@@ -71,6 +73,8 @@ namespace ApplicationWaveForm
                 if (JitterGraphThreadContext == null)
                 {
                     JitterGraphThreadContext = new ApplicationContext();
+                    JitterGraphThreadForm = new Form();
+                    IntPtr handle = JitterGraphThreadForm.Handle;   // BeginInvoke needs the handle, made on this thread
                 }
                 Model.Data.JitterGraphManager.CreateWorkerControl();
 
