@@ -383,10 +383,10 @@ namespace ApplicationWaveForm
 
                     if (bTemp0)
                     {
-                        var dPhaseDeviationM2 = Model.Data.psPhaseDeviation[Model.Data.psPhaseOffsetTime - 2];
-                        var dPhaseDeviationM1 = Model.Data.psPhaseDeviation[Model.Data.psPhaseOffsetTime - 1];
                         if (Model.Data.psPhaseDeviation[Model.Data.psPhaseOffsetTime - 1] < Model.Data.psPhaseDeviation[Model.Data.psPhaseOffsetTime])
                         {
+                            var dPhaseDeviationM2 = Model.Data.psPhaseDeviation[Model.Data.psPhaseOffsetTime - 2];
+                            var dPhaseDeviationM1 = Model.Data.psPhaseDeviation[Model.Data.psPhaseOffsetTime - 1];
                             if (!((dPhaseDeviationM2 > dPhaseDeviationM1) && ((dPhaseDeviationM2 - dPhaseDeviationM1) > 0.05)))
                             {
                                 dTargetBitOffset = Model.Data.psTimeOffset + 0.05 * (Model.Data.psPhaseOffsetTime - 1) + 0.01;
