@@ -668,31 +668,31 @@ namespace ApplicationWaveForm
 
             if (Parent.GraphKind == ScopeGraphControlKind.AdvancedBathtub)
             {
-                ddj = Scope.MeasurementItemType.twDDJ;
-                rj = Scope.MeasurementItemType.twRJ;
-                tj = Scope.MeasurementItemType.twTJ;
-                eyeWidth = Scope.MeasurementItemType.twEW;
-                startTj = Scope.MeasurementItemType.twTjEvenPositiveEdgeEyeOpening;
-                stopTj = Scope.MeasurementItemType.twTjEvenNegativeEdgeEyeOpening;
-                startEye = Scope.MeasurementItemType.twTjOddPositiveEdgeEyeOpening;
-                stopEye = Scope.MeasurementItemType.twTjOddNegativeEdgeEyeOpening;
-                startJ2 = Scope.MeasurementItemType.twJ2EdgeEyeOpening;
-                startJ4 = Scope.MeasurementItemType.twJ4EdgeEyeOpening;
-                startJ9 = Scope.MeasurementItemType.twJ9EdgeEyeOpening;
+                ddj = Scope.MeasurementItemType.psDJdd;
+                rj = Scope.MeasurementItemType.psRJdd;
+                tj = Scope.MeasurementItemType.psTJ;
+                eyeWidth = Scope.MeasurementItemType.psEyeOpening;
+                startTj = Scope.MeasurementItemType.psTJ_01;
+                stopTj = Scope.MeasurementItemType.psTJ_18;
+                startEye = Scope.MeasurementItemType.psEyeOpening_01;
+                stopEye = Scope.MeasurementItemType.psEyeOpening_18;
+                startJ2 = Scope.MeasurementItemType.psJ2;
+                startJ4 = Scope.MeasurementItemType.psJ4;
+                startJ9 = Scope.MeasurementItemType.psJ9;
             }
             else
             {
-                ddj = Scope.MeasurementItemType.JT_DDJ;
-                rj = Scope.MeasurementItemType.JT_RJ;
-                tj = Scope.MeasurementItemType.JT_TJ;
-                eyeWidth = Scope.MeasurementItemType.JT_EW;
-                startTj = Scope.MeasurementItemType.JT_TJ_EVEN_POS_EDGE_EW;
-                stopTj = Scope.MeasurementItemType.JT_TJ_EVEN_NEG_EDGE_EW;
-                startEye = Scope.MeasurementItemType.JT_TJ_ODD_POS_EDGE_EW;
-                stopEye = Scope.MeasurementItemType.JT_TJ_ODD_NEG_EDGE_EW;
-                startJ2 = Scope.MeasurementItemType.JT_J2_SP_EDGE_EW;
-                startJ4  = Scope.MeasurementItemType.JT_J4_SP_EDGE_EW;
-                startJ9 = Scope.MeasurementItemType.JT_J9_SP_EDGE_EW;
+                ddj = Scope.MeasurementItemType.DJ;
+                rj = Scope.MeasurementItemType.RJ;
+                tj = Scope.MeasurementItemType.TJ;
+                eyeWidth = Scope.MeasurementItemType.EyeOpening;
+                startTj = Scope.MeasurementItemType.TJ_01;
+                stopTj = Scope.MeasurementItemType.TJ_18;
+                startEye = Scope.MeasurementItemType.EyeOpening_01;
+                stopEye = Scope.MeasurementItemType.EyeOpening_18;
+                startJ2 = Scope.MeasurementItemType.J2;
+                startJ4  = Scope.MeasurementItemType.J4;
+                startJ9 = Scope.MeasurementItemType.J9;
             }
 
             var item = Presenter.Model.Result[channel][Scope.ReferenceEqualizer.Off].Items;
