@@ -116,7 +116,7 @@ namespace ApplicationWaveForm.Tests
 		/// <summary>
 		/// Pattern search jitter from the start, behind the jitter analysis option (Opt.096, registered by this call: the host
 		/// stand-in reports none): pattern search on, pattern length 127 (the board stand-in's PRBS7), TJ/RJ/DJ and Eye Opening
-		/// for Ch A, sampling run. Ch A's TJ, RJ and DJ (mUI) stay finite over repeated acquisitions, and the bathtub and TJ
+		/// for Ch A, sampling run. Ch A's TJ, RJ and DJ (mUI) of the result table stay finite over repeated acquisitions, and the bathtub and TJ
 		/// histogram of the graph table hold the same results; returns TJ and RJ.
 		/// </summary>
 		private static double[] PatternSearchJitter(string noise)
@@ -145,14 +145,19 @@ namespace ApplicationWaveForm.Tests
 							Application.DoEvents();
 						}
 						Assert.True(data.psMestimes >= acquisitions, data.TimerId + " " + data.psStoppedMeasurementInfo);
-						data.JitterGraphTbl[8].GraphControl.GetGraphData(bathtub);
-						result = new[] { items[Scope.MeasurementItemType.twTJ].Current, items[Scope.MeasurementItemType.twRJ].Current };
-						Assert.All(result.Concat(new[] { items[Scope.MeasurementItemType.twDDJ].Current }), value => Assert.False(double.IsNaN(value)));
-						Assert.Equal(bathtub[0].dRjdd * 1000, result[1], 1);
-						Assert.Equal(bathtub[0].dTjpp[13] * 1000, result[0], 1);
-						Assert.Equal(data.psTjmessamples[0], data.JitterGraphTbl[1].GraphControl.GetNumofSample());
+						Assert.All(new[] { Scope.MeasurementItemType.psTJ, Scope.MeasurementItemType.psRJdd, Scope.MeasurementItemType.psDJdd }, item => Assert.False(double.IsNaN(items[item].Current)));
 					}
-					module.UseFunction(TestRunFolder.Channel, 30005, 0);   // Sampling Stop
+					module.UseFunction(TestRunFolder.Channel, 30005, 0);   // Sampling Stop: the results hold still once the sequence has ended
+					for (var until = DateTime.Now.AddSeconds(30); DateTime.Now < until && data.JitterProcTaskRunning; Thread.Sleep(100))
+					{
+						Application.DoEvents();
+					}
+					Assert.False(data.JitterProcTaskRunning);
+					data.JitterGraphTbl[8].GraphControl.GetGraphData(bathtub);
+					result = new[] { items[Scope.MeasurementItemType.psTJ].Current, items[Scope.MeasurementItemType.psRJdd].Current };
+					Assert.Equal(bathtub[0].dRjdd * 1000, result[1], 1);
+					Assert.Equal(bathtub[0].dTjpp[data.GetParameter(ScopeParameterID.TJMeasurementBER).GetValue() + 1] * 1000, result[0], 1);
+					Assert.Equal(data.psTjmessamples[0], data.JitterGraphTbl[1].GraphControl.GetNumofSample());
 				}, 300, "--noise " + noise);
 			}
 			finally
@@ -163,7 +168,7 @@ namespace ApplicationWaveForm.Tests
 			return result;
 		}
 
-		[Fact(Skip = "Shutdown hangs with Opt.096: StopJitterGraph's ExitThread ends no loop under Mono, whose quit message goes to the thread that made its first window, not to the jitter graph thread (even when run on it), and Join waits")]
+		[Fact]
 		public void PatternSearchJitterGrowsWithTheBoardNoise()
 		{
 			double[] low = PatternSearchJitter("0.01"), high = PatternSearchJitter("0.08");
