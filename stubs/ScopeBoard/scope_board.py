@@ -159,7 +159,7 @@ class Board:
         eye = self.regs[R_SAMPLE_TYPE] == 0                 # Eye: random pattern position; Pulse/CoherentEye: locked
         main_port = self.regs[R_MAIN_PORT_SAMPLER1 + sampler] & 1
         walk = self.get_u32(R_TOTAL_DIVIDER_LSB, R_TOTAL_DIVIDER_MSB) if self.regs[R_SAMPLE_TYPE] == 2 else 0
-        rise = 0.12                                         # UI
+        rise = 0.20                                         # UI: 10-90 % rise time 0.22 UI (8.5 ps at 25.78 Gbaud)
         out = bytearray()
         start = 0
         for i in range(count):

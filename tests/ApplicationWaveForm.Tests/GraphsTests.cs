@@ -117,11 +117,11 @@ namespace ApplicationWaveForm.Tests
 		/// Pattern search jitter from the start, behind the jitter analysis option (Opt.096, registered by this call: the host
 		/// stand-in reports none): pattern search on, pattern length 127 (the board stand-in's PRBS7), TJ/RJ/DJ and Eye Opening
 		/// for Ch A, sampling run. Ch A's TJ, RJ and DJ (mUI) of the result table stay finite over repeated acquisitions, and the bathtub and TJ
-		/// histogram of the graph table hold the same results; returns TJ and RJ.
+		/// histogram of the graph table hold the same results; returns TJ, RJ, DJ and the eye opening.
 		/// </summary>
 		private static double[] PatternSearchJitter(string noise)
 		{
-			var result = new double[2];
+			var result = new double[4];
 			ScopeOptionManager.Instance.AddOptionNumber((int)ScopeOptionManager.ScopeOption.JitterAnalysis);
 			try
 			{
@@ -154,7 +154,8 @@ namespace ApplicationWaveForm.Tests
 					}
 					Assert.False(data.JitterProcTaskRunning);
 					data.JitterGraphTbl[8].GraphControl.GetGraphData(bathtub);
-					result = new[] { items[Scope.MeasurementItemType.psTJ].Current, items[Scope.MeasurementItemType.psRJdd].Current };
+					result = new[] { items[Scope.MeasurementItemType.psTJ].Current, items[Scope.MeasurementItemType.psRJdd].Current,
+						items[Scope.MeasurementItemType.psDJdd].Current, items[Scope.MeasurementItemType.psEyeOpening].Current };
 					Assert.Equal(bathtub[0].dRjdd * 1000, result[1], 1);
 					Assert.Equal(bathtub[0].dTjpp[data.GetParameter(ScopeParameterID.TJMeasurementBER).GetValue() + 1] * 1000, result[0], 1);
 					Assert.Equal(data.psTjmessamples[0], data.JitterGraphTbl[1].GraphControl.GetNumofSample());
@@ -171,8 +172,10 @@ namespace ApplicationWaveForm.Tests
 		[Fact]
 		public void PatternSearchJitterGrowsWithTheBoardNoise()
 		{
-			double[] low = PatternSearchJitter("0.01"), high = PatternSearchJitter("0.08");
+			double[] low = PatternSearchJitter("0.03"), high = PatternSearchJitter("0.08");
 			Assert.True(high[0] > low[0] && high[1] > low[1], string.Format("TJ {0} / {1}, RJ {2} / {3}", low[0], high[0], low[1], high[1]));
+			// the offset search ends on the crossing, not inside the eye: the board's default noise shows as jitter on an open eye
+			Assert.True(low[0] > 0 && low[2] < 50 && low[3] > 900, string.Format("TJ {0}, DJ {1}, Eye Opening {2}", low[0], low[2], low[3]));
 		}
 
 		/// <summary>
