@@ -114,8 +114,8 @@ namespace ApplicationWaveForm.Tests
 		}
 
 		/// <summary>
-		/// Pattern search jitter from the start, behind the jitter analysis option (Opt.096, registered by this call: the host
-		/// stand-in reports none): pattern search on, pattern length 127 (the board stand-in's PRBS7), TJ/RJ/DJ and Eye Opening
+		/// Pattern search jitter as the README runs it, behind the jitter analysis option (Opt.096, registered by this call: the host
+		/// stand-in reports none): after sampling with Ch A's amplitude items, pattern search on, pattern length 127 (the board stand-in's PRBS7), TJ/RJ/DJ and Eye Opening
 		/// for Ch A, sampling run. Ch A's TJ, RJ and DJ (mUI) of the result table stay finite over repeated acquisitions, and the bathtub and TJ
 		/// histogram of the graph table hold the same results; returns TJ, RJ, DJ and the eye opening.
 		/// </summary>
@@ -129,6 +129,17 @@ namespace ApplicationWaveForm.Tests
 				{
 					ScopePresenter presenter = view.Presenter;
 					ScopeData data = presenter.Model.Data;
+					// as the README starts the program: sampling with Ch A's amplitude items until their first measurement, then stopped
+					foreach (var item in new[] { Scope.MeasurementItemType.OneLevel, Scope.MeasurementItemType.ZeroLevel, Scope.MeasurementItemType.EyeAmplitude, Scope.MeasurementItemType.EyeHeight })
+					{
+						presenter.UpdateAddMeasureItem(Scope.ChannelType.CHA, item, Scope.ReferenceEqualizer.Off, true);
+					}
+					Assert.Equal(0, module.UseFunction(TestRunFolder.Channel, 30004, 1));
+					for (var until = DateTime.Now.AddSeconds(30); DateTime.Now < until && !presenter.Model.Result[Scope.Channel.A].FirstMeasurementCompleted; Thread.Sleep(100))
+					{
+						Application.DoEvents();
+					}
+					module.UseFunction(TestRunFolder.Channel, 30005, 0);
 					Assert.Equal(ScopeError.None, presenter.UpdateSamplingModeUI(Scope.SamplingModeUI.PatternSearch));
 					presenter.UpdatePatternLength(127);
 					foreach (var item in new[] { Scope.MeasurementItemType.psTJ, Scope.MeasurementItemType.psRJdd, Scope.MeasurementItemType.psDJdd, Scope.MeasurementItemType.psEyeOpening })
