@@ -264,8 +264,8 @@ namespace ApplicationWaveForm
                         }
                     }
                 }
-                rHistr2[j] = sumr / sumr2;
-                rHiststr[j] = sumw / sumw2;
+                rHistr2[j] = (sumr2 != 0) ? sumr / sumr2 : 0;
+                rHiststr[j] = (sumw2 != 0) ? sumw / sumw2 : 0;
             }
             for (j = 1; j < Scope.RESAMP - 1; j++)
             {
@@ -510,14 +510,22 @@ namespace ApplicationWaveForm
                         refe2f = j;
                     }
                 }
-                Model.Data.psRiseMaxSlope = (Int64)((dmaxmax - dmaxmax2) / (Model.Data.psXValue[refs] - Model.Data.psXValue[refs2]));
-                Model.Data.psRiseMaxX = Model.Data.psXValue[refs];
-                Model.Data.psRiseMinSlope = (Int64)((dminmin - dminmin2) / (Model.Data.psXValue[refe] - Model.Data.psXValue[refe2]));
-                Model.Data.psRiseMinX = Model.Data.psXValue[refe];
-                Model.Data.psFallMaxSlope = (Int64)((dmaxmin - dmaxmin2) / (Model.Data.psXValue[refsf] - Model.Data.psXValue[refs2f]));
-                Model.Data.psFallMaxX = Model.Data.psXValue[refsf];
-                Model.Data.psFallMinSlope = (Int64)((dminmax - dminmax2) / (Model.Data.psXValue[refef] - Model.Data.psXValue[refe2f]));
-                Model.Data.psFallMinX = Model.Data.psXValue[refef];
+                if (refs >= 0 && refs2 >= 0)
+                    Model.Data.psRiseMaxSlope = (Int64)((dmaxmax - dmaxmax2) / (Model.Data.psXValue[refs] - Model.Data.psXValue[refs2]));
+                if (refs >= 0)
+                    Model.Data.psRiseMaxX = Model.Data.psXValue[refs];
+                if (refe >= 0 && refe2 >= 0)
+                    Model.Data.psRiseMinSlope = (Int64)((dminmin - dminmin2) / (Model.Data.psXValue[refe] - Model.Data.psXValue[refe2]));
+                if (refe >= 0)
+                    Model.Data.psRiseMinX = Model.Data.psXValue[refe];
+                if (refsf >= 0 && refs2f >= 0)
+                    Model.Data.psFallMaxSlope = (Int64)((dmaxmin - dmaxmin2) / (Model.Data.psXValue[refsf] - Model.Data.psXValue[refs2f]));
+                if (refsf >= 0)
+                    Model.Data.psFallMaxX = Model.Data.psXValue[refsf];
+                if (refef >= 0 && refe2f >= 0)
+                    Model.Data.psFallMinSlope = (Int64)((dminmax - dminmax2) / (Model.Data.psXValue[refef] - Model.Data.psXValue[refe2f]));
+                if (refef >= 0)
+                    Model.Data.psFallMinX = Model.Data.psXValue[refef];
             }
             return (((double)lTarget / (double)(Scope.RESAMP)) - Ave);
         }
@@ -979,7 +987,7 @@ namespace ApplicationWaveForm
             Int64[] plBitPattern0 = new Int64[lDatalen];
             CalcTIEData(pdDatain, pdDataTie, plLocalBitPattern, lDatalen, lChannel, pdDataTmp, plBitPattern0);
 
-            for (j = 0; j < lMeasuredPatternlen; j++)
+            for (j = 0; j < lMeasuredPatternlen && j < lDatalen; j++)
             {
                 plStdBitPattern[j] = Model.Data.psBitPattern[j];
                 if (plStdBitPattern[j] != plLocalBitPattern[j]) lCount++;
