@@ -12,7 +12,7 @@ namespace ApplicationWaveForm
 {
     partial class ScopePresenter
     {
-        public void PatternLengthTrackingChanged(bool newEnabled, Scope.TrackingSource newSource)
+        public void PatternLengthTrackingChanged(bool newEnabled, Scope.TrackingSource newSource, bool restoring = false)
         {
             var oldSource = Model.Data.PatternLengthTrackingSource;
             var oldEnabled = Model.Data.PatternLengthTrackingEnabled;
@@ -54,7 +54,7 @@ namespace ApplicationWaveForm
                         if (tmpValue > Int16.MaxValue)
                         {
                             // Patternlengthが大きすぎてトラックできない
-                            PatternLengthTrackingChanged(oldEnabled, oldSource);
+                            PatternLengthTrackingChanged(oldEnabled && !restoring, restoring ? newSource : oldSource, true);
                         }
                         else
                         {
