@@ -168,7 +168,7 @@ namespace ApplicationWaveForm
         public static IEnumerable<double> LimitMin(this IEnumerable<double> source, IEnumerable<double> second)
         {
             var result = source.ToArray();
-            for (int i = 1; i < result.Length; i++)
+            for (int i = 0; i < result.Length; i++)
             {
                 if (result[i] < second.ElementAt(i)) { result[i] = second.ElementAt(i); }
             }
@@ -305,7 +305,7 @@ namespace ApplicationWaveForm
 
             while (enumerators.All(e => e.MoveNext()))
             {
-                yield return enumerators.Select(e => e.Current);
+                yield return enumerators.Select(e => e.Current).ToArray();
             }
         }
 
