@@ -33,9 +33,11 @@ namespace ApplicationWaveForm
                 {
                     if (EnabledButtonDownImage != null)
                     {
-                        var brush = new TextureBrush(EnabledButtonDownImage);
-                        brush.WrapMode = WrapMode.Tile;
-                        e.Graphics.FillRectangle(brush, new Rectangle(0, 0, Width, Height));
+                        using (var brush = new TextureBrush(EnabledButtonDownImage))
+                        {
+                            brush.WrapMode = WrapMode.Tile;
+                            e.Graphics.FillRectangle(brush, new Rectangle(0, 0, Width, Height));
+                        }
                         drawSomething = true;
                     }
                 }
@@ -43,9 +45,11 @@ namespace ApplicationWaveForm
                 {
                     if (EnabledButtonUpImage != null)
                     {
-                        var brush = new TextureBrush(EnabledButtonUpImage);
-                        brush.WrapMode = WrapMode.Tile;
-                        e.Graphics.FillRectangle(brush, new Rectangle(0, 0, Width, Height));
+                        using (var brush = new TextureBrush(EnabledButtonUpImage))
+                        {
+                            brush.WrapMode = WrapMode.Tile;
+                            e.Graphics.FillRectangle(brush, new Rectangle(0, 0, Width, Height));
+                        }
                         drawSomething = true;
                     }
                 }
@@ -54,9 +58,11 @@ namespace ApplicationWaveForm
             {
                 if (DisabledButtonUpImage != null)
                 {
-                    var brush = new TextureBrush(DisabledButtonUpImage);
-                    brush.WrapMode = WrapMode.Tile;
-                    e.Graphics.FillRectangle(brush, new Rectangle(0, 0, Width, Height));
+                    using (var brush = new TextureBrush(DisabledButtonUpImage))
+                    {
+                        brush.WrapMode = WrapMode.Tile;
+                        e.Graphics.FillRectangle(brush, new Rectangle(0, 0, Width, Height));
+                    }
                     drawSomething = true;
                 }
             }
@@ -68,17 +74,17 @@ namespace ApplicationWaveForm
                 switch (this.TextAlign)
                 {
                     case ContentAlignment.TopLeft:
-                    case ContentAlignment.MiddleLeft:
-                    case ContentAlignment.BottomLeft:
+                    case ContentAlignment.TopCenter:
+                    case ContentAlignment.TopRight:
                         sf.LineAlignment = StringAlignment.Near;
                         break;
-                    case ContentAlignment.TopCenter:
+                    case ContentAlignment.MiddleLeft:
                     case ContentAlignment.MiddleCenter:
-                    case ContentAlignment.BottomCenter:
+                    case ContentAlignment.MiddleRight:
                         sf.LineAlignment = StringAlignment.Center;
                         break;
-                    case ContentAlignment.TopRight:
-                    case ContentAlignment.MiddleRight:
+                    case ContentAlignment.BottomLeft:
+                    case ContentAlignment.BottomCenter:
                     case ContentAlignment.BottomRight:
                         sf.LineAlignment = StringAlignment.Far;
                         break;
@@ -104,6 +110,7 @@ namespace ApplicationWaveForm
                 sf.HotkeyPrefix = System.Drawing.Text.HotkeyPrefix.Show;
                 using (var brush = new SolidBrush(Enabled ? ForeColor : ControlPaint.LightLight(ForeColor)))
                     e.Graphics.DrawString(Text, Font, brush, new Rectangle(0, 0, Width, Height), sf);
+                sf.Dispose();
             }
 
             if (Focused)
