@@ -285,7 +285,7 @@ namespace ApplicationWaveForm
 				ScopeBoardInterface.ForceInitialize((int)board, (int)channel);
 				var correctionInfo = ScopeBoardInterface.ReadCorrectionInfo((int)board, (int)channel, Scope.CorrectionType.Fixed);
 
-				return new CorrectionStatus(correctionInfo.Item1 == AdjustmentDialogForm.CurrentCorrectionVersion && correctionInfo.Item2 == 0 ? StatusType.Success : StatusType.Failure, "Initialize corrections ROM and RAM.");
+				return new CorrectionStatus(correctionInfo != null && correctionInfo.Item1 == AdjustmentDialogForm.CurrentCorrectionVersion && correctionInfo.Item2 == 0 ? StatusType.Success : StatusType.Failure, "Initialize corrections ROM and RAM.");
 			}
 		}
 	}

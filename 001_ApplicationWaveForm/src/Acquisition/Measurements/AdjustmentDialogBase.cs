@@ -355,7 +355,7 @@ namespace ApplicationWaveForm
                 if (this.ExistsBoard(BoardType.OE, channel))
                 {
                     var timestampOE = ScopeBoardInterface.ReadCorrectionInfo(2, (int)channel, CorrectionType.Fixed);
-                    if (timestampScope.Item2 < 0 || timestampOE.Item2 < 0)
+                    if (timestampScope == null || timestampOE == null || timestampScope.Item2 < 0 || timestampOE.Item2 < 0)
                     {
                         return false;
                     }

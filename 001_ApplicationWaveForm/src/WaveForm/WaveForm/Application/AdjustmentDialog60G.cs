@@ -279,7 +279,7 @@ namespace ApplicationWaveForm
       {
         ScopeBoardInterface.ForceInitialize((int)board, (int)channel);
         var tuple = ScopeBoardInterface.ReadCorrectionInfo((int)board, (int)channel, Scope.CorrectionType.Fixed);
-        return new AdjustmentDialogBase.CorrectionStatus(tuple.Item1 == CurrentCorrectionVersion60G && tuple.Item2 == 0 ? AdjustmentDialogBase.StatusType.Success : AdjustmentDialogBase.StatusType.Failure, "Initialize corrections ROM and RAM.");
+        return new AdjustmentDialogBase.CorrectionStatus(tuple != null && tuple.Item1 == CurrentCorrectionVersion60G && tuple.Item2 == 0 ? AdjustmentDialogBase.StatusType.Success : AdjustmentDialogBase.StatusType.Failure, "Initialize corrections ROM and RAM.");
       }
     }
   }
