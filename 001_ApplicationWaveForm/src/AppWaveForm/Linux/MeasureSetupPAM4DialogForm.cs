@@ -34,7 +34,8 @@ namespace ApplicationWaveForm
                 //リニアリティ補正の位置をMeasureTD、MeasureTD_PAM4に合わせる
                 if (presenter.Model.Data.LinearityCorrectionMode)
                 {
-                    panelLinearityCorrection.Location = new Point(panelLinearityCorrection.Location.X, panelLinearityCorrection.Location.Y - hideHeight);
+                    panelLinearityCorrection.Location = new Point(panelLinearityCorrection.Location.X, labelTDECQ.Top);
+                    Height += panelLinearityCorrection.Height;
                     panelLinearityCorrection.BringToFront();
                 }
             }
