@@ -1077,19 +1077,19 @@ namespace ApplicationWaveForm
                 {
                     if (upperLeft < searchX + searchWidth * 2 - verticalDataSize)
                     {
-                        upperLeft = verticalDataSize - upperLeft;
+                        upperLeft = upperLeft + verticalDataSize;
                     }
                     if (lowerRight < searchX + searchWidth * 2 - verticalDataSize)
                     {
-                        lowerRight = verticalDataSize - lowerRight;
+                        lowerRight = lowerRight + verticalDataSize;
                     }
                     if (upperRight < searchX + searchWidth * 2 - verticalDataSize)
                     {
-                        upperRight = verticalDataSize - upperRight;
+                        upperRight = upperRight + verticalDataSize;
                     }
                     if (lowerLeft < searchX + searchWidth * 2 - verticalDataSize)
                     {
-                        lowerLeft = verticalDataSize - lowerLeft;
+                        lowerLeft = lowerLeft + verticalDataSize;
                     }
                 }
                 
@@ -1613,7 +1613,7 @@ namespace ApplicationWaveForm
                     horizontalRawData = new long[horizontalDataSize];
                     long[] Lcl3_1 = new long[horizontalDataSize];
                     long[] Lcl3_2 = new long[horizontalDataSize];
-                    searchX = eyeCenterPixel[1] - samplesPerUI / 20;
+                    searchX = eyeCenterPixel[2] - samplesPerUI / 20;
                     searchWidth = samplesPerUI / 10;
                     searchY = eyeLevelPixel[1];
                     searchHeight = eyeLevelPixel[2] - eyeLevelPixel[1];
