@@ -32,7 +32,12 @@ namespace ApplicationWaveForm
                     g.DrawImage(cloneBitmap, 0, 0, pictureBoxWaveForm.Width, pictureBoxWaveForm.Height);
                 }
 
+                var previous = pictureBoxWaveForm.Image;
                 pictureBoxWaveForm.Image = current;
+                if (previous != null)
+                {
+                    previous.Dispose();
+                }
                 cloneBitmap.Dispose();
 
                 pictureBoxWaveForm.Invalidate();
