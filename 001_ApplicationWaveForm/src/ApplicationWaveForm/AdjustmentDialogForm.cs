@@ -217,9 +217,17 @@ namespace ApplicationWaveForm
 				{
 					var coefficient = Math.Pow(10, 8);
 
-					var list = resultTexts.Select(s => ((long)(Math.Round(double.Parse(s),
+					List<string> list;
+					try
+					{
+						list = resultTexts.Select(s => ((long)(Math.Round(double.Parse(s),
 												9) *
 												coefficient)).ToString()).ToList();
+					}
+					catch
+					{
+						return new CorrectionStatus(StatusType.Failure, "TextBox text was not in a correct format.");
+					}
 
 					var count = (id == ApplicationWaveForm.ScopeBoardInterface.CorrectionID.Sampler_FilterGain || id == ApplicationWaveForm.ScopeBoardInterface.CorrectionID.Sampler_FilterPhase) ? 256 : 512;
 					if (list.Count < count)
