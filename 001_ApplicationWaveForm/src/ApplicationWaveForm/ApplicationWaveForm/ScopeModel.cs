@@ -180,6 +180,9 @@ namespace ApplicationWaveForm {
 					avg = AllSamplingPointArray.Average();
 				}
 
+				int[,] image_array;
+				double scaleYRange, scaleYTop;
+				lock (data) {
 				if (data.YTop < max | min < data.YTop - data.YRange) {
 					data.YRange = (max - min) * 1.1;
 					double center = (max + min) * 0.5;
@@ -190,15 +193,18 @@ namespace ApplicationWaveForm {
 
 				// 2nd create pixel_dB_Array from FIltered Equalized data
 
-				int[,] image_array = new int[SamplingDataSize_width, SamplingDataSize_height];
+				image_array = new int[SamplingDataSize_width, SamplingDataSize_height];
 
 				CreatePixelDBfromSamplingData(data.Parent, data, filter_process, image_array, preResult.PhaseFactor);
+				scaleYRange = data.YRange;
+				scaleYTop = data.YTop;
+				}
 
 #region Create Histogram_PAM4
 
-				double vertical_axis_change_rate = data.YRange / SamplingDataSize_height;
+				double vertical_axis_change_rate = scaleYRange / SamplingDataSize_height;
 
-				int Histogram_Center_y_graph = (int)((data.YTop - avg) / vertical_axis_change_rate);
+				int Histogram_Center_y_graph = (int)((scaleYTop - avg) / vertical_axis_change_rate);
 
 				if (Histogram_Center_y_graph < 0) {
 					Histogram_Center_y_graph = 0;
@@ -389,7 +395,7 @@ namespace ApplicationWaveForm {
 					}
 
 					VerticalArray_height = new long[SamplingDataSize_width];
-					HorizontalCenter = ADH_Height_Local_Array[1] - Time_div1 / 20;
+					HorizontalCenter = ADH_Height_Local_Array[2] - Time_div1 / 20;
 					HorizontalWidth = Time_div1 / 10;
 					VerticalCenter = EOH_Preliminary_Center_Local_Array[1];
 					VerticalHeight = EOH_Preliminary_Center_Local_Array[2] - EOH_Preliminary_Center_Local_Array[1];
