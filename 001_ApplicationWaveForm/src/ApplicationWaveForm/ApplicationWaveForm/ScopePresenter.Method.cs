@@ -596,7 +596,7 @@ namespace ApplicationWaveForm {
 				UpdateUIDisabled(true);
 
 				foreach (var ch in Scope.ChannelArray) {
-					Monitor.Enter(Model.Data[channel].MeasurementRequestWaitLock);
+					Monitor.Enter(Model.Data[ch].MeasurementRequestWaitLock);
 				}
 				channelList= StopAndClearMeasurement(Scope.Channels.AllChannels);
 
@@ -740,7 +740,7 @@ namespace ApplicationWaveForm {
 			}
 			finally {
 				foreach (var ch in Scope.ChannelArray) {
-					Monitor.Exit(Model.Data[channel].MeasurementRequestWaitLock);
+					Monitor.Exit(Model.Data[ch].MeasurementRequestWaitLock);
 				}
 				if (runningLog) {
 					// ログを取るために止めてしまったデータを戻しておく
