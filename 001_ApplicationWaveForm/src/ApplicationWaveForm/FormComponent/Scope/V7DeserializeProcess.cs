@@ -303,7 +303,7 @@ namespace ApplicationWaveForm
 
         private static void ConvertSetting_Ver50_to_Ver51(ScopeSaveSetting setting, ScopeData data)
         {
-            setting.Measure.PAM4.PeakPowerHitRatio = data.PeakPowerDefinitionMantissa * Math.Pow(10d, data.PeakPowerDefinitionExponent) * 100d;
+            setting.Measure.PAM4.PeakPowerHitRatio = setting.Measure.PAM4.PeakPowerDefinitionMantissa * Math.Pow(10d, setting.Measure.PAM4.PeakPowerDefinitionExponent) * 100d;
         }
 
         // ver57 : Auto-Relock対応
