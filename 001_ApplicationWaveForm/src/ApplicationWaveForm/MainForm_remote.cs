@@ -153,6 +153,12 @@ namespace ApplicationWaveForm
                         case Scope.Filter.Electrical43GHzBessel: result.QueryRespose = "\"43 GHz\""; break;
                         case Scope.Filter.SFEC: result.QueryRespose = "\"SFEC\""; break;
                         case Scope.Filter.SFECPlus: result.QueryRespose = "\"SFEC+\""; break;
+                        case Scope.Filter.Digital_37p30G: result.QueryRespose = "\"37.30 GHz\""; break;
+                        case Scope.Filter.Digital_53p12G: result.QueryRespose = "\"53.12 GHz\""; break;
+                        case Scope.Filter.Digital_53p96G: result.QueryRespose = "\"53.96 GHz\""; break;
+                        case Scope.Filter.Digital_56p25G: result.QueryRespose = "\"56.25 GHz\""; break;
+                        case Scope.Filter.Digital_56p71G: result.QueryRespose = "\"56.71 GHz\""; break;
+                        case Scope.Filter.Digital_57p55G: result.QueryRespose = "\"57.55 GHz\""; break;
                         case Scope.Filter.Variable: result.QueryRespose = "\"VARIABLE\""; break;
                         default: result.QueryRespose = ""; break;
                     }
