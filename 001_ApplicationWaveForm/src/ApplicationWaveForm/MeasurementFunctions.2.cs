@@ -68,7 +68,7 @@ namespace ApplicationWaveForm
             double UP = chVoltpDiv * 5 + chOffset;
             double LP = chOffset - chVoltpDiv * 5;
             double YR = UP-LP;
-            stepSize = YR / SAMPLING_VERT_PIXELS;
+            stepSize = iuVpPix;
             
             // (d2) determines the size of each time pixel
             double clockFreq = (double)presenter.Model.Data.Firmware.ClockFrequency * (double)presenter.Model.Data.Firmware.ClockFrequencyMultiplier * 10.0;
@@ -123,7 +123,7 @@ namespace ApplicationWaveForm
                     tsum += vertloghist[cnt, sp];
                 }
                 // Vertical (Amplitude) scale
-                vrt[sp] = UP - sp * stepSize;
+                vrt[sp] = YTop - sp * stepSize;
 
                 for (int j = 0; j < 7; j++)
                 {
