@@ -30,7 +30,7 @@ namespace ApplicationWaveForm {
             double externalAttenuationGain = input.externalAttenuationGain;
 
             double plainOMA = input.oma / externalAttenuationGain;
-            if (!double.IsNaN(plainOMA) && ((plainOMA != 0) && scopeNoise / plainOMA < OMARatioForMeasureTDECQ)) {
+            if (!double.IsNaN(plainOMA) && ((plainOMA != 0) && (scopeNoise / externalAttenuationGain) / plainOMA < OMARatioForMeasureTDECQ)) {
                 averageLevel /= externalAttenuationGain;
                 double vAverage = averageLevel;
                 yTop /= externalAttenuationGain;
@@ -96,12 +96,12 @@ namespace ApplicationWaveForm {
                 ITDECQNoiseCalculator leftNoiseCalculator = new SimpleTDECQNoiseCalculator(successRate, 0.05 / 1000);
                 ITDECQNoiseCalculator rightNoiseCalculator = new SimpleTDECQNoiseCalculator(successRate2, 0.05 / 1000);
 
-                while (!leftNoiseCalculator.IsDone && !rightNoiseCalculator.IsDone) {
-                    CalculateNRZTDECNoise(leftCalculator, leftNoiseCalculator);
+                while (!leftNoiseCalculator.IsDone || !rightNoiseCalculator.IsDone) {
+                    if (!leftNoiseCalculator.IsDone) CalculateNRZTDECNoise(leftCalculator, leftNoiseCalculator);
                     if (leftNoiseCalculator.Result_Invalid) {
                         break;
                     }
-                    CalculateNRZTDECNoise(rightCalculator, rightNoiseCalculator);
+                    if (!rightNoiseCalculator.IsDone) CalculateNRZTDECNoise(rightCalculator, rightNoiseCalculator);
                     if (rightNoiseCalculator.Result_Invalid) {
                         break;
                     }
