@@ -41,7 +41,7 @@ namespace ApplicationWaveForm
         /// <returns>Device scale</returns>
         public static uint ConvertFromUIScale(double uiScale)
         {
-            return ((uint)(uiScale / CoefficientUIScale));
+            return ((uint)Math.Round(uiScale / CoefficientUIScale));
         }
 
         /// <summary>
