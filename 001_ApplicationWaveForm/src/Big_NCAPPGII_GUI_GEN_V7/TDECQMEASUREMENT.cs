@@ -227,7 +227,7 @@ namespace ApplicationWaveForm
                 }
                 else
                 {
-                    while (left_NoiseCalculator.IsDone == false && right_NoiseCalculator.IsDone == false)
+                    while (left_NoiseCalculator.IsDone == false || right_NoiseCalculator.IsDone == false)
                     {
                         CalculateTDECQNoise(left_SerCalc, left_TDECQThresholdCalculator, left_NoiseCalculator);
                         if (left_NoiseCalculator.Result_Invalid)

@@ -234,7 +234,7 @@ namespace ApplicationWaveForm
 				else
 				{
 
-					while (!noiseCalculator_L.IsDone && !noiseCalculator_R.IsDone)
+					while (!noiseCalculator_L.IsDone || !noiseCalculator_R.IsDone)
 					{
 						CalculateTDECQNoise(serCalculators_Left, thresholdCalculators_Left, noiseCalculator_L, true);
 						if (noiseCalculator_L.Result_Invalid)
