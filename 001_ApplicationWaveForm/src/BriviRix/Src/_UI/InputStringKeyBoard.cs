@@ -170,6 +170,13 @@ namespace ApplicationWaveForm
                     {
                         proc.StartInfo.FileName = OnScreenKeyboardApplication;
                         proc.Start();
+                        try
+                        {
+                            proc.WaitForInputIdle(3000);
+                        }
+                        catch (InvalidOperationException)
+                        {
+                        }
 
                         Win32APIWrapper.RECT windRect;
                         Win32APIWrapper.GetWindowRect(proc.MainWindowHandle, out windRect);
