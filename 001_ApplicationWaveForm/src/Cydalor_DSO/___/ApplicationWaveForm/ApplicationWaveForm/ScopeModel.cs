@@ -110,7 +110,7 @@ namespace ApplicationWaveForm
             if (recalc)
             {
                 bool clkEnable = this.Data.RecalculateOption != Scope.RecalculateOption.DataRate ? true : false;
-                bool dataEnable = this.Data.RecalculateOption == Scope.RecalculateOption.DataRate ? false : true;
+                bool dataEnable = this.Data.RecalculateOption == Scope.RecalculateOption.DataRate ? true : false;
                 this.Data.GetParameter(ScopeParameterID.ClockRate).Enabled = clkEnable;
                 this.Data.GetParameter(ScopeParameterID.DataRate).Enabled = dataEnable;
             }
