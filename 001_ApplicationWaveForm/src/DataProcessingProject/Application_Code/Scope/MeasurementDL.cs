@@ -992,7 +992,7 @@ namespace ApplicationWaveForm
 				if (selectedPoint.Item2 > point.Item2) point = selectedPoint;
 			}
 
-            return point.Item1 + (point.Item2 / 2);//gap Starting Index + gape / 2
+            return (point.Item1 + (point.Item2 / 2)) % histogram.Length;//gap Starting Index + gape / 2
 		}
 
         
@@ -1300,7 +1300,7 @@ namespace ApplicationWaveForm
 				{
 					var rightX = iX;
 					if (iX >= iDBPixelXUpper) rightX -= iDBPixelXUpper;
-					if (iX < 0) break;
+					if (iX < 0) rightX += iDBPixelXUpper;
 					hist[iY] += pixelDB[rightX, iY];
 				}
 			}
