@@ -408,6 +408,7 @@ namespace ApplicationWaveForm
             {
                 labelSamplingCrash.Text = freq.ToString();
                 System.Windows.Forms.Application.DoEvents();
+                Presenter.Model.Data.Firmware.ClockFrequency = freq;
                 Presenter.Model.Data.Firmware.ReadSamplingData(Scope.BufferType.Buffer1, Scope.Sampler.Sampler1, 2048);
             }
             Presenter.Model.Data.Firmware.ClockFrequency = initialFrequency;
