@@ -335,7 +335,7 @@ namespace ApplicationWaveForm
 
             double zdMinimum = 9999.0;
             long zlMinPosition = -1;
-            for (long i = 0; i <= lDatalen; i++)
+            for (long i = 0; i < lDatalen; i++)
             {
                 if (pdPhaseDeviation[i] < zdMinimum)
                 {
@@ -547,7 +547,7 @@ namespace ApplicationWaveForm
             double[] zpdWave2 = new double[zlDatalen];
             for (long zlCounter = 0; zlCounter < zlDatalen; zlCounter++)
             {
-                zpdWave2[zlCounter] = zpdWave[zlCounter];
+                zpdWave2[zlCounter] = zpdBufferWave[zlCounter];
             }
             // Hannの窓を掛けてない
             AppMngWrapper.fft(zpdWave2, zpdRe, zpdIm, (int)zlDatalen);
