@@ -23,6 +23,7 @@ namespace ApplicationWaveForm
 
         public DialogForm()
         {
+            InitializeComponent();
         }
     }
 }
