@@ -92,6 +92,7 @@ namespace ApplicationWaveForm
 			if (lines != Lines.Length)
 			{
 				e.Graphics.FillRectangle(Brushes.White, DisplayRectangle);
+				lines = Lines.Length;
 				Refresh();
 			}
 			lines = Lines.Length;
