@@ -117,6 +117,7 @@ namespace ApplicationWaveForm
             Connection.RetryIfActionFailedWithLock(() =>
             {
                 int resolutionBit = 0;
+                memStream.SetLength(0);
 
                 Connection.Write(message);     // send command
 
