@@ -131,6 +131,7 @@ namespace ApplicationWaveForm
 
             int index = 0;
             int failCounter = 0;
+            int resetCounter = 0;
             IntPtr pointer;
 
             lock (Connection.SocketLockObject)
@@ -196,8 +197,9 @@ namespace ApplicationWaveForm
                         errorFlag = true;
                         failCounter = 0;
                         index = 0;
+                        resetCounter++;
                     }
-                } while (errorFlag == true);
+                } while ((errorFlag == true || receiveSize == 0) && resetCounter < 2);
             }
 
             // Shrink array size
