@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Globalization;
 using System.Collections.Generic;
 using System.Collections.Specialized;
 
@@ -89,22 +90,22 @@ namespace ApplicationWaveForm
 
                 Line2 = Line.Split(new char[0], StringSplitOptions.RemoveEmptyEntries);
 
-                mi.StandardMask.Top[i].X = Convert.ToSingle(Line2[0]);
-                mi.StandardMask.Top[i].Y = Convert.ToSingle(Line2[1]);
+                mi.StandardMask.Top[i].X = Convert.ToSingle(Line2[0], CultureInfo.InvariantCulture);
+                mi.StandardMask.Top[i].Y = Convert.ToSingle(Line2[1], CultureInfo.InvariantCulture);
                 if (mi.StandardMask.Top[i].X != -1)
                 {
                     mi.StandardMask.TopNumPoints++;
                 }
 
-                mi.MinMarginMask.Top[i].X = Convert.ToSingle(Line2[2]);
-                mi.MinMarginMask.Top[i].Y = Convert.ToSingle(Line2[3]);
+                mi.MinMarginMask.Top[i].X = Convert.ToSingle(Line2[2], CultureInfo.InvariantCulture);
+                mi.MinMarginMask.Top[i].Y = Convert.ToSingle(Line2[3], CultureInfo.InvariantCulture);
                 if (mi.MinMarginMask.Top[i].X != -1)
                 {
                     mi.MinMarginMask.TopNumPoints++;
                 }
 
-                mi.MaxMarginMask.Top[i].X = Convert.ToSingle(Line2[4]);
-                mi.MaxMarginMask.Top[i].Y = Convert.ToSingle(Line2[5]);
+                mi.MaxMarginMask.Top[i].X = Convert.ToSingle(Line2[4], CultureInfo.InvariantCulture);
+                mi.MaxMarginMask.Top[i].Y = Convert.ToSingle(Line2[5], CultureInfo.InvariantCulture);
                 if (mi.MaxMarginMask.Top[i].X != -1)
                 {
                     mi.MaxMarginMask.TopNumPoints++;
@@ -124,22 +125,22 @@ namespace ApplicationWaveForm
 
                 Line2 = Line.Split(new char[0], StringSplitOptions.RemoveEmptyEntries);
 
-                mi.StandardMask.Middle[i].X = Convert.ToSingle(Line2[0]);
-                mi.StandardMask.Middle[i].Y = Convert.ToSingle(Line2[1]);
+                mi.StandardMask.Middle[i].X = Convert.ToSingle(Line2[0], CultureInfo.InvariantCulture);
+                mi.StandardMask.Middle[i].Y = Convert.ToSingle(Line2[1], CultureInfo.InvariantCulture);
                 if (mi.StandardMask.Middle[i].X != -1)
                 {
                     mi.StandardMask.MiddleNumPoints++;
                 }
 
-                mi.MinMarginMask.Middle[i].X = Convert.ToSingle(Line2[2]);
-                mi.MinMarginMask.Middle[i].Y = Convert.ToSingle(Line2[3]);
+                mi.MinMarginMask.Middle[i].X = Convert.ToSingle(Line2[2], CultureInfo.InvariantCulture);
+                mi.MinMarginMask.Middle[i].Y = Convert.ToSingle(Line2[3], CultureInfo.InvariantCulture);
                 if (mi.MinMarginMask.Middle[i].X != -1)
                 {
                     mi.MinMarginMask.MiddleNumPoints++;
                 }
 
-                mi.MaxMarginMask.Middle[i].X = Convert.ToSingle(Line2[4]);
-                mi.MaxMarginMask.Middle[i].Y = Convert.ToSingle(Line2[5]);
+                mi.MaxMarginMask.Middle[i].X = Convert.ToSingle(Line2[4], CultureInfo.InvariantCulture);
+                mi.MaxMarginMask.Middle[i].Y = Convert.ToSingle(Line2[5], CultureInfo.InvariantCulture);
                 if (mi.MaxMarginMask.Middle[i].X != -1)
                 {
                     mi.MaxMarginMask.MiddleNumPoints++;
@@ -159,22 +160,22 @@ namespace ApplicationWaveForm
 
                 Line2 = Line.Split(new char[0], StringSplitOptions.RemoveEmptyEntries);
 
-                mi.StandardMask.Bottom[i].X = Convert.ToSingle(Line2[0]);
-                mi.StandardMask.Bottom[i].Y = Convert.ToSingle(Line2[1]);
+                mi.StandardMask.Bottom[i].X = Convert.ToSingle(Line2[0], CultureInfo.InvariantCulture);
+                mi.StandardMask.Bottom[i].Y = Convert.ToSingle(Line2[1], CultureInfo.InvariantCulture);
                 if (mi.StandardMask.Bottom[i].X != -1)
                 {
                     mi.StandardMask.BottomNumPoints++;
                 }
 
-                mi.MinMarginMask.Bottom[i].X = Convert.ToSingle(Line2[2]);
-                mi.MinMarginMask.Bottom[i].Y = Convert.ToSingle(Line2[3]);
+                mi.MinMarginMask.Bottom[i].X = Convert.ToSingle(Line2[2], CultureInfo.InvariantCulture);
+                mi.MinMarginMask.Bottom[i].Y = Convert.ToSingle(Line2[3], CultureInfo.InvariantCulture);
                 if (mi.MinMarginMask.Bottom[i].X != -1)
                 {
                     mi.MinMarginMask.BottomNumPoints++;
                 }
 
-                mi.MaxMarginMask.Bottom[i].X = Convert.ToSingle(Line2[4]);
-                mi.MaxMarginMask.Bottom[i].Y = Convert.ToSingle(Line2[5]);
+                mi.MaxMarginMask.Bottom[i].X = Convert.ToSingle(Line2[4], CultureInfo.InvariantCulture);
+                mi.MaxMarginMask.Bottom[i].Y = Convert.ToSingle(Line2[5], CultureInfo.InvariantCulture);
                 if (mi.MaxMarginMask.Bottom[i].X != -1)
                 {
                     mi.MaxMarginMask.BottomNumPoints++;
@@ -239,7 +240,7 @@ namespace ApplicationWaveForm
                 int i = 0;
                 if (i < ret.Length)
                 {
-                    nRet = float.TryParse(ret[i], out param);
+                    nRet = float.TryParse(ret[i], NumberStyles.Float, CultureInfo.InvariantCulture, out param);
                 }
             }
             return nRet;
@@ -343,7 +344,7 @@ namespace ApplicationWaveForm
                         }
                         else
                         {
-                            pDataTmp[counter].X = Convert.ToSingle(Point);
+                            pDataTmp[counter].X = Convert.ToSingle(Point, CultureInfo.InvariantCulture);
                         }
                         Point = Line.Substring(Line.IndexOf(',') + 1);
                         if (Point.ToUpper().Contains("MIN"))
@@ -360,7 +361,7 @@ namespace ApplicationWaveForm
                             {
                                 Point = Point.TrimEnd(new char[] { ',' });
                             }
-                            pDataTmp[counter].Y = Convert.ToSingle(Point);
+                            pDataTmp[counter].Y = Convert.ToSingle(Point, CultureInfo.InvariantCulture);
                         }
                     }
 
@@ -486,19 +487,19 @@ namespace ApplicationWaveForm
                 switch (Line.Substring(0, 2))
                 {
                     case "JT":
-                        fJitter = Convert.ToSingle(Line.Substring(3));
+                        fJitter = Convert.ToSingle(Line.Substring(3), CultureInfo.InvariantCulture);
                         break;
                     case "SL":
-                        fSlandL = Convert.ToSingle(Line.Substring(3));
+                        fSlandL = Convert.ToSingle(Line.Substring(3), CultureInfo.InvariantCulture);
                         break;
                     case "OL":
-                        fOblLenL = Convert.ToSingle(Line.Substring(3));
+                        fOblLenL = Convert.ToSingle(Line.Substring(3), CultureInfo.InvariantCulture);
                         break;
                     case "Z0":
-                        fZeroSLevel = Convert.ToSingle(Line.Substring(3));
+                        fZeroSLevel = Convert.ToSingle(Line.Substring(3), CultureInfo.InvariantCulture);
                         break;
                     case "EH":
-                        fEyeH = Convert.ToSingle(Line.Substring(3));
+                        fEyeH = Convert.ToSingle(Line.Substring(3), CultureInfo.InvariantCulture);
                         break;
                     default:
                         break;

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
+using System.Globalization;
 using System.Text.RegularExpressions;
 using System.Collections.Specialized;
 
@@ -124,20 +125,20 @@ namespace ApplicationWaveForm
                 string[] strSplit = str.Split(new char[0], StringSplitOptions.RemoveEmptyEntries);
 
                 // for standard mask
-                p.X = Convert.ToSingle(strSplit[0]);
-                p.Y = Convert.ToSingle(strSplit[1]);
+                p.X = Convert.ToSingle(strSplit[0], CultureInfo.InvariantCulture);
+                p.Y = Convert.ToSingle(strSplit[1], CultureInfo.InvariantCulture);
                 if (p.X != -1)
                     pts.Add(p);
 
                 // for min mask
-                p.X = Convert.ToSingle(strSplit[2]);
-                p.Y = Convert.ToSingle(strSplit[3]);
+                p.X = Convert.ToSingle(strSplit[2], CultureInfo.InvariantCulture);
+                p.Y = Convert.ToSingle(strSplit[3], CultureInfo.InvariantCulture);
                 if (p.X != -1)
                     ptsMin.Add(p);
 
                 // for max mask
-                p.X = Convert.ToSingle(strSplit[4]);
-                p.Y = Convert.ToSingle(strSplit[5]);
+                p.X = Convert.ToSingle(strSplit[4], CultureInfo.InvariantCulture);
+                p.Y = Convert.ToSingle(strSplit[5], CultureInfo.InvariantCulture);
                 if (p.X != -1)
                     ptsMax.Add(p);
             }
@@ -155,16 +156,16 @@ namespace ApplicationWaveForm
                 str = sr.ReadLine();
                 string[] strSplit = str.Split(new char[0], StringSplitOptions.RemoveEmptyEntries);
 
-                p.X = Convert.ToSingle(strSplit[0]);
-                p.Y = Convert.ToSingle(strSplit[1]);
+                p.X = Convert.ToSingle(strSplit[0], CultureInfo.InvariantCulture);
+                p.Y = Convert.ToSingle(strSplit[1], CultureInfo.InvariantCulture);
                 if (p.X != -1) pts.Add(p);
 
-                p.X = Convert.ToSingle(strSplit[2]);
-                p.Y = Convert.ToSingle(strSplit[3]);
+                p.X = Convert.ToSingle(strSplit[2], CultureInfo.InvariantCulture);
+                p.Y = Convert.ToSingle(strSplit[3], CultureInfo.InvariantCulture);
                 if (p.X != -1) ptsMin.Add(p);
 
-                p.X = Convert.ToSingle(strSplit[4]);
-                p.Y = Convert.ToSingle(strSplit[5]);
+                p.X = Convert.ToSingle(strSplit[4], CultureInfo.InvariantCulture);
+                p.Y = Convert.ToSingle(strSplit[5], CultureInfo.InvariantCulture);
                 if (p.X != -1) ptsMax.Add(p);
             }
             mi.StandardMask[Scope.PAM4EyePosition.Middle] = pts.ToArray();
@@ -181,18 +182,18 @@ namespace ApplicationWaveForm
                 str = sr.ReadLine();
                 string[] strSplit = str.Split(new char[0], StringSplitOptions.RemoveEmptyEntries);
 
-                p.X = Convert.ToSingle(strSplit[0]);
-                p.Y = Convert.ToSingle(strSplit[1]);
+                p.X = Convert.ToSingle(strSplit[0], CultureInfo.InvariantCulture);
+                p.Y = Convert.ToSingle(strSplit[1], CultureInfo.InvariantCulture);
                 if (p.X != -1)
                     pts.Add(p);
 
-                p.X = Convert.ToSingle(strSplit[2]);
-                p.Y = Convert.ToSingle(strSplit[3]);
+                p.X = Convert.ToSingle(strSplit[2], CultureInfo.InvariantCulture);
+                p.Y = Convert.ToSingle(strSplit[3], CultureInfo.InvariantCulture);
                 if (p.X != -1)
                     ptsMin.Add(p);
 
-                p.X = Convert.ToSingle(strSplit[4]);
-                p.Y = Convert.ToSingle(strSplit[5]);
+                p.X = Convert.ToSingle(strSplit[4], CultureInfo.InvariantCulture);
+                p.Y = Convert.ToSingle(strSplit[5], CultureInfo.InvariantCulture);
                 if (p.X != -1)
                     ptsMax.Add(p);
             }
@@ -213,6 +214,7 @@ namespace ApplicationWaveForm
             NameValueCollection ret = new NameValueCollection();
 
             sr.BaseStream.Position = 0;
+            sr.DiscardBufferedData();
             string lineStr;
             Regex cmdRegex = new Regex(@"\s+", RegexOptions.Singleline);
             Regex rightCurr = new Regex(@"(^\s|\s$|[a-z]|(\s*/\*.*\*/\s*))", RegexOptions.Singleline);
@@ -241,6 +243,7 @@ namespace ApplicationWaveForm
                 }
             }
             sr.BaseStream.Position = 0;
+            sr.DiscardBufferedData();
 
             return ret;
         }
@@ -260,7 +263,7 @@ namespace ApplicationWaveForm
             {
                 int ii = 0;
                 if (ii < values.Length)
-                    ret = float.TryParse(values[ii], out param);
+                    ret = float.TryParse(values[ii], NumberStyles.Float, CultureInfo.InvariantCulture, out param);
             }
             return ret;
         }
@@ -318,6 +321,7 @@ namespace ApplicationWaveForm
    
             // Skip until "maskname
             sr.BaseStream.Position = 0;
+            sr.DiscardBufferedData();
             do
             {
                 sLine = sr.ReadLine();
@@ -372,7 +376,7 @@ namespace ApplicationWaveForm
                         }
                         else
                         {
-                            polyPts[i].X = Convert.ToSingle(Stt);
+                            polyPts[i].X = Convert.ToSingle(Stt, CultureInfo.InvariantCulture);
                         }
 
                         Stt = sLine.Substring(sLine.IndexOf(',') + 1);
@@ -388,7 +392,7 @@ namespace ApplicationWaveForm
                         {
                         if(Stt.EndsWith(",")){
                             Stt = Stt.TrimEnd(',');}
-                            polyPts[i].Y = Convert.ToSingle(Stt);
+                            polyPts[i].Y = Convert.ToSingle(Stt, CultureInfo.InvariantCulture);
                         }                       
                     }
 
@@ -481,6 +485,7 @@ namespace ApplicationWaveForm
 
             // Skip until "maskname
             sr.BaseStream.Position = 0;
+            sr.DiscardBufferedData();
             do
             {
                 sLine = sr.ReadLine();
@@ -505,19 +510,19 @@ namespace ApplicationWaveForm
                 switch (sLine.Substring(0, 2))
                 {
                     case "JT":
-                        jitter = Convert.ToSingle(sLine.Substring(3));
+                        jitter = Convert.ToSingle(sLine.Substring(3), CultureInfo.InvariantCulture);
                         break;
                     case "SL":
-                        slewing = Convert.ToSingle(sLine.Substring(3));
+                        slewing = Convert.ToSingle(sLine.Substring(3), CultureInfo.InvariantCulture);
                         break;
                     case "OL":
-                        amplitudeUncertainity = Convert.ToSingle(sLine.Substring(3));
+                        amplitudeUncertainity = Convert.ToSingle(sLine.Substring(3), CultureInfo.InvariantCulture);
                         break;
                     case "Z0":
-                        Z0 = Convert.ToSingle(sLine.Substring(3));
+                        Z0 = Convert.ToSingle(sLine.Substring(3), CultureInfo.InvariantCulture);
                         break;
                     case "EH":
-                        isi = Convert.ToSingle(sLine.Substring(3));
+                        isi = Convert.ToSingle(sLine.Substring(3), CultureInfo.InvariantCulture);
                         break;
                 }
             }
