@@ -35,7 +35,7 @@ namespace ApplicationWaveForm
 
             double futureBandwidth = inputResponse;
             IEnumerable<double> bessel = ScopeMathFunction.CreateBesselFilter(4, nyquist, futureBandwidth, gainLength).Gain.Select(x => 20 * Math.Log10(x));
-            bessel.LimitMin(bessel.ElementAt(passedIndex));
+            bessel = bessel.LimitMin(bessel.ElementAt(passedIndex));
             double bessel_gain = EnumerableExtension.GainToRms(bessel);
             double gain_norm = 10 * Math.Log10(bessel_gain / noise_sigma_ref);
             //  Normalizing
