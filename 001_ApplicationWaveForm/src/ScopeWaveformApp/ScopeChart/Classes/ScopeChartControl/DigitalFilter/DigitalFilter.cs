@@ -166,11 +166,15 @@ namespace ApplicationWaveForm
 
             private GainPhase Interpolate(SortedDictionary<double, GainPhase> data, double value, double resolution)
             {
+                if (data.Count == 1)
+                {
+                    return data.First().Value.Interpolate(resolution);
+                }
                 var lowerKey = data.First().Key;
                 var setX = data.ElementAt(1).Key;
                 var lowerValue = data.First().Value;
                 var upperValue = data.ElementAt(1).Value;
-                foreach(var a in data.Skip(1))
+                foreach(var a in data.Skip(2))
                 {
                     if(value < setX)
                     {
@@ -388,6 +392,7 @@ namespace ApplicationWaveForm
             var original = BaseData.CalculateFilterGainPhase(averagePower, fastSamplingRate);
             var resolution = original.Resolution;
             original.Phase = ScopeMathFunction.RemovePhaseRotate(original.Phase, resolution, BaudRate * 0.2, BaudRate * 0.3);
+            original.Gain = (double[])original.Gain.Clone();
             AntiAliasing(original, nyquistFrequency);
             var p = CalculateInterpolation(original, nyquistFrequency);
             this.PTaps = CalculatePTaps(p);
