@@ -275,7 +275,7 @@ namespace ApplicationWaveForm
       }
       for (int MachIndex = StartIndex; MachIndex <= EndIndex; MachIndex++)
       {
-        Rotates[MachIndex] /= MachIndex;
+        if (MachIndex > 0) Rotates[MachIndex] /= MachIndex;
         Rotates[MachIndex] += (BasePhaseStep);
       }
 
