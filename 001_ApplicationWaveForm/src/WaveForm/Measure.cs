@@ -167,8 +167,11 @@ namespace ApplicationWaveForm
                         }
                     }
 
-                    dRjrmsL = Math.Sqrt(-1.0 / (2.0 * cy));	//Calculate the fit
-                    dDjl = -1.0 * dc / (2.0 * cy);
+                    if (cy < 0)
+                    {
+                        dRjrmsL = Math.Sqrt(-1.0 / (2.0 * cy));	//Calculate the fit
+                        dDjl = -1.0 * dc / (2.0 * cy);
+                    }
                 }
 
                 long lCheckDataR = 0;
@@ -229,8 +232,11 @@ namespace ApplicationWaveForm
                         }
                     }
 
-                    dRjrmsR = Math.Sqrt(-1.0 / (2.0 * cy));
-                    dDjr = -1.0 * dc / (2.0 * cy);
+                    if (cy < 0)
+                    {
+                        dRjrmsR = Math.Sqrt(-1.0 / (2.0 * cy));
+                        dDjr = -1.0 * dc / (2.0 * cy);
+                    }
                 }
             }
             else
