@@ -228,7 +228,15 @@ namespace ApplicationWaveForm
             (id == ScopeBoardInterface.CorrectionID.OE_Inputpower_DependencyPhase))
         {
           var coefficient = Math.Pow(10, 8);
-          var list = strings.Select((s) => ((Int64)(Math.Round(double.Parse(s), 9) * coefficient)).ToString()).ToList();
+          List<string> list;
+          try
+          {
+            list = strings.Select((s) => ((Int64)(Math.Round(double.Parse(s), 9) * coefficient)).ToString()).ToList();
+          }
+          catch
+          {
+            return new AdjustmentDialogBase.CorrectionStatus(AdjustmentDialogBase.StatusType.Failure, "TextBox text was not in a correct format.");
+          }
 
           int size = 0;
           if (id == ScopeBoardInterface.CorrectionID.Sampler_FilterGain || id == ScopeBoardInterface.CorrectionID.Sampler_FilterPhase) { size = 2048; }
