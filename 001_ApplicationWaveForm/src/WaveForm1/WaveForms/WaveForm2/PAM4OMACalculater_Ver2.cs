@@ -135,14 +135,14 @@ public unsafe class PAM4OMACalculater_Ver2
             P2 = CalcAccuratePower( extractData.P2 );
         }
         //remain Symbol
-        int calcDataLength = samplingData.Count() - remaindLength;
+        int calcDataLength = combineData.Count() - remaindLength;
         double[] remaindArray = new double[remaindLength];
 
         fixed ( double* pRemaindArray = remaindArray, pSamplingData = samplingData )
         {
             for ( int i = 0; i < remaindLength; i++ )
             {
-                pRemaindArray[i] = pSamplingData[calcDataLength + i];
+                pRemaindArray[i] = combineData[calcDataLength + i];
             }
         }
         m_remaindSamplingData = remaindArray;
