@@ -906,6 +906,8 @@ namespace ApplicationWaveForm
 				foreach (double phase in phases)
 				{
 					startIndexes[n++] = trialIndex;
+					Task.WaitAll(taskList.ToArray());
+					taskList.Clear();
 					m_optimizeActualDataLR = createActualDataLR(phase, phaseList);
 					for (int tap = minCenterTap; tap <= centerTap; tap++)
 					{
