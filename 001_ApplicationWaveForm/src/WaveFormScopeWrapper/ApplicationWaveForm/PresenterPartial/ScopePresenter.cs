@@ -262,7 +262,7 @@ namespace ApplicationWaveForm
                         for (int i = 0; i < (int)ChangeParam.dwParamChangeNum; i++)
                         {
                             AppMngWrapper.AEPARAMCHANGEELEMENT ChangeParamInfo = new AppMngWrapper.AEPARAMCHANGEELEMENT();
-                            ChangeParamInfo = (AppMngWrapper.AEPARAMCHANGEELEMENT)Marshal.PtrToStructure(ChangeParam.pElement, ChangeParamInfo.GetType());
+                            ChangeParamInfo = (AppMngWrapper.AEPARAMCHANGEELEMENT)Marshal.PtrToStructure(IntPtr.Add(ChangeParam.pElement, i * Marshal.SizeOf(ChangeParamInfo.GetType())), ChangeParamInfo.GetType());
 
                             if (301 == ChangeParamInfo.dwParamID)
                             {
