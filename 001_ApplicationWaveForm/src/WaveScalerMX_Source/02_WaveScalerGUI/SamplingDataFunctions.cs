@@ -976,7 +976,7 @@ namespace ApplicationWaveForm
                 for (int j = 0; j < num * 2; j++)
                 {
                     int pointer = num * shift + j;
-                    if (interpolationData.Length < pointer)
+                    if (interpolationData.Length <= pointer)
                         return 0;
 
                     double tempVal = Math.Abs(x + y * 0.2 - interpolationData[pointer]);
@@ -990,7 +990,7 @@ namespace ApplicationWaveForm
                 for (int j = 0; j < num * 2; j++)
                 {
                     int pointer = num * shift + j;
-                    if (interpolationData.Length < pointer)
+                    if (interpolationData.Length <= pointer)
                         return 0;
 
                     double tempVal = Math.Abs(x + y * 0.8 - interpolationData[pointer]);
@@ -1955,7 +1955,7 @@ namespace ApplicationWaveForm
                     Sign[index + 1] = Sign[index];
             }
 
-            for (int index = 0; index < Phase.Length - 1; index++)
+            for (int index = 0; index < Phase.Length; index++)
             {
                 Phase[index] = Phase[index] + (2 * Math.PI) * Sign[index];
             }
@@ -3274,8 +3274,7 @@ namespace ApplicationWaveForm
                             }
                             else
                             {
-                                yield return InputData[numberOfinterpolatedData];
-                                break;
+                                next = InputData[numberOfinterpolatedData];
                             }
                         }
                         else
