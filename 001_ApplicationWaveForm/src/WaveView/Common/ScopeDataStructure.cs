@@ -687,7 +687,9 @@ namespace ApplicationWaveForm
             // ENG_LOG に合わせるために、勝手に変更されないようにする
             this.WaveformHue_base = 1;
 
-            this.LinearityColorGrayScale = new int[WaveFormColorCalculater.linearityCount];
+            this.LinearityColorGrayScale = CreateLinearityArray((percent) => FromHSV(WaveformHue,
+                                                            CalculateSaturation(percent),
+                                                            CalculateBrightness(percent)));
         }
 
         /// <summary>
