@@ -72,9 +72,10 @@ namespace ApplicationWaveForm
             {
                 if (JitterGraphThreadContext == null)
                 {
-                    JitterGraphThreadContext = new ApplicationContext();
                     JitterGraphThreadForm = new Form();
                     IntPtr handle = JitterGraphThreadForm.Handle;   // BeginInvoke needs the handle, made on this thread
+                    Thread.MemoryBarrier();
+                    JitterGraphThreadContext = new ApplicationContext();
                 }
                 Model.Data.JitterGraphManager.CreateWorkerControl();
 
@@ -374,6 +375,7 @@ namespace ApplicationWaveForm
                             else if (Model.Data.NextTimerId != Scope.TimerId.SequenceNone)	// NextTimerId
                             {
                                 Model.Data.TimerId = Model.Data.NextTimerId;
+                                Model.Data.NextTimerId = Scope.TimerId.SequenceNone;
                             }
                             else
                             {
