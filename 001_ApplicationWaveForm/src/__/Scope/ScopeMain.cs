@@ -59,7 +59,7 @@ namespace ApplicationWaveForm {
 			double multiple = Scope.SamplingDataSize.Height / yRange; //yRange[mV] * multiple = Height[pixel]
 			int y1 = (int)(value * multiple); //pixel座標(数値入力値からpixel座標へ変換)
 			double valuePixel = (double)y1 / multiple; //y1からmV, nsに逆変換
-			int adjustment = valuePixel > value ? y1 + 1 : y1 - 1; //数値入力値に近づける値[pixel]
+			int adjustment = valuePixel > value ? y1 - 1 : y1 + 1; //数値入力値に近づける値[pixel]
 			double adjustmentValuePixel = (double)adjustment / multiple; //adjustmentからmV, nsに逆変換
 			return Math.Abs(valuePixel - value) < Math.Abs(adjustmentValuePixel - value) ?
 				 UpdateMaskAlignmentMarkerYDeltaPixel(y1) : UpdateMaskAlignmentMarkerYDeltaPixel(adjustment);
