@@ -1710,7 +1710,7 @@ namespace ApplicationWaveForm
 						{
 							for (int index = 0; index < arrs.Length; index++)
 							{
-								if (!double.TryParse(arrs[index], out taps[index]))
+								if (!double.TryParse(arrs[index], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out taps[index]))
 								{
 									output.ErrorCode = AppMngWrapper.AMReturnCodes.AM_ERR_RM_PARAMERROR;
 									break;

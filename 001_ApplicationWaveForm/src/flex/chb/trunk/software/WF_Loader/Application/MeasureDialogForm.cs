@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Globalization;
 using System.Linq;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
@@ -155,7 +156,7 @@ namespace ApplicationWaveForm
             if (!textBoxTapEdit.Focused)
             {
                 textBoxTapEdit.Text = string.Join(",", Enumerable.Range(0, active.EqualizerTapCount)
-                    .Select(i => active.EqualizerTap[(Scope.TapIndex)i].ToString("0.000000")));
+                    .Select(i => active.EqualizerTap[(Scope.TapIndex)i].ToString("0.000000", CultureInfo.InvariantCulture)));
             }
             labelEqualizerNoGuide.Visible = !data.IsAnyEqualizerOptionInstalled;
             UpdateEqualizerPanels();
@@ -848,7 +849,7 @@ namespace ApplicationWaveForm
             for (int i = 0; i < values.Length && i < Presenter.Model.Data.Active.EqualizerTapCount; i++)
             {
                 double value;
-                if (double.TryParse(values[i].Trim(), out value) && value != Presenter.Model.Data.Active.EqualizerTap[(Scope.TapIndex)i])
+                if (double.TryParse(values[i].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out value) && value != Presenter.Model.Data.Active.EqualizerTap[(Scope.TapIndex)i])
                 {
                     Presenter.UpdateEqualizerTap(channel, (Scope.TapIndex)i, value);
                 }
