@@ -224,7 +224,10 @@ namespace ApplicationWaveForm
                 Control control2 = base.Parent.GraphAreaView;
                 if (control2 != null)
                 {
-                    control2.BackgroundImage = b;
+                    if (control2.InvokeRequired)
+                        control2.BeginInvoke((Action)(() => control2.BackgroundImage = b));
+                    else
+                        control2.BackgroundImage = b;
                 }
             }
             return true;

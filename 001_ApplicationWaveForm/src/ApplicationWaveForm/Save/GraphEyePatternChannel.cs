@@ -1,5 +1,6 @@
 namespace ApplicationWaveForm
 {
+    using System;
     using System.Drawing;
     using System.Windows.Forms;
 
@@ -39,7 +40,10 @@ namespace ApplicationWaveForm
             Control parent = this.Parent.GraphAreaView;
             if (parent != null)
             {
-                parent.BackgroundImage = bitmap;
+                if (parent.InvokeRequired)
+                    parent.BeginInvoke((Action)(() => parent.BackgroundImage = bitmap));
+                else
+                    parent.BackgroundImage = bitmap;
             }
             return true;
         }

@@ -493,7 +493,10 @@ namespace ApplicationWaveForm
                 var parent = this.Parent.GraphAreaView;
                 if (parent != null)
                 {
-                    parent.BackgroundImage = bkImg;
+                    if (parent.InvokeRequired)
+                        parent.BeginInvoke((Action)(() => parent.BackgroundImage = bkImg));
+                    else
+                        parent.BackgroundImage = bkImg;
                 }
             }
 

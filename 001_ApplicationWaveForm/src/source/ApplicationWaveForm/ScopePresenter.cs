@@ -251,10 +251,15 @@ namespace ApplicationWaveForm
                 Rectangle dstRect = new Rectangle(0, 0, s_DrawRectLargeFull.Width, s_DrawRectLargeFull.Height);
                 this.DrawGraph(bmp, dstRect);
                 /// ※マルチスレッド
-                /// ここだけ別スレッドから怒られる
+                /// ここだけUIスレッドで設定する
                 var managedBackImage = Parent.GraphAreaView;
                 if (managedBackImage != null)
-                    managedBackImage.BackgroundImage = bmp;
+                {
+                    if (managedBackImage.InvokeRequired)
+                        managedBackImage.BeginInvoke((Action)(() => managedBackImage.BackgroundImage = bmp));
+                    else
+                        managedBackImage.BackgroundImage = bmp;
+                }
             }
 
             return true;
@@ -585,10 +590,15 @@ namespace ApplicationWaveForm
                 Rectangle dstRect = new Rectangle(0, 0, s_DrawRectLargeFull.Width, s_DrawRectLargeFull.Height);
                 this.DrawGraph(bmp, dstRect);
                 /// ※マルチスレッド
-                /// ここだけ別スレッドから怒られる
+                /// ここだけUIスレッドで設定する
                 var managedBackImage = Parent.GraphAreaView;
                 if (managedBackImage != null)
-                    managedBackImage.BackgroundImage = bmp;
+                {
+                    if (managedBackImage.InvokeRequired)
+                        managedBackImage.BeginInvoke((Action)(() => managedBackImage.BackgroundImage = bmp));
+                    else
+                        managedBackImage.BackgroundImage = bmp;
+                }
             }
 
             return true;

@@ -504,7 +504,10 @@ namespace ApplicationWaveForm
                 Control panel = Parent.GraphAreaView;
                 if (panel != null)
                 {
-                    panel.BackgroundImage = imBmp;
+                    if (panel.InvokeRequired)
+                        panel.BeginInvoke((Action)(() => panel.BackgroundImage = imBmp));
+                    else
+                        panel.BackgroundImage = imBmp;
                 }
             }
 

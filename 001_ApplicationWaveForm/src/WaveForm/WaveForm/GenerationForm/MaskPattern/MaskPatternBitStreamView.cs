@@ -186,7 +186,10 @@ namespace ApplicationWaveForm
                 Control pCtrl = Parent.GraphAreaView;
                 if (pCtrl != null)
                 {
-                    pCtrl.BackgroundImage = pChartBitmap;
+                    if (pCtrl.InvokeRequired)
+                        pCtrl.BeginInvoke((Action)(() => pCtrl.BackgroundImage = pChartBitmap));
+                    else
+                        pCtrl.BackgroundImage = pChartBitmap;
                 }
             }
 
@@ -525,7 +528,10 @@ namespace ApplicationWaveForm
                 Control pCtrl = Parent.GraphAreaView;
                 if (pCtrl != null)
                 {
-                    pCtrl.BackgroundImage = pChartBitmap;
+                    if (pCtrl.InvokeRequired)
+                        pCtrl.BeginInvoke((Action)(() => pCtrl.BackgroundImage = pChartBitmap));
+                    else
+                        pCtrl.BackgroundImage = pChartBitmap;
                 }
             }
 

@@ -225,7 +225,10 @@ namespace ApplicationWaveForm
                 Control pView = Parent.GraphAreaView;
                 if (pView != null)
                 {
-                    pView.BackgroundImage = pImage;
+                    if (pView.InvokeRequired)
+                        pView.BeginInvoke((Action)(() => pView.BackgroundImage = pImage));
+                    else
+                        pView.BackgroundImage = pImage;
                 }
             }
             return true;
