@@ -252,7 +252,7 @@ namespace ApplicationWaveForm
                 }
 
                 var lShortBitPattern = new long[lPatternLength];
-                for (lOffset = 0; lOffset < lTempLoopCount * lPatternLength; lOffset++)
+                for (lOffset = 0; lOffset < lTempLoopCount * lPatternLength && lOffset < lDataLength; lOffset++)
                 {
                     var lBP = lOffset % lPatternLength;
                     lShortBitPattern[lBP] += lLongBitPattern[lOffset];
@@ -796,7 +796,7 @@ namespace ApplicationWaveForm
             {
                 for (lOffset = 0; lOffset < lDataLength; lOffset++)
                 {
-                    pdAccumulateSample[lOffset] = (pdAccumulateSample[lOffset] * ((Model.Data.psAverageTimes - 1.0) / Model.Data.psAverageTimes)) + (pCalcSampleData[lChannel].Sample[lOffset] * (1.0 / Model.Data.psAverageTimes));
+                    pdAccumulateSample[lOffset] = (pdAccumulateSample[lOffset] * ((Model.Data.psAverageTimes - 1.0) / Model.Data.psAverageTimes)) + pCalcSampleData[lChannel].Sample[lOffset];
                 }
             }
         }
