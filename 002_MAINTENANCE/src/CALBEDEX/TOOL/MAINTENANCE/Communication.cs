@@ -866,7 +866,10 @@ namespace MaintenanceTool
 
             SendData(con, sData);
             byte[] rData;
-            ReceiveData(con, out rData);
+            if (ReceiveData(con, out rData) == false)
+            {
+                return false;
+            }
             if (rData[0] == 0xA5)
             {
                 return true;
@@ -950,7 +953,10 @@ namespace MaintenanceTool
 
             SendData(con, sData);
             byte[] rData;
-            ReceiveData(con, out rData, 1);
+            if (ReceiveData(con, out rData, 1) == false)
+            {
+                return false;
+            }
             if (rData[0] != SETPARAM_RESPONSE)
             {
                 return false;
@@ -997,7 +1003,10 @@ namespace MaintenanceTool
             }
             SendData(con, sData);
             byte[] rData;
-            ReceiveData(con, out rData, 1);
+            if (ReceiveData(con, out rData, 1) == false)
+            {
+                return false;
+            }
             if (rData[0] != SETPARAM_RESPONSE)
             {
                 return false;
@@ -1051,7 +1060,10 @@ namespace MaintenanceTool
             SendData(con, sData);
 
             byte[] rData;
-            ReceiveData(con, out rData, 0);
+            if (ReceiveData(con, out rData, 0) == false)
+            {
+                return false;
+            }
 
             if (rData[0] != SETPARAM_RESPONSE)
             {
@@ -1119,7 +1131,10 @@ namespace MaintenanceTool
             SendData(con, sData);
 
             byte[] rData;
-            ReceiveData(con, out rData);
+            if (ReceiveData(con, out rData) == false)
+            {
+                return false;
+            }
 
             if (rData[0] != SETPARAM_RESPONSE)
             {
