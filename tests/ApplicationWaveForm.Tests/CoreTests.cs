@@ -67,6 +67,24 @@ namespace ApplicationWaveForm.Tests
 		}
 
 		[Fact]
+		public void ScaleEnteredInMillivoltsIsKeptToTheMicrovolt()
+		{
+			var model = CreateModelWithChannelA();
+			model.Data[Scope.Channel.A].UIScale = 1.005;
+			Assert.Equal(1005u, model.Data[Scope.Channel.A].Scale);
+		}
+
+		[Fact]
+		public void TrackingOffLeavesTheRateThatIsNotRecalculatedToBeEntered()
+		{
+			var model = CreateModel();
+			model.Data.RecalculateOption = Scope.RecalculateOption.DataRate;
+			model.UpdateDataClockRateTracking(Scope.DataClockRateTrackingMode.Off);
+			Assert.True(model.Data.GetParameter(ScopeParameterID.DataRate).Enabled);
+			Assert.False(model.Data.GetParameter(ScopeParameterID.ClockRate).Enabled);
+		}
+
+		[Fact]
 		public void ChannelSetterChangesMaskMarginOnlyWithinRangeAndOnPresentChannels()
 		{
 			var model = CreateModelWithChannelA();

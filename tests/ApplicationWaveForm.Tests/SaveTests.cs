@@ -103,6 +103,13 @@ namespace ApplicationWaveForm.Tests
 			{
 				Assert.Equal(0.4, migrated.Measure.PAM4.ChannelNoiseCoefficient[channel], 6);
 			}
+
+			// version 51 turned the file's peak power definition (mantissa, exponent) into a hit ratio in percent
+			setting.Measure.PAM4.PeakPowerDefinitionMantissa = 0.5;
+			setting.Measure.PAM4.PeakPowerDefinitionExponent = -1;
+			WriteFile(old, 50L, setting);
+			Assert.Contains("FileOpen: 0\nFileSave: 0\n", ExampleHost.Run("open " + old, "save " + again));
+			Assert.Equal(5.0, ReadFile(again).Measure.PAM4.PeakPowerHitRatio, 6);
 		}
 
 		[Fact]

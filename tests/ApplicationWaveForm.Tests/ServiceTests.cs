@@ -105,6 +105,8 @@ namespace ApplicationWaveForm.Tests
 				Assert.Null(model.CreateReadWriteRAMRemoteArgList(id, "#1,No Filter,High"));
 				// a text that is no number is refused before anything is written
 				Assert.Equal(AdjustmentDialogBase.StatusType.Failure, model.SetRAMValue(id, new[] { 0, 0 }, "12a").Status);
+				Assert.Equal(AdjustmentDialogBase.StatusType.Failure,
+					model.SetRAMValue(ScopeBoardInterface.CorrectionID.Sampler_FilterGain, new int[0], "0.5,abc").Status);
 			}
 		}
 

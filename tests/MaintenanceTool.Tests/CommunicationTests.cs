@@ -1,6 +1,8 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
 using MaintenanceTool;
 using Xunit;
 
@@ -89,6 +91,21 @@ namespace MaintenanceTool.Tests
 			new Random(1).NextBytes(data);
 			Assert.True(Communication.getInstance().Download(Communication.connection.BERT, Communication.COMMANDS.ReprogramCPU1Application, data, (uint)data.Length));
 			Assert.Equal(data, File.ReadAllBytes("BERT_ReprogramCPU1Application.bin"));
+		}
+
+		[Fact]
+		public void ModuleThatDoesNotAnswerGivesAFailedStatus()
+		{
+			var silentModule = new TcpListener(IPAddress.Loopback, 63801);
+			silentModule.Start();
+			try
+			{
+				Assert.False(Communication.getInstance().GetApplicationStatus(Communication.connection.BERT));
+			}
+			finally
+			{
+				silentModule.Stop();
+			}
 		}
 
 		[Fact]
