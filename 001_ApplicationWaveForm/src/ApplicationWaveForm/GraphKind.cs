@@ -31,7 +31,7 @@ namespace ApplicationWaveForm
         public const int FullScreenEyePatternCHC_REQ_ON = Scope.GraphKindEqualizedEyeCHC;
         public const int FullScreenEyePatternCHD_REQ_ON = Scope.GraphKindEqualizedEyeCHD;
 
-        // 旧版の名前 (EVRALIX ScopeJitterGraphManager)
+        // 旧版の名前 (ScopeJitterGraphManager)
         public const int NO_GRAPH = -1;
         public const int HISTOGRAM_GRAPH = Scope.GraphKindTjHistogram;
         public const int TJ_ESTIMATE_HISTOGRAM_GRAPH_CHA = Scope.GraphKindTjEstimateHistogramCHA;

@@ -10,7 +10,7 @@ using static ApplicationWaveForm.Scope;
 namespace ApplicationWaveForm
 {
     /// <summary>
-    /// DebugForm members that none of its pieces declares (core, for the knot build): the fields the
+    /// DebugForm members that none of its pieces declares: the fields the
     /// pieces use and the handlers the designer piece (bertwaveFiles/BertWaveTool/DebugForm.cs) wires.
     /// The regression tab's re-analysis engine (namespace ApplicationWaveForm.Regression, the .tsb reader)
     /// is not in the tree: its grid here lists the dropped files and re-loads settings files (.wfs) only.
