@@ -52,7 +52,7 @@ namespace ApplicationWaveForm.Tests
 			// shown in an active graph area (ScopeJitterGraphManager.UpdateActiveGraph gives it one of graphActiveArea1..4)
 			var bathtub = new JitterGraphList { GraphKind = GraphKind.BathtubCurveCHA, GraphAreaView = new BertWaveButton() };
 			bathtub.GraphControl = new GraphBathtub(Scope.Channel.A, presenter, bathtub);
-			model.Data.JitterGraphTbl = Enumerable.Range(0, 16).Select(i => i == 9 ? bathtub : new JitterGraphList()).ToList();
+			model.Data.JitterGraphTbl = Enumerable.Range(0, 16).Select(i => i == GraphKind.BathtubCurveCHA ? bathtub : new JitterGraphList()).ToList();
 
 			// CalcHistogram's steps for RJ 0.01 UI rms and DJ 0.1 UI (dual Dirac at +-0.05 UI), transition density 0.5;
 			// the measured TIE histogram holds the two Diracs only
@@ -134,19 +134,19 @@ namespace ApplicationWaveForm.Tests
 					{
 						presenter.UpdateAddMeasureItem(Scope.ChannelType.CHA, item, Scope.ReferenceEqualizer.Off, true);
 					}
-					Assert.Equal(0, module.UseFunction(TestRunFolder.Channel, 30004, 1));
+					Assert.Equal(0, module.UseFunction(TestRunFolder.Channel, (uint)AppMngWrapper.ModuleFunctionTypes.AE_MODULEFUNC_MEASUREALL_START, 1));
 					for (var until = DateTime.Now.AddSeconds(30); DateTime.Now < until && !presenter.Model.Result[Scope.Channel.A].FirstMeasurementCompleted; Thread.Sleep(100))
 					{
 						Application.DoEvents();
 					}
-					module.UseFunction(TestRunFolder.Channel, 30005, 0);
+					module.UseFunction(TestRunFolder.Channel, (uint)AppMngWrapper.ModuleFunctionTypes.AE_MODULEFUNC_MEASUREALL_STOP, 0);
 					Assert.Equal(ScopeError.None, presenter.UpdateSamplingModeUI(Scope.SamplingModeUI.PatternSearch));
 					presenter.UpdatePatternLength(127);
 					foreach (var item in new[] { Scope.MeasurementItemType.psTJ, Scope.MeasurementItemType.psRJdd, Scope.MeasurementItemType.psDJdd, Scope.MeasurementItemType.psEyeOpening })
 					{
 						presenter.UpdateAddMeasureItem(Scope.ChannelType.CHA, item, Scope.ReferenceEqualizer.Off, true);
 					}
-					Assert.Equal(0, module.UseFunction(TestRunFolder.Channel, 30004, 1));   // Sampling Run
+					Assert.Equal(0, module.UseFunction(TestRunFolder.Channel, (uint)AppMngWrapper.ModuleFunctionTypes.AE_MODULEFUNC_MEASUREALL_START, 1));   // Sampling Run
 					var items = presenter.Model.Result[Scope.Channel.A][Scope.ReferenceEqualizer.Off].Items;
 					var bathtub = new BathtubData[3];
 					foreach (long acquisitions in new[] { 10, 30 })
@@ -158,18 +158,18 @@ namespace ApplicationWaveForm.Tests
 						Assert.True(data.psMestimes >= acquisitions, data.TimerId + " " + data.psStoppedMeasurementInfo);
 						Assert.All(new[] { Scope.MeasurementItemType.psTJ, Scope.MeasurementItemType.psRJdd, Scope.MeasurementItemType.psDJdd }, item => Assert.False(double.IsNaN(items[item].Current)));
 					}
-					module.UseFunction(TestRunFolder.Channel, 30005, 0);   // Sampling Stop: the results hold still once the sequence has ended
+					module.UseFunction(TestRunFolder.Channel, (uint)AppMngWrapper.ModuleFunctionTypes.AE_MODULEFUNC_MEASUREALL_STOP, 0);   // Sampling Stop: the results hold still once the sequence has ended
 					for (var until = DateTime.Now.AddSeconds(30); DateTime.Now < until && data.JitterProcTaskRunning; Thread.Sleep(100))
 					{
 						Application.DoEvents();
 					}
 					Assert.False(data.JitterProcTaskRunning);
-					data.JitterGraphTbl[8].GraphControl.GetGraphData(bathtub);
+					data.JitterGraphTbl[GraphKind.TotalBathtubCurve].GraphControl.GetGraphData(bathtub);
 					result = new[] { items[Scope.MeasurementItemType.psTJ].Current, items[Scope.MeasurementItemType.psRJdd].Current,
 						items[Scope.MeasurementItemType.psDJdd].Current, items[Scope.MeasurementItemType.psEyeOpening].Current };
 					Assert.Equal(bathtub[0].dRjdd * 1000, result[1], 1);
 					Assert.Equal(bathtub[0].dTjpp[data.GetParameter(ScopeParameterID.TJMeasurementBER).GetValue() + 1] * 1000, result[0], 1);
-					Assert.Equal(data.psTjmessamples[0], data.JitterGraphTbl[1].GraphControl.GetNumofSample());
+					Assert.Equal(data.psTjmessamples[0], data.JitterGraphTbl[GraphKind.BothTjHistogram].GraphControl.GetNumofSample());
 				}, 300, "--noise " + noise);
 			}
 			finally
@@ -210,7 +210,7 @@ namespace ApplicationWaveForm.Tests
 					Application.DoEvents();
 				}
 
-				Assert.Equal(new[] { 16, 17, 18, 19 }, active.Select(g => g.GraphKind));
+				Assert.Equal(new[] { GraphKind.FullScreenEyePatternCHA, GraphKind.FullScreenEyePatternCHB, GraphKind.FullScreenEyePatternCHC, GraphKind.FullScreenEyePatternCHD }, active.Select(g => g.GraphKind));
 				for (int i = 0; i < 4; i++)
 				{
 					var graph = Assert.IsType<GraphEyePatternChannel>(active[i].GraphControl);
@@ -220,7 +220,7 @@ namespace ApplicationWaveForm.Tests
 					Assert.NotNull(active[i].GraphAreaView.BackgroundImage);
 				}
 				Assert.False(presenter.Model.Data.IsSettingSamplingModeJitter());
-				Assert.Null(presenter.Model.Data.JitterGraphTbl[9].GraphControl.Worker);
+				Assert.Null(presenter.Model.Data.JitterGraphTbl[GraphKind.BathtubCurveCHA].GraphControl.Worker);
 			});
 		}
 	}

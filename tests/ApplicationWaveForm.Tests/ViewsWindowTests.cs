@@ -54,7 +54,7 @@ namespace ApplicationWaveForm.Tests
 				Assert.Equal("One Level", view.myMeasurementAmplitudeTime.labelMeas1.Text);
 				Assert.InRange(view.CurrentResultControl.Bottom, 0, view.ClientSize.Height);   // the panel is not cut off by the window
 
-				Assert.Equal(0, module.UseFunction(TestRunFolder.Channel, 30004, 1));   // Sampling Run
+				Assert.Equal(0, module.UseFunction(TestRunFolder.Channel, (uint)AppMngWrapper.ModuleFunctionTypes.AE_MODULEFUNC_MEASUREALL_START, 1));   // Sampling Run
 				Label current = view.myMeasurementAmplitudeTime.GetCurrent(0);
 				double level = double.NaN;
 				for (var until = DateTime.Now.AddSeconds(40); DateTime.Now < until && !(level > 0); Thread.Sleep(100))
@@ -76,7 +76,7 @@ namespace ApplicationWaveForm.Tests
 			TestRunFolder.BindModule((module, view) =>
 			{
 				ScopeModel model = view.Presenter.Model;
-				Assert.Equal(0, module.UseFunction(TestRunFolder.Channel, 30004, 1));   // Sampling Run
+				Assert.Equal(0, module.UseFunction(TestRunFolder.Channel, (uint)AppMngWrapper.ModuleFunctionTypes.AE_MODULEFUNC_MEASUREALL_START, 1));   // Sampling Run
 				for (var until = DateTime.Now.AddSeconds(30); DateTime.Now < until && model.Result[Scope.Channel.A].TotalSampleCount == 0; Thread.Sleep(100))
 				{
 					Application.DoEvents();

@@ -746,7 +746,7 @@ namespace ApplicationWaveForm
                     {
                         vx = min;
                     }
-                    hamData[j] = vx * (0.5 - 0.5 * Math.Cos(2 * Math.PI * j / (double)size));
+                    hamData[j] = vx * (0.5 - 0.5 * Math.Cos(2 * Math.PI * j / size));
                     ++j;
                 }
             }

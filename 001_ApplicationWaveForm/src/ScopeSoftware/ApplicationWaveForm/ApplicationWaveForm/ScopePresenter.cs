@@ -508,7 +508,7 @@ namespace ApplicationWaveForm
             {
                 this.Model.Data.DisplayNumberOfSamples = this.Model.Data.MaxNumberOfSamples;
 
-                var bitScale = (ushort)Math.Min((ushort)100, this.Model.Data.BitScale);
+                var bitScale = Math.Min((ushort)100, this.Model.Data.BitScale);
                 this.Model.Data.FastSamplingMode = true;
                 this.Model.Data.Firmware.NumberOfSample_VariableFlag = 1;
                 int numerator = (int)(this.Model.Data.DisplayNumberOfSamples / (double)bitScale + 0.9999);
