@@ -1652,42 +1652,42 @@ namespace ApplicationWaveForm
                 {
                     ERcorrection += model.Data[channel].ExtinctionRatioCorrection / 100;
                 }
-                double csp_oml3 = double.NaN;
-                double csp_oml0 = double.NaN;
-                double vuRinOma = double.NaN;
+                double outerOma = double.NaN;
+                double outerExtinctionRatio = double.NaN;
+                double rinOma = double.NaN;
                 double tuningOma = double.NaN;
-                double vuperoms = double.NaN;
-                Rectangle thismeasa = new Rectangle();
+                double tuningExtinctionRatio = double.NaN;
+                Rectangle lowerLevelArea = new Rectangle();
                 Rectangle upper = new Rectangle();
                 bool outerFromOma = false;
                 if (model.Data.SamplingMode == SamplingMode.Eye)
                 {
-                    double sryscoml3 = items[MeasurementItemType.Level3].Current;
-                    double sryscoml0 = items[MeasurementItemType.Level0].Current;
-                    csp_oml3 = sryscoml3 - sryscoml0;
-                    csp_oml0 = -10 * Math.Log10(Math.Abs((sryscoml0 / sryscoml3) - ERcorrection));
-                    vuRinOma = double.NaN;
+                    double level3 = items[MeasurementItemType.Level3].Current;
+                    double level0 = items[MeasurementItemType.Level0].Current;
+                    outerOma = level3 - level0;
+                    outerExtinctionRatio = -10 * Math.Log10(Math.Abs((level0 / level3) - ERcorrection));
+                    rinOma = double.NaN;
                     outerFromOma = true;
                 }
                 else
                 {
                     model.Result[channel][equalizer].PAM4_OMA.SwitchSourceVersion(model.Data.UseOldP0_P3 ? 1 : 2); // 旧P0P3算出方法を指示する
-                    double vuom1 = model.Result[channel][equalizer].PAM4_OMA.P3;
-                    double vuom2 = model.Result[channel][equalizer].PAM4_OMA.P0;
+                    double p3 = model.Result[channel][equalizer].PAM4_OMA.P3;
+                    double p0 = model.Result[channel][equalizer].PAM4_OMA.P0;
                     if (!model.Data.UseOldP0_P3 || !isImplementedACTest)
                     {
                         // 旧P0P3計算方式で1Level探索失敗時は、OMA、ER計算を実施しない
-                        if (vuom1 != 0 && vuom2 != 0)
+                        if (p3 != 0 && p0 != 0)
                         {
-                            csp_oml3 = vuom1 - vuom2;
-                            csp_oml0 = -10 * Math.Log10(Math.Abs((vuom2 / vuom1) - ERcorrection));
-                            vuRinOma = double.NaN;
+                            outerOma = p3 - p0;
+                            outerExtinctionRatio = -10 * Math.Log10(Math.Abs((p0 / p3) - ERcorrection));
+                            rinOma = double.NaN;
                             outerFromOma = true;
 
                             long[] rinHistL3 = model.Result[channel][equalizer][PAM4Level.Three].RINData;
                             long[] rinHistL0 = model.Result[channel][equalizer][PAM4Level.Zero].RINData;
 
-                            if (csp_oml3 != 0 &&
+                            if (outerOma != 0 &&
                                rinHistL3.Sum() != 0 &&
                                rinHistL0.Sum() != 0)
                             {
@@ -1705,11 +1705,11 @@ namespace ApplicationWaveForm
                                 scopeNoiseBeforeAtt *= model.Data[channel].ExternalAttenuationGain;
                                 double rinLevel3 = sigma2L3 < scopeNoiseBeforeAtt ? 0 : Math.Sqrt((sigma2L3 * sigma2L3) - (scopeNoiseBeforeAtt * scopeNoiseBeforeAtt));
                                 double rinLevel0 = sigma2L0 < scopeNoiseBeforeAtt ? 0 : Math.Sqrt((sigma2L0 * sigma2L0) - (scopeNoiseBeforeAtt * scopeNoiseBeforeAtt));
-                                vuRinOma = 10 * Math.Log10((rinLevel3 + rinLevel0) * (rinLevel3 + rinLevel0) / (csp_oml3 * csp_oml3 * baseBandwidth));
+                                rinOma = 10 * Math.Log10((rinLevel3 + rinLevel0) * (rinLevel3 + rinLevel0) / (outerOma * outerOma * baseBandwidth));
                             }
                             else
                             {
-                                vuRinOma = double.NaN;
+                                rinOma = double.NaN;
                             }
                         }
                     }
@@ -1773,34 +1773,34 @@ namespace ApplicationWaveForm
                         double csp_om0 = verticalZeroPositon - cspvu_mid * verticalOnePixelDelta;
 
                         tuningOma = csp_om0 - csp_om3;
-                        vuperoms = -10 * Math.Log10(csp_om3 / csp_om0 - ERcorrection);
+                        tuningExtinctionRatio = -10 * Math.Log10(csp_om3 / csp_om0 - ERcorrection);
 
-                        thismeasa = new Rectangle(pxcross2, listpn.Last().Item1, Spreadrangecal, horizontalDataSize - listpn.Last().Item1);
+                        lowerLevelArea = new Rectangle(pxcross2, listpn.Last().Item1, Spreadrangecal, horizontalDataSize - listpn.Last().Item1);
                         upper = new Rectangle(pxcross2, 0, Spreadrangecal, listpn.First().Item1);
                     }
                     else
                     {
                         tuningOma = double.NaN;
-                        vuperoms = double.NaN;
+                        tuningExtinctionRatio = double.NaN;
                     }
 
                 }
 
                 if (outerFromOma == false)
                 {
-                    csp_oml3 = tuningOma;
-                    csp_oml0 = vuperoms;
-                    measurementArea.rectPAM4Levels[0] = thismeasa;
+                    outerOma = tuningOma;
+                    outerExtinctionRatio = tuningExtinctionRatio;
+                    measurementArea.rectPAM4Levels[0] = lowerLevelArea;
                     measurementArea.rectPAM4Levels[3] = upper;
                 }
 
-                items[MeasurementItemType.OuterOMAuW].Current = csp_oml3;
+                items[MeasurementItemType.OuterOMAuW].Current = outerOma;
                 if (model.Data[channel].IsOptical)
                 {
-                    items[MeasurementItemType.OuterOMAdBm].Current = 10 * Math.Log10(csp_oml3 / 1000);
-                    items[MeasurementItemType.OuterExtinctionRatio].Current = csp_oml0;
-                    items[MeasurementItemType.TuningOER].Current = vuperoms;
-                    items[MeasurementItemType.RINOMA].Current = vuRinOma;
+                    items[MeasurementItemType.OuterOMAdBm].Current = 10 * Math.Log10(outerOma / 1000);
+                    items[MeasurementItemType.OuterExtinctionRatio].Current = outerExtinctionRatio;
+                    items[MeasurementItemType.TuningOER].Current = tuningExtinctionRatio;
+                    items[MeasurementItemType.RINOMA].Current = rinOma;
                 }
                 else
                 {

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace ApplicationWaveForm.Tests
 {
-	public class CoreTests
+	public class ScopeModelTests
 	{
 		/// <summary>
 		/// The model as ScopePresenter builds it, without a board connection.
