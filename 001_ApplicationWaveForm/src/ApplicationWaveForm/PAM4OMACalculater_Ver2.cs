@@ -138,7 +138,7 @@ public unsafe class PAM4OMACalculater_Ver2
         int calcDataLength = combineData.Count() - remaindLength;
         double[] remaindArray = new double[remaindLength];
 
-        fixed ( double* pRemaindArray = remaindArray, pSamplingData = samplingData )
+        fixed ( double* pRemaindArray = remaindArray )
         {
             for ( int i = 0; i < remaindLength; i++ )
             {

@@ -97,11 +97,11 @@ namespace ApplicationWaveForm {
                 ITDECQNoiseCalculator rightNoiseCalculator = new SimpleTDECQNoiseCalculator(successRate2, 0.05 / 1000);
 
                 while (!leftNoiseCalculator.IsDone || !rightNoiseCalculator.IsDone) {
-                    if (!leftNoiseCalculator.IsDone) CalculateNRZTDECNoise(leftCalculator, leftNoiseCalculator);
+                    CalculateNRZTDECNoise(leftCalculator, leftNoiseCalculator);
                     if (leftNoiseCalculator.Result_Invalid) {
                         break;
                     }
-                    if (!rightNoiseCalculator.IsDone) CalculateNRZTDECNoise(rightCalculator, rightNoiseCalculator);
+                    CalculateNRZTDECNoise(rightCalculator, rightNoiseCalculator);
                     if (rightNoiseCalculator.Result_Invalid) {
                         break;
                     }
