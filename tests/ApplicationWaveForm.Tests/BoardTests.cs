@@ -167,6 +167,21 @@ namespace ApplicationWaveForm.Tests
 		}
 
 		[Fact]
+		public void RelockOfAnExternalCruThatDoesNotAnswerEndsAtTheReadTimeout()
+		{
+			var board = new BoardStandIn();
+			var cru = new ExternalCRUBoardInterface();
+			cru.Connect(board.EndPoint);
+			Assert.True(cru.Connection.Connected);
+			cru.Connection.ReadTimeout = 500;
+			board.Dispose();   // the board is gone: nothing answers the relock command
+
+			var relock = new Thread(() => cru.Relock()) { IsBackground = true };
+			relock.Start();
+			Assert.True(relock.Join(10000), "the relock waited for the board's answer without end");
+		}
+
+		[Fact]
 		public void NoBoardMeansNotConnected()
 		{
 			var listener = new TcpListener(IPAddress.Loopback, 0);

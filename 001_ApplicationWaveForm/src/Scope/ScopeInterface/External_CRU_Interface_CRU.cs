@@ -153,8 +153,13 @@ namespace ApplicationWaveForm
                 () =>
                 {
                     Connection.WriteCommand(FD.FirmwareCommandID.CRU_RELOCK); // CRU Relock
+                    var waitStart = DateTime.Now;
                     while (!Connection.DataAvailable) // Wait something to break recive block
                     {
+                        if ((DateTime.Now - waitStart).TotalMilliseconds > Connection.ReadTimeout)
+                        {
+                            throw new TimeoutException("CRU relock");
+                        }
                         Thread.Sleep(1);
                     }
                     Connection.ReadByte(); // Burn out break data
