@@ -182,6 +182,33 @@ namespace ApplicationWaveForm.Tests
 		}
 
 		[Fact]
+		public void PowerDependencyOfA60GHzScopeIsKeyedByTheInputPower()
+		{
+			using (var board = new BoardStandIn("--board A51"))
+			{
+				var model = new ScopeModel(IntPtr.Zero, null, null);
+				var firmware = model.Data.Firmware;
+				firmware.Connect(board.EndPoint);
+				byte[] port = { (byte)model.Data[Scope.Channel.A].PortInterface.MainPort };
+				int[] table = Enumerable.Range(0, 12 * 256).Select(i => i / 256).ToArray();   // one 256-point table a power step, -8..3 dBm
+				firmware.SetCorrection((int)ScopeBoardInterface.CorrectionID.OE_Inputpower_DependencyGain, port, table);
+				firmware.SetCorrection((int)ScopeBoardInterface.CorrectionID.OE_Inputpower_DependencyPhase, port, table);
+				ScopeOptionManager.Instance.SetOptionCondition(true);
+				try
+				{
+					var powerDependency = model.LoadFilterCorrectionFirmware(false)[Scope.Channel.A][Scope.OEInputConnectorType.SMF].PowerDependency;
+					Assert.Equal(Scope.GainPhaseFiltersInputPowerDependency.Select(dBm => dBm + "dBm"), powerDependency.Keys);
+					Assert.Equal(Enumerable.Repeat(11.0, 256), powerDependency["3dBm"].Gain);
+				}
+				finally
+				{
+					ScopeOptionManager.Instance.SetOptionCondition(false);
+					firmware.Disconnect();
+				}
+			}
+		}
+
+		[Fact]
 		public void NoBoardMeansNotConnected()
 		{
 			var listener = new TcpListener(IPAddress.Loopback, 0);

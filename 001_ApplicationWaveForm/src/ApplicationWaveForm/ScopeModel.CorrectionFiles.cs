@@ -264,11 +264,11 @@ namespace ApplicationWaveForm
                         var gain = getDouble(channel, CorrectionID.OE_Inputpower_DependencyGain, new[] { (int)port });
                         var phase = getDouble(channel, CorrectionID.OE_Inputpower_DependencyPhase, new[] { (int)port });
 
-                        var valueNum = Math.Min(gain.Length / 256, Scope.GainPhaseFiltersSamplingRateDependency.Count);
+                        var valueNum = Math.Min(gain.Length / 256, Scope.GainPhaseFiltersInputPowerDependency.Count);
 
                         for (var i = 0; i < valueNum; i++)
                         {
-                            var index = Scope.GainPhaseFiltersSamplingRateDependency[i];
+                            var index = Scope.GainPhaseFiltersInputPowerDependency[i];
                             foreach (var oe in (Scope.OEInputConnectorType[])Enum.GetValues(typeof(Scope.OEInputConnectorType)))
                             {
                                 correctionSaveData[channel][oe].PowerDependency[string.Format("{0}dBm", index)] = new GainPhaseSerializeList();
