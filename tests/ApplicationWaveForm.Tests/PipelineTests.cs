@@ -35,6 +35,21 @@ namespace ApplicationWaveForm.Tests
 			Assert.InRange(double.Parse(answers[3].Substring("RemoteControl: 0 response ".Length).Split(',')[0], System.Globalization.CultureInfo.InvariantCulture), 180.0, 195.0);
 		}
 
+		[Fact]
+		public void AveragingBuffersOfTheFirstFastCoherentEyeMeasurementHoldTheWholePattern()
+		{
+			TestRunFolder.BindModule((module, view) =>
+			{
+				var model = view.Presenter.Model;
+				model.Data.SamplingMode = Scope.SamplingMode.CoherentEye;
+				model.Data.TestPattern = Scope.TestPattern.PRBS7;
+				model.Data[Scope.Channel.A].AveragingEnabled = true;
+
+				new MeasurementData(model);
+				Assert.Equal(model.Data.PatternLength * 8, model.Result[Scope.Channel.A].AverageBuffers[0].Length);   // 8 samples a UI
+			});
+		}
+
 		/// <summary>
 		/// The mask margin search (MEAS:MASK:MARG?) on the stand-in's eye with the given noise, after 10 s of mask test.
 		/// </summary>

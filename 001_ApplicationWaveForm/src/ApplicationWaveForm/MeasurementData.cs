@@ -283,7 +283,7 @@ namespace ApplicationWaveForm
             {
                 if (Parent.FastCoherentEyeMode)
                 {
-                    bufferSize = Parent.PatternLength * (int)AveragingInterpolatePhaseFactor.SamplePerUI;
+                    bufferSize = Parent.PatternLength * (int)model.Data[Channel].AveragingInterpolatePhaseFactor.SamplePerUI;
                     bufferCount = Parent.PatternMultiply;
                 }
                 else
