@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Text;
 
 namespace ApplicationWaveForm
@@ -8,6 +9,7 @@ namespace ApplicationWaveForm
     public class MethodPerformanceMonitor : PerformanceMonitorBase
     {
         private Dictionary<string, ProcessingPerformanceMonitor> methodMonitorData;
+        private Dictionary<string, TimeSpan> totalElapsedAtStart;
 
         public MethodPerformanceMonitor(string name)
           : base(name)
@@ -18,7 +20,11 @@ namespace ApplicationWaveForm
 
         protected override TimeSpan InnerElapsed { get; set; }
 
-        protected override void InnerStart() => this.InnerElapsed = TimeSpan.Zero;
+        protected override void InnerStart()
+        {
+            this.InnerElapsed = TimeSpan.Zero;
+            this.totalElapsedAtStart = this.methodMonitorData.ToDictionary(pair => pair.Key, pair => pair.Value.TotalElapsed);
+        }
 
         public void Start(string name)
         {
@@ -35,7 +41,8 @@ namespace ApplicationWaveForm
             foreach (ProcessingPerformanceMonitor performanceMonitor in this.methodMonitorData.Values)
             {
                 TimeSpan innerElapsed = this.InnerElapsed;
-                TimeSpan elapsed = performanceMonitor.Elapsed;
+                this.totalElapsedAtStart.TryGetValue(performanceMonitor.Name, out TimeSpan totalElapsedBefore);
+                TimeSpan elapsed = performanceMonitor.TotalElapsed - totalElapsedBefore;
                 this.InnerElapsed = innerElapsed + elapsed;
             }
         }
